@@ -1,0 +1,91 @@
+using UnityEngine;
+
+public class BackgroundMusicManager : MonoBehaviour {
+
+	/*
+	 * USING FOR CHANGE THE SPRITE OF BUTTON AND MAKE TURN ON / OFF THE MUSIC EFFECT
+	 */
+
+	public UIButton		musicButtonSprite;
+	public AudioSource 	audioSouce;
+	public GameObject 	SoundOn;
+	public GameObject 	SoundOff;
+	public bool 		isEnableSound = true;
+	
+	void Start () {
+		// Forced on at start, so without a saved enableSound key sound is on whatever the
+		// Inspector says.
+		isEnableSound = true;
+		UpdateState();
+
+	}
+
+	public void UpdateState () {
+		audioSouce = gameObject.GetComponent<AudioSource>();
+		if(ES2.Exists(GamePublic.sceneObjectFile + "?tag=enableSound")) {
+			isEnableSound = ES2.Load<bool>(GamePublic.sceneObjectFile + "?tag=enableSound");
+		}
+		if(audioSouce) {
+			if(!isEnableSound) {
+				audioSouce.Pause();
+			} else {
+				audioSouce.Play();
+			}
+		}	
+		if(!isEnableSound) {
+			// AudioListener.volume is global, so turning sound off mutes every source, not only
+			// this one.
+			AudioListener.volume = 0;
+			musicButtonSprite.normalSprite = "btn-music-off";
+			SoundOff.SetActive(true);
+			SoundOn.SetActive(false);
+		} else {
+			AudioListener.volume = 1;
+			musicButtonSprite.normalSprite = "btn-music-on";
+			SoundOff.SetActive(false);
+			SoundOn.SetActive(true);
+		} 
+	}
+
+	/*
+	 * USING FOR CHANGING BETWEEN THE SPRITE MUSIC BACKGROUND
+	 */
+	public void toggleMusicStage() {
+		// With an AudioSource here, the clip is paused or played directly. Otherwise the flag is
+		// flipped and UpdateState reapplies it. Both paths save the flag so other scenes load the
+		// same setting.
+		Debug.Log("toggle music stage");
+		AudioSource ass = gameObject.GetComponent<AudioSource>();
+
+		if(ass) {
+			Debug.Log ("valueeeee:"+ass);
+			if(isEnableSound) {
+				musicButtonSprite.normalSprite = "btn-music-off";
+				SoundOff.SetActive(true);
+				SoundOn.SetActive(false);
+				ass.Pause();
+			} else {
+				musicButtonSprite.normalSprite = "btn-music-on";
+				SoundOff.SetActive(false);
+				SoundOn.SetActive(true);
+				ass.Play();
+			}
+			isEnableSound = !isEnableSound;
+			ES2.Save< bool >(isEnableSound, GamePublic.sceneObjectFile+"?tag=enableSound");	
+		} else {
+			isEnableSound = !isEnableSound;
+			ES2.Save< bool >(isEnableSound, GamePublic.sceneObjectFile+"?tag=enableSound");	
+			GameObject a = GameObject.Find("BackgroundMusic");
+			if(!a) {
+				a = GameObject.Find("musicButton");
+			}
+			BackgroundMusicManager musicObject = a.GetComponent<BackgroundMusicManager>();
+			UpdateState();	
+		}
+	}
+
+	// Update is called once per frame
+	void Update () {
+
+	}
+}
