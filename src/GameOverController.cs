@@ -45,6 +45,9 @@ public class GameOverController : MonoBehaviour {
     public AudioClip clipTap_2_star;
     public AudioClip clipTap_3_star;
 
+    // The results panel's three stars, shown from the left.
+    public GameObject[] screenStars;
+
     [Header("Stage Panel")]
     public GameObject stagePanel;
 
@@ -375,6 +378,22 @@ public class GameOverController : MonoBehaviour {
 	void Update () {
 	
 	}
+
+    /// <summary>
+    /// Shows the day's 0 to 3 stars and plays the sound for that many stars.
+    /// </summary>
+    public void updateScreenStar(int stars) {
+        for (int i = 0; i < screenStars.Length; i++) {
+            screenStars[i].SetActive(i < stars);
+        }
+        if (stars == 1) {
+            NGUITools.PlaySound(clipTap_1_star);
+        } else if (stars == 2) {
+            NGUITools.PlaySound(clipTap_2_star);
+        } else if (stars >= 3) {
+            NGUITools.PlaySound(clipTap_3_star);
+        }
+    }
 
     public void nextLevel() {
 

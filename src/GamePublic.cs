@@ -19,7 +19,9 @@ public class GamePublic : MonoBehaviour{
 	public enum GameState {
 		GameRunning,
 		GamePause,
-		GameOver
+		GameOver,
+		None,
+		GameShow
 	}
 	public static int numberCustomerGetServed = 0;// number of costumers that eats the meal
 	public static string selectProfile = string.Empty;
@@ -352,8 +354,8 @@ public class GamePublic : MonoBehaviour{
 			"Buns"	,
 		}; 
 	}
-	public static ArrayList bakeryFomula(){
-		ArrayList fomulas = new ArrayList ();
+	public static List<List<string>> bakeryFomula(){
+		List<List<string>> fomulas = new List<List<string>> ();
 
 
 		List<string> fomula = new List<string> (); 

@@ -27,6 +27,26 @@ public class MyRestaurantPanelController : MonoBehaviour {
 	public AudioClip coinPurchaseUpgrade;
 	public GameObject popupOverCoinsPrefab;
 	public AudioClip soundClick;
+	/// <summary>
+	/// Seeds the ten decor slots of each category on first run, before any grid loads them. Awake
+	/// runs before the category buttons' Start, which already fills the grid.
+	/// </summary>
+	void Awake () {
+		for(int i = 1;i <= 10;i++) {
+			saveDefaultSlot("?tag=lvl1_imageTable" + i, "lvl1_tb" + i);
+			saveDefaultSlot("?tag=imageSmallTable" + i, "st" + i);
+			saveDefaultSlot("?tag=imagePlate" + i, "p" + i);
+			saveDefaultSlot("?tag=imageSmallBowl" + i, "sb" + i);
+			saveDefaultSlot("?tag=imageLargerBowl" + i, "lb" + i);
+		}
+	}
+
+	void saveDefaultSlot(string key, string imageName) {
+		if(!ES2.Exists(GamePublic.sceneObjectFile + key)) {
+			ES2.Save<string>(imageName, GamePublic.sceneObjectFile + key);
+		}
+	}
+
 	// Use this for initialization
 	void Start () {
 		priceItem.SetActive(false);

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
+using GameDataEditor;
 
 /// <summary>
 /// Upgrade panel with food, drink and restaurant tabs; GamePublic.TAB_UPGRADE_ACTIVE (1 food, 2

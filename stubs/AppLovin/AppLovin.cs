@@ -1,0 +1,51 @@
+// Stand-in for the AppLovin plug-in: ads are always loaded; a shown ad sends the SDK's event strings to the listener object on following frames.
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+public static class AppLovin
+{
+	public static int interstitialsShown, rewardedShown;
+
+	static string listener;
+	// One event is delivered per frame, in order, to the object named by SetUnityAdListener at that time.
+	static readonly Queue<string> events = new Queue<string>();
+	static AppLovin() { EngineHost.resetting += () => { events.Clear(); listener = null; interstitialsShown = rewardedShown = 0; }; }
+
+	public static void SetSdkKey(string sdkKey) { }
+	public static void InitializeSdk() { }
+	public static void SetUnityAdListener(string gameObjectToNotify) => listener = gameObjectToNotify;
+
+	public static void PreloadInterstitial() { }
+	public static bool HasPreloadedInterstitial() => true;
+	public static void ShowInterstitial()
+	{
+		interstitialsShown++;
+		Send("DISPLAYEDINTER", "HIDDENINTER");
+	}
+
+	public static void LoadRewardedInterstitial() { }
+	public static bool IsIncentInterstitialReady() => true;
+	public static void ShowRewardedInterstitial()
+	{
+		rewardedShown++;
+		Send("REWARDAPPROVEDINFO", "HIDDENREWARDED");
+	}
+
+	static void Send(params string[] evs)
+	{
+		foreach (var e in evs) events.Enqueue(e);
+		EngineHost.frameTick -= Deliver;
+		EngineHost.frameTick += Deliver;
+	}
+
+	static void Deliver()
+	{
+		if (events.Count == 0) return;
+		string ev = events.Dequeue();
+		var go = listener == null ? null : GameObject.Find(listener);
+		if (go == null) return;
+		try { go.SendMessage("onAppLovinEventReceived", ev); }
+		catch (Exception e) { Debug.LogError(e.ToString()); }
+	}
+}
