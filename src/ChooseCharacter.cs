@@ -54,11 +54,12 @@ public class ChooseCharacter : MonoBehaviour {
 
 
 	public void goToGamePlay () {
-
+		Application.LoadLevel ("GamePlay");
 	}
 
 
 	public void backToPrevScene () {
+		Application.LoadLevel ("Profile");
 	}
 
 	// Update is called once per frame

@@ -25,8 +25,8 @@ public class ComeBackController : MonoBehaviour {
 		
 		// On the same calendar day nothing is recalculated or saved.
 		if (lastDatePlayGame.Day == currentDate.Day && lastDatePlayGame.Month == currentDate.Month && lastDatePlayGame.Year == currentDate.Year) {
-			// no need to update
-
+			// Already claimed today: the popup closes unpaid.
+			Destroy(gameObject);
 		} else {
 			// need to update
 			//if new day is 2 or more apart from  last day of game play --> reset back to day 1.

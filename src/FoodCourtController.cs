@@ -105,6 +105,7 @@ public class FoodCourtController : MonoBehaviour {
     }
 
     public void openMission() {
+        openPanel(missionPrefab);
     }
 
     public void openShopPanel() {
@@ -151,6 +152,19 @@ public class FoodCourtController : MonoBehaviour {
     }
 
     public void Shopnew() {
+        openPanel(shopnewPrefab);
+    }
+
+    /// <summary>
+    /// Opens a copy of prefab under the panel, as BuyContainerManager.clickTick opens the missions.
+    /// </summary>
+    void openPanel(GameObject prefab) {
+        GamePublic.soundClick();
+        GameObject popup = (GameObject)Instantiate(prefab, Vector3.zero, Quaternion.identity);
+        popup.transform.parent = panel.transform;
+        popup.SetActive(true);
+        popup.transform.localScale = new Vector3(0.9f, 0.9f, 1f);
+        popup.transform.localPosition = Vector3.zero;
     }
 
     public void closeButton() {

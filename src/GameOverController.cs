@@ -481,7 +481,7 @@ public class GameOverController : MonoBehaviour {
 
     public void onGoToMenuScene()
     {
-		
+		SceneManager.LoadScene("Menu");
 	}
 
     public void shareFB()

@@ -193,6 +193,7 @@ public class GamePublic : MonoBehaviour{
 		{
 			msSingleton = this;
 			DontDestroyOnLoad(this);
+			addNumberCount(Constants.NUMBER_OPEN_GAME_INIT, 1);
 		}
 	}
 
@@ -1087,6 +1088,9 @@ public class GamePublic : MonoBehaviour{
 
 	public static void callAd()
 	{
+		if (!isSaveRemoveAds ()) {
+			showApplovin ();
+		}
 	}
 
 	public static void saveLevelUpOpen(long levelUp)

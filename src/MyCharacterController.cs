@@ -127,13 +127,14 @@ public class MyCharacterController : MonoBehaviour {
 
 	/// <summary>
 	/// The day-one tutorial walks the player through one sandwich and no drink, so its customer
-	/// orders the level's first sandwich.
+	/// orders the level's first sandwich, and its order brings up the tutorial's first hint.
 	/// </summary>
 	void orderMenu () {
 		if (isFirst && PlayGameController.isHelp && GamePublic.current_level == 0) {
 			string foodItem = GamePublic.getBunsInLevel (GamePublic.current_level) [0];
 			foodRequest = Instantiate (Resources.Load ("Prefab/" + foodItem), Vector3.zero, Quaternion.identity) as GameObject;
 			foodRequest.name = foodItem;
+			playControler.nextHelpDayOne ();
 		} else {
 			foodRequest = GamePublic.getFood ();
 			drinkRequest = GamePublic.getDrink ();
@@ -249,6 +250,10 @@ public class MyCharacterController : MonoBehaviour {
 		GamePublic.addTotalMoneyEarn (money);
 		hasPaid = true;
 		removeCharacter ();
+		// The day-one tutorial's customer has paid: the next step plants the wrong dish to bin.
+		if (isFirst && PlayGameController.isHelp && GamePublic.current_level == 0) {
+			playControler.nextHelp ();
+		}
 	}
 
 	bool hasPower (int type) {

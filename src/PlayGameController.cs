@@ -1869,6 +1869,11 @@ public class PlayGameController : MonoBehaviour {
                     }
                 }
             }
+            // Day four's sentinel step 987 moves on at the next tap.
+            else if (helpb == 987 && Input.GetMouseButtonUp(0))
+            {
+                nextHelpDayFour();
+            }
         }
 
     }
@@ -2004,7 +2009,7 @@ public class PlayGameController : MonoBehaviour {
         parameters = new Dictionary<string, object>();
         parameters["city"] = GamePublic.current_city;
         parameters["gems"] = GamePublic.getGems();
-        parameters["gems"] = GamePublic.getCoins();
+        parameters["coins"] = GamePublic.getCoins();
         FB.LogAppEvent("LevelCompleted", GamePublic.CURRENTLY_LEVEL + 1, parameters);
         if (GamePublic.current_level == 9)
         {
@@ -2668,7 +2673,7 @@ public class PlayGameController : MonoBehaviour {
 
 						// Binning a plate counts toward a mission, and binning any salad vegetable
 						// counts as a thrown dish. On the tutorial trash step it also sets
-						// isTrashHelp.
+						// isTrashHelp, and once the tray is emptied the tutorial moves on.
 						bool checkPlateInFood =  false;
 						foreach (Transform child in objectContain.transform)
 						{
@@ -2698,6 +2703,10 @@ public class PlayGameController : MonoBehaviour {
                         else
                         {
                             removeAllFoodInObjectContain();
+                            if (isHelp && GamePublic.isTrashHelp)
+                            {
+                                nextHelp();
+                            }
                         }
                     }
                     else
@@ -3614,12 +3623,12 @@ public class PlayGameController : MonoBehaviour {
     {
         long currentCoins = GamePublic.getCoins(); 
         ES2.Save<long>(currentCoins + coins, GamePublic.sceneObjectFile + "?tag=totalMoney");
-        // updateCoins1 is called once per coin. For example, a pickup of 5 makes 5 calls, each
-        // passing 5.
+        // updateCoins1 is called once per coin with the running total, so the top bar counts up to
+        // the new total.
         for (long index = 1; index <= coins; index++)
         {
             currentCoins += 1;
-            buy.updateCoins1(coins);
+            buy.updateCoins1(currentCoins);
         }
         currentLevelCoins += (int)coins;
         GamePublic.PICK_UP_MONEY = false;

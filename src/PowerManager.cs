@@ -360,7 +360,8 @@ public class PowerManager: MonoBehaviour
         Debug.Log("city update " + GamePublic.cityUpgradeItem);
     }
     /// <summary>
-    /// Only logs whether the city for the current level is active and changes no state.
+    /// Shows btnPurchase as buyOn when the city numbered like perk lv's saved level is active,
+    /// else as buyOff; onPurchaseItemSelect buys only while it shows buyOn.
     /// </summary>
     public void checkCanBuy(int lv) {
         int currentLv = ES2.Load<int>(GamePublic.sceneObjectFile + "?tag=currentupdatelv" + lv);
@@ -368,9 +369,11 @@ public class PowerManager: MonoBehaviour
         if (GamePublic.isActiveCity(currentLv + ""))
         {
             Debug.Log("BUY ONNNNN");
+            btnPurchase.mainTexture = buyOn;
         }
         else {
             Debug.Log("BUY OFFFFFF");
+            btnPurchase.mainTexture = buyOff;
         }
 
     }

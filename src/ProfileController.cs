@@ -64,6 +64,8 @@ public class ProfileController : MonoBehaviour {
 		// stored value is zero-based.
 		int value = int.Parse (strupcoming.Substring (strupcoming.Length - 1));
 		ES2.Save<int>(value - 1, GamePublic.sceneObjectFile + "?tag=lastSelectProfile");
+		GamePublic.selectProfile = value == 1 ? string.Empty : (value - 1) + string.Empty;
+		ES2.Save<bool>(true, GamePublic.sceneObjectFile + "?tag=Profile" + GamePublic.selectProfile);
 		Application.LoadLevel ("Menu");
 		Debug.Log (value);
 	}

@@ -8,6 +8,7 @@ public class RattingDownloadObject : MonoBehaviour {
 	public GameObject stagePanel;
 	// Use this for initialization
 	void Start () {
+		GamePublic.addNumberCount(Constants.NUMBER_OPEN_GAME_MENU, 1);
 		// With no network the rating fetch is skipped and WorldScene opens straight away.
 		if(Application.internetReachability != NetworkReachability.NotReachable){
 			StartCoroutine (startRatting());

@@ -27,6 +27,7 @@ public class ResetMenuController : MonoBehaviour {
 	}
 
 	public void removeKey(string key){
+		ES2.Delete (key);
 	}
 
 	public void closeDialog(){

@@ -19,8 +19,13 @@ public abstract class HostTest : IDisposable
 		EngineHost.log = s => log.Add(s);
 		EngineHost.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 		GameHost.Setup(dataDir);
+		// The game's statics outlive a scene; each test starts from the state a fresh launch has.
 		GamePublic.selectProfile = "";
 		GamePublic.currentState = GamePublic.GameState.GameRunning;
+		GamePublic.current_city = 1;
+		GamePublic.current_level = 0;
+		GamePublic.isShopHelp = false;
+		PlayGameController.isHelp = false;
 	}
 
 	public void Dispose()

@@ -11,8 +11,10 @@
 //                                                                  y = -290: -560, -450, -340, -230, 230, 340
 //   tray (drop here)         Panel/Khay (0, -290, 300x110); the dish is built in Panel/ObjectContain (0, -301)
 //   bin                      Panel/RecycleBin (560, -290)
-//   buttons                  Panel/DrinkButton, Panel/CartButton, Panel/BtnFreeeze, Panel/BtnRestock,
-//                            Panel/FastMaker, Panel/PauseButton, Panel/BuyContainer (top bar)
+//   buttons (clicked)        Panel/DrinkButton (560, -170), Panel/CartButton (450, -290), Panel/BtnFreeeze,
+//                            Panel/BtnRestock, Panel/FastMaker (x = -580), Panel/PauseButton, Panel/BuyContainer/...
+//   tutorial                 Panel/Help/Step<n>, DayTwoStep<n>, DayThreeStep<n>, DayFourStep<n> (inactive until
+//                            shown; tap steps have a "Continue" button), Panel/Help/NextButton
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -312,7 +312,10 @@ static class HostPrefabs
 		m.totalMissionDone = HostBuild.Label("TotalMissionDone", t, "", 0, 300);
 		m.missionCellPrefab = Get("MissionCell");
 		m.missionComplete = Get("MissionComplete");
-		Btn("BtnClose", t, m, "closeMission", 560, 300);
+		// The dialog part: its help note shows during the tutorial, and closing it resumes play and steps day two's help.
+		DiaLogController d = m.gameObject.AddComponent<DiaLogController>();
+		d.missionHelpInfo = O("MissionHelpInfo", t, 0, 250);
+		Btn("BtnClose", t, m, "closeMission", 560, 300).onClick.Add(new EventDelegate(d, "closeDialog"));
 		return m.gameObject;
 	}
 
@@ -433,7 +436,7 @@ static class HostPrefabs
 		pm.buyOff = Resources.Load<Texture>("Bigupdate/buy-off");
 		UIButton buy = Btn("BtnPurchase", rest.transform, pm, "onPurchaseItemSelect", 0, -150);
 		pm.btnPurchase = buy.gameObject.AddComponent<UITexture>();
-		pm.btnPurchase.mainTexture = pm.buyOn;
+		pm.btnPurchase.mainTexture = pm.buyOff;
 
 		pm.btnFood = TabButton("btnFood", t, pm, "showFoodTab", -300);
 		pm.btnDrink = TabButton("btnDrink", t, pm, "showDrinkTab", -100);
@@ -484,7 +487,9 @@ static class HostPrefabs
 		m.confimPurchase = O("ConfimPurchase", t, 0, 0, false);
 		Btn("yesButton", m.confimPurchase.transform, m, "YesConfimPurchase", -100, -50);
 		Btn("noButton", m.confimPurchase.transform, m, "NoConfimPurchase", 100, -50);
+		// shown by Start only when the panel opens under a game-over panel
 		m.playButton = Btn("BtnPlay", t, m, "onClickPlayButton", 450, -300).gameObject;
+		m.playButton.SetActive(false);
 		Btn("BtnClose", t, m, "toggleDialog", 560, 300);
 
 		Transform view = O("Scroll View", t, 0, 150).transform;

@@ -177,7 +177,7 @@ static class MenuScenes
 			new InvBaseItem { id16 = 3, name = "Buckler", slot = InvBaseItem.Slot.Shield, minItemLevel = 5, maxItemLevel = 20 },
 		};
 		InvEquipment inv = eq.AddComponent<InvEquipment>();
-		eq.AddComponent<EquipItems>().itemIDs = new[] { 0, 1 };
+		eq.AddComponent<EquipItems>().itemIDs = new[] { 0, 1, 9 }; // 9 is in no database: a warning
 
 		EquipRandomItem random = HostBuild.Obj<EquipRandomItem>("EquipRandom", eq.transform, null, -200, 0);
 		random.gameObject.AddComponent<UISprite>();

@@ -1,0 +1,139 @@
+using System.Linq;
+using Facebook.Unity;
+using UnityEngine;
+using Xunit;
+
+// J17-J20: music and sound, Facebook share and scores, the equipment example, the display helpers.
+public class MiscTests : HostTest
+{
+	const string Music = "UI Root/Camera/Panel/BackgroundMusic";
+
+	bool Shown(string path) { GameObject go = GameObject.Find(path); return go != null && go.activeInHierarchy; }
+
+	[Fact]
+	public void MusicIsOnByDefaultTheButtonSavesItEveryScenePlaysItAndMuteTogglesTheListener()
+	{
+		GameHost.Boot();
+		Load("WorldScene");
+		AudioSource music = Find(Music).GetComponent<AudioSource>();
+		Assert.True(music.isPlaying);
+		Assert.True(Shown(Music + "/musicButton/SoundOn"));
+		NGUITools.lastPlayedClip = null;
+		Run("click \"UI Root/Camera/Panel/MyRestaurantButton\"");
+		Assert.Equal("click", NGUITools.lastPlayedClip.name);
+
+		Run("click \"" + Music + "/musicButton\"");
+		Assert.False(music.isPlaying);
+		Assert.True(Shown(Music + "/musicButton/SoundOff"));
+		Assert.False(ES2.Load<bool>(Key("?tag=enableSound")));
+
+		Load("Profile");
+		Assert.False(Find(Music).GetComponent<AudioSource>().isPlaying);
+		Assert.True(Shown(Music + "/musicButton/SoundOff"));
+		Assert.False(Shown(Music + "/musicButton/SoundOn"));
+		Assert.Equal(0f, AudioListener.volume);
+
+		// The mute button starts "muted" without touching the volume: its first click turns the listener up.
+		Run("click \"UI Root/Camera/Panel/MuteButton\"");
+		Assert.Equal(1f, AudioListener.volume);
+		Run("click \"UI Root/Camera/Panel/MuteButton\"");
+		Assert.Equal(0f, AudioListener.volume);
+
+		Run("click \"" + Music + "/musicButton\"");
+		Assert.True(Find(Music).GetComponent<AudioSource>().isPlaying);
+		Assert.True(ES2.Load<bool>(Key("?tag=enableSound")));
+	}
+
+	[Fact]
+	public void ShareAsksForALoginThenPostsTheScreenshotAndScoresGoToTheLeaderboard()
+	{
+		GameHost.Boot();
+		PlayGameController game = Find("PlayGameController").GetComponent<PlayGameController>();
+		game.FBShare(); // as its button would
+		Wait(0.2f);
+		Assert.Contains("User cancelled login", log);
+		Assert.Empty(FB.apiCalls);
+		Assert.DoesNotContain(FB.loggedEvents, e => e.name == "SharePost");
+
+		FB.simulateLogin("public_profile", "email");
+		log.Clear();
+		game.FBShare();
+		Wait(0.2f);
+		Assert.Contains("True", log); // the publish-permission request came back to LoggedIn
+		var post = Assert.Single(FB.apiCalls);
+		Assert.Equal("me/photos", post.query);
+		Assert.Equal(HttpMethod.POST, post.method);
+		Assert.NotNull(post.formData);
+		var share = Assert.Single(FB.loggedEvents, e => e.name == "SharePost");
+		Assert.Equal(GamePublic.current_city, share.parameters["currentcity"]);
+
+		GamePublic.msSingleton.SubmitScore(1234);
+		Assert.Equal(new System.Collections.Generic.KeyValuePair<string, long>("leaderboard_xp", 1234), Social.reportedScores.Last());
+	}
+
+	[Fact]
+	public void ListedItemsAreEquippedAClickEquipsARandomOneAndASlotSwapsItsItem()
+	{
+		UIItemSlot.heldItem = null;
+		Load("Profile");
+		const string eq = "UI Root/Camera/Panel/Equipment";
+		Assert.Contains("Warning: Can't resolve the item ID of 9", log);
+		Assert.Null(Find(eq).GetComponent<EquipItems>());
+		InvEquipment inv = Find(eq).GetComponent<InvEquipment>();
+		InvGameItem sword = inv.GetItem(InvBaseItem.Slot.Weapon), shield = inv.GetItem(InvBaseItem.Slot.Shield);
+		Assert.Equal("Sword", sword.baseItem.name);
+		Assert.Equal("Shield", shield.baseItem.name);
+		Assert.InRange(sword.itemLevel, 1, 10);
+		Assert.EndsWith(" Sword", Text(eq + "/WeaponSlot/Label"));
+		Assert.Equal(shield.name, Text(eq + "/ShieldSlot/Label"));
+
+		Run("click \"" + eq + "/EquipRandom\"");
+		InvGameItem[] now = { inv.GetItem(InvBaseItem.Slot.Weapon), inv.GetItem(InvBaseItem.Slot.Shield) };
+		InvGameItem added = Assert.Single(now, i => i != sword && i != shield);
+		var items = Find(eq).GetComponent<InvDatabase>().items;
+		Assert.Same(items[added.id], added.baseItem);
+		Assert.InRange(added.itemLevel, added.baseItem.minItemLevel, added.baseItem.maxItemLevel);
+
+		InvGameItem weapon = inv.GetItem(InvBaseItem.Slot.Weapon);
+		Run("click \"" + eq + "/WeaponSlot\"");
+		Assert.Same(weapon, UIItemSlot.heldItem);
+		Assert.Equal("", Text(eq + "/WeaponSlot/Label"));
+		Run("click \"" + eq + "/ShieldSlot\""); // a weapon does not go in the shield slot
+		Assert.Same(weapon, UIItemSlot.heldItem);
+		Run("click \"" + eq + "/WeaponSlot\"");
+		Assert.Null(UIItemSlot.heldItem);
+		Assert.Equal(weapon.name, Text(eq + "/WeaponSlot/Label"));
+	}
+
+	[Fact]
+	public void TheViewportFollowsItsMarkersTheCornerObjectTheLayerAndTheBubbleHidesItself()
+	{
+		Load("WorldScene");
+		Camera viewport = Find("ViewportCamera").GetComponent<Camera>();
+		Assert.Equal(new Rect(0.25f, 0.25f, 0.5f, 0.5f), viewport.rect);
+		Assert.Equal(0.5f, viewport.orthographicSize, 4);
+		Find("UI Root/Camera/Panel/ViewportBottomRight").transform.localPosition = new Vector3(0, 0, 0);
+		Wait(0.1f);
+		Assert.Equal(new Rect(0.25f, 0.5f, 0.25f, 0.25f), viewport.rect);
+		Assert.Equal(0.25f, viewport.orthographicSize, 4);
+		GameObject topLeft = Find("UI Root/Camera/Panel/ViewportTopLeft");
+		topLeft.SetActive(false);
+		Wait(0.1f);
+		Assert.False(viewport.enabled);
+		topLeft.SetActive(true);
+		Wait(0.1f);
+		Assert.True(viewport.enabled);
+
+		Assert.Equal(new Vector3(640, 360, 10), Find("CornerMarker").transform.position);
+		Renderer r = Find("RenderLayer").GetComponent<Renderer>();
+		Assert.Equal("Foreground", r.sortingLayerName);
+		Assert.Equal(5, r.sortingOrder);
+
+		GameObject bubble = Find("UI Root/Camera/Panel/Expression");
+		Assert.Contains(bubble.GetComponent<UISprite>().spriteName, new[] { "good", "tasty", "yummy" });
+		Assert.Equal(0.7f, bubble.transform.localScale.x, 3);
+		Wait(2f);
+		Assert.False(bubble.activeSelf);
+		Assert.Equal(0f, bubble.transform.localScale.x, 3);
+	}
+}

@@ -1,0 +1,245 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// J2 menu routing, rating and notifications; J3 profiles and reset; J4 choose character; J16 world map and days.
+public class NavigationTests : HostTest
+{
+	const string Panel = "UI Root/Camera/Panel/";
+	static readonly string Rating = GamePublic.sceneObjectFile + "?tag=Ratting";
+
+	string Scene { get { return EngineHost.activeSceneName; } }
+
+	void Click(string path, float wait = 0.5f)
+	{
+		Run("click \"" + path + "\"");
+		Wait(wait);
+	}
+
+	// A folder the rating host serves from, holding the shipped plist changed by edit.
+	string RatingHost(Func<string, string> edit)
+	{
+		string dir = Path.Combine(dataDir, "rating-host");
+		Directory.CreateDirectory(dir);
+		string shipped = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Config", "rating.plist"));
+		File.WriteAllText(Path.Combine(dir, "rating.plist"), edit(shipped));
+		return dir;
+	}
+
+	// J2: the first opening of the menu fetches the rating plist, saves it and starts play.
+	[Fact]
+	public void TheMenuSavesTheFetchedRatingAndItsFirstOpeningStartsPlay()
+	{
+		GameHost.Boot();
+		Assert.Equal(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Config", "rating.plist")), ES2.Load<string>(Rating));
+		Assert.Equal("GamePlay", Scene);
+	}
+
+	[Fact]
+	public void LaterMenuOpeningsShowTheStagePanelAndADoneTutorialGoesToTheWorldMap()
+	{
+		GameHost.Boot();
+		Load("Menu");
+		Assert.Equal("Menu", Scene);
+		Find(Panel + "StagePanel(Clone)");
+		GamePublic.saveSomething(Constants.IS_COMPLETE_TUTORIAL_4_FIRST_DAY);
+		Load("Menu");
+		Assert.Equal("WorldScene", Scene);
+	}
+
+	[Fact]
+	public void AFailedRatingFetchKeepsTheSavedRatingAndNoNetworkGoesToTheWorldMap()
+	{
+		ES2.Save("saved earlier", Rating);
+		EngineHost.urlHosts["files.example"] = RatingHost(s => s);
+		File.Delete(Path.Combine(EngineHost.urlHosts["files.example"], "rating.plist"));
+		GameHost.Boot();
+		Assert.Equal("saved earlier", ES2.Load<string>(Rating));
+		Assert.Equal("GamePlay", Scene);
+
+		EngineHost.internetReachability = NetworkReachability.NotReachable;
+		Load("Menu");
+		Assert.Equal("WorldScene", Scene);
+	}
+
+	[Fact]
+	public void NotificationsFollowThePlistDayListAndMinutesInTestMode()
+	{
+		GameHost.Boot();
+		GamePublic.localNotifyMessage();
+		Assert.Equal(new[] { 1, 3, 7, 14, 30, 40, 50 }.Select(d => d * 86400), AndroidNotificationManager.scheduled.Select(b => b.Time));
+
+		EngineHost.urlHosts["files.example"] = RatingHost(s => s.Replace("<string>NO</string>", "<string>YES</string>")
+			.Replace("<key>TimePushNotificationByMinutes</key>\n\t<string>1|3|7|14|30|40|50", "<key>TimePushNotificationByMinutes</key>\n\t<string>2|5"));
+		Load("Menu");
+		AndroidNotificationManager.scheduled.Clear();
+		GamePublic.localNotifyMessage();
+		Assert.Equal(new[] { 120, 300 }, AndroidNotificationManager.scheduled.Select(b => b.Time));
+	}
+
+	// What a game over shows: R rating popup, A interstitial, S starter pack, - nothing.
+	string AfterGameOver(int index)
+	{
+		int ads = AppLovin.interstitialsShown + GoogleMobileAd.interstitialsShown;
+		GamePublic.showCustomRate(index);
+		EngineHost.Step(GameHost.FrameTime);
+		string r = "-";
+		foreach (string shown in new[] { "RatingMenuAD(Clone)", "Startpacker(Clone)" })
+		{
+			GameObject go = GameObject.Find(shown);
+			if (go == null) continue;
+			r = shown.Substring(0, 1);
+			UnityEngine.Object.Destroy(go);
+		}
+		EngineHost.Step(GameHost.FrameTime);
+		return AppLovin.interstitialsShown + GoogleMobileAd.interstitialsShown > ads ? "A" : r;
+	}
+
+	[Fact]
+	public void GameOversOfferRatingByThePlistCountersElseAdsAndOnlyAdsOnceRated()
+	{
+		GameHost.Boot();
+		GamePublic.current_level = 2;
+		Assert.Equal("S", AfterGameOver(1));   // the first launch offers the starter pack at once
+
+		GameHost.Setup(dataDir);
+		GameHost.Boot();   // a later launch; the plist has rateCounter1 3, rateCounter2 5
+		Assert.Equal("--RS-RS-ASR", string.Concat(Enumerable.Range(1, 11).Select(AfterGameOver)));
+		ES2.Save<bool>(true, GamePublic.sceneObjectFile + "?tag=isRating");
+		Assert.Equal("A", AfterGameOver(6));
+	}
+
+	// J3: each slot shows its own saves; the chosen slot's keys are the ones the game then reads.
+	[Fact]
+	public void ProfileSlotsShowTheirSavesAndTheChosenSlotIsTheOneThenPlayed()
+	{
+		GameHost.Boot();
+		string f = GamePublic.sceneObjectFile;
+		ES2.Save<bool>(true, f + "?tag=Profile1");
+		ES2.Save<long>(700, f + "?tag=totalMoney1");
+		ES2.Save<long>(12, f + "?tag=totalGem1");
+		ES2.Save<bool>(true, f + Constants.IS_COMPLETE_TUTORIAL_4_FIRST_DAY + "1");
+		Load("Profile");
+		string slots = Panel + "ProfileController/";
+		Assert.Equal(new[] { "-", "-", "Chapter -" }, new[] { Text(slots + "Profile1/GoldLabel"), Text(slots + "Profile1/GemsLabel"), Text(slots + "Profile1/ChapterLabel") });
+		Assert.Equal(new[] { "700", "12" }, new[] { Text(slots + "Profile2/GoldLabel"), Text(slots + "Profile2/GemsLabel") });
+
+		Click(slots + "Profile2", 1f);
+		Assert.Equal("WorldScene", Scene);   // by this slot's tutorial flag
+		Assert.Equal("700", Text(Panel + "BuyContainer/CoinsLabel"));
+
+		Load("Profile");
+		Click(slots + "Profile1", 1f);
+		Assert.True(ES2.Exists(f + "?tag=Profile"));
+		Assert.Equal("Menu", Scene);   // this slot opened the menu once already, at boot
+		Load("Profile");
+		Assert.Equal(GamePublic.getCoins() + "", Text(slots + "Profile1/GoldLabel"));
+	}
+
+	[Fact]
+	public void ResetDeletesOnlyTheCurrentProfilesKeysAndOpensChooseCharacter()
+	{
+		string f = GamePublic.sceneObjectFile;
+		string[] mine = { "?tag=totalMoney2", "?tag=totalGem2", "?tag=lastActiveCity-22", "?tag=totalStar122", "?tag=lastDayUnlock132" };
+		string[] others = { "?tag=totalMoney", "?tag=totalMoney1", "?tag=totalStar13" };
+		foreach (string k in mine.Concat(others)) ES2.Save<int>(1, f + k);
+		GamePublic.selectProfile = "2";
+		Load("Profile");
+		Click(Panel + "ResetMenu/BtnReset");
+		Assert.Equal("ChooseCharacter", Scene);
+		Assert.DoesNotContain(mine, k => ES2.Exists(f + k));
+		Assert.All(others, k => Assert.True(ES2.Exists(f + k)));
+	}
+
+	// J4
+	[Fact]
+	public void ChooseCharacterHighlightsTheClickedCardThenPlaysOrGoesBack()
+	{
+		GameHost.Boot();
+		Load("ChooseCharacter");
+		string c = Panel + "ChooseCharacter/";
+		Transform girl = Find(c + "Girl").transform, boy = Find(c + "Boy").transform;
+		Assert.True(girl.Find("Select").gameObject.activeSelf);
+		Click(c + "Boy");
+		Assert.Equal(new[] { false, true }, new[] { girl.Find("Select").gameObject.activeSelf, boy.Find("Select").gameObject.activeSelf });
+		Assert.Equal(new[] { 1, 3 }, new[] { girl.Find("Background").GetComponent<UISprite>().depth, boy.Find("Background").GetComponent<UISprite>().depth });
+		Click(c + "BtnBack");
+		Assert.Equal("Profile", Scene);
+		Load("ChooseCharacter");
+		Click(c + "BtnPlay");
+		Assert.Equal("GamePlay", Scene);
+	}
+
+	// J16: the world map starts the shop tutorial after day 7, once, and marks itself seen.
+	[Fact]
+	public void TheWorldMapStartsTheShopTutorialAfterDay7UntilItIsWatched()
+	{
+		GameHost.Boot();
+		GamePublic.saveSomething(Constants.IS_SHOW_SHOPTUTORIAL_AFTER_DAY7);
+		Load("WorldScene");
+		Assert.True(GamePublic.isShopHelp);
+		Find(Panel + "Tutorials/ShopTutorial1");
+		Assert.True(GamePublic.isSaveSomething(Constants.WATCH_WORLD_TUTORIAL));
+
+		Click(Panel + "StartPack/BtnStartPack");   // the starter pack's button marks the shop tutorial watched
+		GamePublic.isShopHelp = false;
+		Load("WorldScene");
+		Assert.False(GamePublic.isShopHelp);
+		Assert.Null(GameObject.Find(Panel + "Tutorials/ShopTutorial1"));
+	}
+
+	// The results panel that the day's end shows in GamePlay.
+	void GameOverOnDay(int day)
+	{
+		GamePublic.current_level = day;
+		Load("GamePlay");
+		GameObject over = UnityEngine.Object.Instantiate(Find("PlayGameController").GetComponent<PlayGameController>().gameOverPrefab, Vector3.one, Quaternion.identity) as GameObject;
+		over.transform.parent = Find(Panel.TrimEnd('/')).transform;
+		Wait(0.5f);
+	}
+
+	[Fact]
+	public void NextLevelGoesToTheWorldMapOnDay3ThenTheStagePanelOrMyRestaurantAfterDay5()
+	{
+		GameHost.Boot();
+		GameOverOnDay(3);
+		Click(Panel + "GameOverPrefab(Clone)/Next", 1f);
+		Assert.Equal("WorldScene", Scene);
+
+		GameOverOnDay(3);
+		Click(Panel + "GameOverPrefab(Clone)/Next");
+		Find(Panel + "StagePanel(Clone)");
+		GameOverOnDay(6);
+		Click(Panel + "GameOverPrefab(Clone)/Next");
+		Find(Panel + "MyRestaurantPanel(Clone)");
+	}
+
+	[Fact]
+	public void NextDayReplayAndHomeLoadTheirScenes()
+	{
+		GameHost.Boot();
+		GamePublic.current_level = 4;
+		GamePublic.nextDay();
+		Wait(0.5f);
+		Assert.Equal(new object[] { "Washing", 5 }, new object[] { Scene, GamePublic.current_level });
+		GamePublic.current_level = 9;
+		GamePublic.nextDay();
+		Wait(0.5f);
+		Assert.Equal(new object[] { "WorldScene", 9 }, new object[] { Scene, GamePublic.current_level });
+
+		GamePublic.current_level = 5;
+		Load("Menu");
+		Click(Panel + "StagePanel(Clone)/BtnPlay");
+		Assert.Equal("Washing", Scene);
+
+		GameOverOnDay(7);
+		Click(Panel + "GameOverPrefab(Clone)/Restart");
+		Assert.Equal("GamePlay", Scene);
+		Assert.Null(GameObject.Find(Panel + "GameOverPrefab(Clone)"));
+		GameOverOnDay(7);
+		Click(Panel + "GameOverPrefab(Clone)/Home");
+		Assert.Equal("Menu", Scene);
+	}
+}

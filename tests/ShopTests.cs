@@ -1,0 +1,211 @@
+using System;
+using Facebook.Unity;
+using UnityEngine;
+using Xunit;
+
+// J14 shop and purchases, J15 rewarded videos and interstitials.
+public class ShopTests : HostTest, IDisposable
+{
+	const string P = "\"UI Root/Camera/Panel/";
+
+	// Boots to the world map as a player who has finished the first day's tutorial (plus any other saved flags).
+	void World(params string[] saved)
+	{
+		PlayGameController.isHelp = false;
+		GamePublic.isShopHelp = false;
+		ES2.Save(true, Key(Constants.IS_COMPLETE_TUTORIAL_4_FIRST_DAY));
+		foreach (string s in saved) ES2.Save(true, Key(s));
+		GameHost.Boot(2f);
+		Assert.Equal("WorldScene", EngineHost.activeSceneName);
+	}
+
+	// The shop tutorial and the day are statics the game keeps for the whole run: later tests start without them.
+	void IDisposable.Dispose()
+	{
+		GamePublic.isShopHelp = false;
+		GamePublic.current_level = 0;
+		Dispose();
+	}
+
+	void Click(string path) { Run("click " + P + path + "\""); Wait(0.5f); }
+
+	static GameObject Panel(string path) { return GameObject.Find("UI Root/Camera/Panel/" + path); }
+
+	[Fact]
+	public void ShopShowsPricesAndGrantsOnlyAProductTheTestPaidFor()
+	{
+		World(Constants.IS_SHOW_SHOPTUTORIAL_AFTER_DAY7);
+		Assert.NotNull(Panel("Tutorials/ShopTutorial1"));
+		long coins = GamePublic.getCoins();
+
+		Click("BuyContainer/BtnAddCoins");
+		Assert.Equal(1, PlayerPrefs.GetInt("OpenShop"));
+		Assert.Null(Panel("Tutorials/ShopTutorial1"));
+		Assert.Equal("$19.99", Panel("CoinPanel(Clone)/coins2000/Price").GetComponent<UILabel>().text);
+		Assert.Equal("USD", Panel("CoinPanel(Clone)/pack2/Currency").GetComponent<UILabel>().text);
+		Assert.NotNull(Panel("CoinPanel(Clone)/ShopCoinHelp"));
+		Assert.Equal(GamePublic.GameState.GamePause, GamePublic.currentState);
+
+		Click("CoinPanel(Clone)/coins2000");
+		Assert.Equal(coins, GamePublic.getCoins());
+		Assert.False(ES2.Exists("give_noads"));
+		Assert.Contains(FB.loggedEvents, e => e.name == "PurchaseCanceled");
+
+		UM_InAppPurchaseManager.markPaid("coins2000");
+		Click("CoinPanel(Clone)/coins2000");
+		Assert.Equal(coins + 2000, GamePublic.getCoins());
+		Assert.True(ES2.Exists("give_noads"));
+
+		Click("CoinPanel(Clone)/BtnClose");
+		Assert.Null(Panel("CoinPanel(Clone)"));
+		Assert.NotNull(Panel("Tutorials/ShopTutorial2"));
+		Assert.Equal(GamePublic.GameState.GameRunning, GamePublic.currentState);
+
+		Click("BuyContainer/BtnAddGems");
+		Assert.Equal(2, PlayerPrefs.GetInt("OpenShop"));
+		Assert.Null(Panel("Tutorials/ShopTutorial2"));
+		Assert.Equal("$0.99", Panel("GemPanel(Clone)/gems20/Price").GetComponent<UILabel>().text);
+		Assert.Null(Panel("GemPanel(Clone)/ShopGemsHelp"));
+	}
+
+	[Fact]
+	public void StarterPackCountsDownAndRestoreGrantsItOnlyWhenOwned()
+	{
+		// The offer was first seen a moment ago and ends in 90 minutes.
+		DateTime now = DateTime.Now;
+		ES2.Save(now.ToOADate(), GamePublic.sceneObjectFile + "?tag=TimeForStartPacker");
+		ES2.Save(now.AddMinutes(90).ToOADate(), GamePublic.sceneObjectFile + "?tag=expiredTime");
+		World();
+		Assert.StartsWith("1h:29:", Text("UI Root/Camera/Panel/StartPack/Clock"));
+		Assert.InRange(Find("UI Root/Camera/Panel/StartPack/Slider").GetComponent<UISlider>().value, 0.62f, 0.63f);
+		Assert.Equal(now.AddMinutes(90).ToOADate(), ES2.Load<double>(GamePublic.sceneObjectFile + "?tag=expiredTime"), 6);
+		long coins = GamePublic.getCoins(), gems = GamePublic.getGems();
+
+		Click("StartPack/BtnStartPack");
+		Assert.Equal("USD 2.99", Text("UI Root/Camera/Panel/Startpacker(Clone)/Price"));
+		Click("Startpacker(Clone)/startpacker");
+		GamePublic.showPopupRestore();
+		Wait(0.5f);
+		Click("RestorePopUp(Clone)/BtnRestore");
+		Assert.Equal(new[] { coins, gems }, new[] { GamePublic.getCoins(), GamePublic.getGems() });
+		Assert.False(GamePublic.isSaveRemoveAds());
+		Assert.NotNull(Panel("Startpacker(Clone)"));
+
+		UM_InAppPurchaseManager.markPaid("startpacker");
+		Click("RestorePopUp(Clone)/BtnRestore");
+		Assert.Equal(new[] { coins + 2500, gems + 25 }, new[] { GamePublic.getCoins(), GamePublic.getGems() });
+		Assert.True(GamePublic.isSaveRemoveAds());
+		Assert.Null(Panel("Startpacker(Clone)"));
+		Assert.Null(Panel("StartPack"));
+	}
+
+	[Fact]
+	public void ClosingTheStarterPackOffersAVideoThatPays100Coins()
+	{
+		World();
+		Assert.True(ES2.Exists(GamePublic.sceneObjectFile + "?tag=expiredTime"));
+		long coins = GamePublic.getCoins();
+		Click("StartPack/BtnStartPack");
+		Click("Startpacker(Clone)/BtnClose");
+		Assert.Null(Panel("Startpacker(Clone)"));
+		Assert.Equal(" 100 ", Text("UI Root/Camera/Panel/PopupVideo(Clone)/LabelReward"));
+
+		Click("PopupVideo(Clone)/BtnYes");
+		Assert.Equal(1, AppLovin.rewardedShown);
+		Assert.Null(Panel("PopupVideo(Clone)"));
+		Assert.Equal("  100 ", Text("UI Root/Camera/Panel/PopUp100Coins(Clone)/Label"));
+		Assert.NotNull(Panel("PopUp100Coins(Clone)/IconCoins"));
+		Click("PopUp100Coins(Clone)/BtnCollect");
+		Assert.Null(Panel("PopUp100Coins(Clone)"));
+		Assert.Equal(coins + 100, GamePublic.getCoins());
+	}
+
+	[Fact]
+	public void TheRewardIsAGemWhenThePopupShowedAGem()
+	{
+		World();
+		long coins = GamePublic.getCoins(), gems = GamePublic.getGems();
+		GamePublic.showYouEarnPrefab(false);
+		Wait(0.5f);
+		Assert.Null(Panel("PopUp100Coins(Clone)/IconCoins"));
+		Assert.NotNull(Panel("PopUp100Coins(Clone)/IconGem"));
+		Click("PopUp100Coins(Clone)/BtnCollect");
+		Assert.Equal(new[] { coins, gems + 1 }, new[] { GamePublic.getCoins(), GamePublic.getGems() });
+	}
+
+	[Fact]
+	public void InterstitialsShowOnlyWhileAdsAreNotRemovedAndPausePlay()
+	{
+		World();
+		GamePublic.showDontMissOutPopUp();
+		Wait(0.5f);
+		Click("PopupVideo(Clone)/BtnNo");
+		Assert.Equal(1, GoogleMobileAd.interstitialsShown);
+
+		GamePublic.currentState = GamePublic.GameState.GameRunning;
+		GamePublic.showApplovin();
+		EngineHost.Step(GameHost.FrameTime);
+		Assert.Equal(GamePublic.GameState.GamePause, GamePublic.currentState);
+		EngineHost.Step(GameHost.FrameTime);
+		Assert.Equal(GamePublic.GameState.GameRunning, GamePublic.currentState);
+		GamePublic.callAd();
+		GamePublic.showCBWithALBackUp();
+		Assert.Equal(2, AppLovin.interstitialsShown);
+		Assert.Equal(2, GoogleMobileAd.interstitialsShown);
+
+		// A bought product saved "give_noads": no interstitial from any of them.
+		ES2.Save(true, "give_noads");
+		GamePublic.showApplovin();
+		GamePublic.showCB();
+		GamePublic.showCBWithALBackUp();
+		GamePublic.callAd();
+		Assert.Equal(2, AppLovin.interstitialsShown);
+		Assert.Equal(2, GoogleMobileAd.interstitialsShown);
+
+		// The starter pack removed ads: declining the video and callAd show none.
+		ES2.Delete("give_noads");
+		GamePublic.saveRemoveAds();
+		GamePublic.showDontMissOutPopUp();
+		Wait(0.5f);
+		Click("PopupVideo(Clone)/BtnNo");
+		GamePublic.callAd();
+		Assert.Equal(2, AppLovin.interstitialsShown);
+		Assert.Equal(2, GoogleMobileAd.interstitialsShown);
+	}
+
+	// Game overs 1..last as the game-over flow reports them: P = starter pack shown, A = interstitial, - = nothing.
+	static string GameOvers(int last)
+	{
+		ES2.Save(true, GamePublic.sceneObjectFile + "?tag=isRating");
+		string picked = "";
+		for (int gameOver = 1; gameOver <= last; gameOver++)
+		{
+			int ads = AppLovin.interstitialsShown;
+			GamePublic.showCustomRate(gameOver);
+			GameObject pack = Panel("Startpacker(Clone)");
+			picked += pack != null ? "P" : AppLovin.interstitialsShown > ads ? "A" : "-";
+			if (pack != null) UnityEngine.Object.Destroy(pack);
+			EngineHost.Step(GameHost.FrameTime);
+		}
+		return picked;
+	}
+
+	[Fact]
+	public void GameOverCountPicksTheStarterPackOrAnAd()
+	{
+		// First launch: nothing before day 2, then the pack at game overs 1, 4, 7 and an ad at 3, 6.
+		World();
+		GamePublic.current_level = 1;
+		Assert.Equal("---", GameOvers(3));
+		GamePublic.current_level = 2;
+		Assert.Equal("P-AP-AP", GameOvers(7));
+
+		// A later launch: the pack waits for game over 4.
+		GameHost.Setup(dataDir);
+		GameHost.Boot(2f);
+		Assert.Equal("--AP-AP", GameOvers(7));
+
+		GamePublic.saveRemoveAds();
+		Assert.Equal("-------", GameOvers(7));
+	}
+}
