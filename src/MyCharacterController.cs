@@ -65,6 +65,10 @@ public class MyCharacterController : MonoBehaviour {
 			face.mainTexture = Resources.Load ("character/character" + charNo + "/trangthai/joyful") as Texture;
 		}
 		setState (CharacterState.CharacterReadMenu, GamePublic.character_readmenu_time);
+		// The day-two tutorial's customer has come in (step 6); its order shows the serving hint (step 7).
+		if (isFirst && PlayGameController.isHelp && GamePublic.current_level == 1) {
+			playControler.nextHelpDayTwo ();
+		}
 	}
 
 	/// <summary>
@@ -138,6 +142,9 @@ public class MyCharacterController : MonoBehaviour {
 		} else {
 			foodRequest = GamePublic.getFood ();
 			drinkRequest = GamePublic.getDrink ();
+			if (isFirst && PlayGameController.isHelp && GamePublic.current_level == 1) {
+				playControler.nextHelpDayTwo ();
+			}
 		}
 		showOrder (foodRequest, new Vector3 (-50, 160, 0));
 		if (drinkRequest) {
@@ -186,6 +193,10 @@ public class MyCharacterController : MonoBehaviour {
 		patienceState = currentState;
 		patienceTime = stateTime;
 		setState (CharacterState.CharacterEating, GamePublic.character_eating_time);
+		// The day-two tutorial moves from serving the dish to the drinks (step 8).
+		if (isFirst && PlayGameController.isHelp && GamePublic.current_level == 1) {
+			playControler.nextHelpDayTwo ();
+		}
 	}
 
 	int dishPrice (string dishTag) {
@@ -217,6 +228,10 @@ public class MyCharacterController : MonoBehaviour {
 		GamePublic.addObjectMission (Constants.TAG_NUMBER_DRINK_GET_SALED, 1);
 		Destroy (drinkRequest);
 		drinkRequest = null;
+		// The day-two tutorial's drink is served: its last step starts the real day (step 10).
+		if (isFirst && PlayGameController.isHelp && GamePublic.current_level == 1) {
+			playControler.nextHelpDayTwo ();
+		}
 		if (hasEaten && currentState != CharacterState.CharacterEating) {
 			payAndLeave ();
 		}

@@ -221,12 +221,12 @@ public class NavigationTests : HostTest
 	{
 		GameHost.Boot();
 		GamePublic.current_level = 4;
-		GamePublic.nextDay();
-		Wait(0.5f);
+		Load("Menu");
+		Click(Panel + "StagePanel(Clone)/BtnNext");
 		Assert.Equal(new object[] { "Washing", 5 }, new object[] { Scene, GamePublic.current_level });
 		GamePublic.current_level = 9;
-		GamePublic.nextDay();
-		Wait(0.5f);
+		Load("Menu");
+		Click(Panel + "StagePanel(Clone)/BtnNext");
 		Assert.Equal(new object[] { "WorldScene", 9 }, new object[] { Scene, GamePublic.current_level });
 
 		GamePublic.current_level = 5;

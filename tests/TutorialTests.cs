@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -175,5 +176,53 @@ public class TutorialTests : HostTest
 		Click("PopupOverGems(Clone)/BtnGetGems");
 		Wait(1);
 		Assert.True(Shown("GemPanel(Clone)") && !Shown("PopupOverGems(Clone)"));
+	}
+
+	// Day 2: the mission hint, the Next hints, then a customer whose dish and drink are served; drinks wait their turn.
+	[Fact]
+	public void DayTwoTutorialTeachesTheDrinksAndEndsInTheRealDay()
+	{
+		GameHost.Boot();
+		Open(1, true);
+		Assert.Equal("DayTwoStep0", Steps());
+		Click("BuyContainer/BtnMission");
+		Click("Mission(Clone)/BtnClose");
+		for (int i = 1; i <= 4; i++)
+		{
+			Assert.Equal("DayTwoStep" + i, Steps());
+			Click("Help/NextButton");
+		}
+		Wait(3);
+		MyCharacterController c = Customers().Single();
+		Assert.Equal(("Step8", true), (Steps(), c.drinkRequest != null));
+
+		// The dish the customer ordered, built and served.
+		GameObject order = c.foodRequest;
+		List<string> tags = order.transform.Cast<Transform>().Select(t => t.tag).ToList();
+		IEnumerable<string> parts = order.tag == "Buns" ? new[] { "Counter/Dia", "Food/Buns" }.Concat(tags.Where(t => t != "Dia" && !t.StartsWith("Bakery")).Select(t => "Food/" + t))
+			: order.tag == "BatLon" ? new[] { "Counter/BatLon" }.Concat(tags.Select(t => "Food/" + t.Substring(6)))
+			: new[] { "Counter/BatNho", "Counter/Noi-Soup", order.tag == "BatNho-SmallSoup" ? "Counter/Noi-Soup-Small" : "Counter/Noi-Soup-Big" };
+		foreach (string part in parts) Drag(part, "Khay");
+		Drag("ObjectContain", "Customer(Clone)");
+		Assert.Equal(("Step9", true), (Steps(), c.foodRequest == null));
+
+		// The drink is made, but it cannot be dragged before its hint.
+		PlayGameController pgc = Find("PlayGameController").GetComponent<PlayGameController>();
+		string dock = "DrinkPanel/" + pgc.drinkPanel.DockItem.First(d => d.tag == c.drinkRequest.tag).name;
+		Click("DrinkButton");
+		Click(dock);
+		Wait(2);
+		Drag(dock, "Customer(Clone)");
+		Assert.True(c.drinkRequest != null);
+		Click("Help/Step9/Continue");
+		Assert.Equal("Step10", Steps());
+		Drag(dock, "Customer(Clone)");
+		Assert.Equal(("", false, false), (Steps(), PlayGameController.isHelp, pgc.drinkPanel.isExpand));
+		Assert.Contains(Facebook.Unity.FB.loggedEvents, e => e.name == "Day2Tutorial");
+
+		// The real day: the clock runs and customers come.
+		Wait(8);
+		Assert.NotEqual("01:00", Text(P + "TimeLabel"));
+		Assert.NotEmpty(Customers());
 	}
 }

@@ -148,7 +148,7 @@ public class UpgradeTests : HostTest
 		GameObject over = Object.Instantiate(Find("PlayGameController").GetComponent<PlayGameController>().gameOverPrefab, Vector3.one, Quaternion.identity) as GameObject;
 		over.transform.parent = Find(P.TrimEnd('/')).transform;
 		Wait(0.5f);
-		GamePublic.openMyRestPanel();
+		Click(P + "GameOverPrefab(Clone)/MyRestaurant");
 		Wait(1f);
 		string R = P + "GameOverPrefab(Clone)/MyRestaurantPanel(Clone)";
 		Assert.Equal("TABLE", Text(R + "/LabelItem"));

@@ -220,6 +220,7 @@ static class GamePlayPrefabs
 		HostBuild.Button("Restart", root.transform, c, "onRestart", 0, -200);
 		HostBuild.Button("Home", root.transform, c, "onGoToMenuScene", -200, -200);
 		HostBuild.Button("Share", root.transform, c, "shareFB", 300, 200);
+		MyRestaurantButton(root.transform);
 		return root;
 	}
 
@@ -236,7 +237,14 @@ static class GamePlayPrefabs
 		c.stagePanel = stagePanelPrefab;
 		HostBuild.Button("Restart", root.transform, c, "onRestart", 100, -150);
 		HostBuild.Button("Home", root.transform, c, "onGoToMenuScene", -100, -150);
+		MyRestaurantButton(root.transform);
 		return root;
+	}
+
+	// GamePublic.openMyRestPanel opens the decor panel under the results or failure panel that shows this button.
+	static void MyRestaurantButton(Transform panel)
+	{
+		HostBuild.Button("MyRestaurant", panel, null, null, -300, 200).onClick.Add(new EventDelegate(GamePublic.openMyRestPanel));
 	}
 
 	// The pause menu of GamePlay.

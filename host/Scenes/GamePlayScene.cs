@@ -214,8 +214,8 @@ static class GamePlayScene
 		// which hides itself and shows the plate hint (the code shows no panel at step 1).
 		foreach (int i in new[] { 20, 21, 22 }) Continue(pgc.stepsHelpArray[i], pgc, "nextHelpDayOne");
 		Continue(pgc.stepsHelpArray[0], pgc, "nextHelpDayOne", "nextHelpDayOne");
-		// Day two's drink hints (steps 7-9 reuse day one's panels 8-10).
-		Continue(pgc.stepsHelpArray[8], pgc, "nextHelpDayTwo");
+		// Day two reuses day one's panels 8-10: 8 (serve the dish) and 10 (serve the drink) wait for the serve;
+		// 9, between them, waits for a tap.
 		Continue(pgc.stepsHelpArray[9], pgc, "nextHelpDayTwo");
 		foreach (GameObject step in pgc.stepsHelpArrayDayThree) Continue(step, pgc, "nextHelpDayThree");
 		pgc.nextButton = HostBuild.Button("NextButton", help.transform, pgc, "nextButtonHelpDayTwo", 500, -100).gameObject;

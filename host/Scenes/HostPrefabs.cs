@@ -295,6 +295,8 @@ static class HostPrefabs
 		RestartItemManager r = Root<RestartItemManager>("StagePanel", p, true);
 		HostBuild.Label("Title", r.transform, "STAGE", 0, 150);
 		Btn("BtnPlay", r.transform, r, "restartGamePlay", 0, -100);
+		// the next day: GamePublic.nextDay (Washing on day 5, the world map after day 9)
+		Btn("BtnNext", r.transform, null, null, 150, -100).onClick.Add(new EventDelegate(GamePublic.nextDay));
 		return r.gameObject;
 	}
 

@@ -1,5 +1,4 @@
 // Stand-in for the AppLovin plug-in: ads are always loaded; a shown ad sends the SDK's event strings to the listener object on following frames.
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -32,20 +31,20 @@ public static class AppLovin
 		Send("REWARDAPPROVEDINFO", "HIDDENREWARDED");
 	}
 
+	// While events wait, one Deliver is queued.
 	static void Send(params string[] evs)
 	{
+		bool idle = events.Count == 0;
 		foreach (var e in evs) events.Enqueue(e);
-		EngineHost.frameTick -= Deliver;
-		EngineHost.frameTick += Deliver;
+		if (idle) EngineHost.nextFrame(Deliver);
 	}
 
 	static void Deliver()
 	{
 		if (events.Count == 0) return;
 		string ev = events.Dequeue();
+		if (events.Count > 0) EngineHost.nextFrame(Deliver);
 		var go = listener == null ? null : GameObject.Find(listener);
-		if (go == null) return;
-		try { go.SendMessage("onAppLovinEventReceived", ev); }
-		catch (Exception e) { Debug.LogError(e.ToString()); }
+		if (go != null) go.SendMessage("onAppLovinEventReceived", ev);
 	}
 }

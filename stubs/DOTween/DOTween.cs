@@ -48,7 +48,7 @@ namespace DG.Tweening
 	{
 		internal Transform target;
 		internal Vector3 from, to;
-		internal bool started, snapping;
+		internal bool started;
 
 		internal override bool Dead => target == null;
 
@@ -58,7 +58,6 @@ namespace DG.Tweening
 			elapsed += dt;
 			float k = duration <= 0 ? 1 : Math.Min(1f, elapsed / duration);
 			var p = new Vector3(from.x + (to.x - from.x) * k, from.y + (to.y - from.y) * k, from.z + (to.z - from.z) * k);
-			if (snapping) p = new Vector3((float)Math.Round(p.x), (float)Math.Round(p.y), (float)Math.Round(p.z));
 			target.localPosition = p;
 			return k < 1;
 		}
@@ -68,7 +67,7 @@ namespace DG.Tweening
 	{
 		public static Tweener DOLocalMove(this Transform target, Vector3 endValue, float duration, bool snapping = false)
 		{
-			var t = new Tweener { target = target, to = endValue, duration = duration, snapping = snapping };
+			var t = new Tweener { target = target, to = endValue, duration = duration };
 			Tween.Start(t);
 			return t;
 		}

@@ -41,13 +41,6 @@ public class ES2
 		if (Data().Remove(identifier)) Write();
 	}
 
-	// Forgets the cached copy; the next call reads the file again.
-	public static void reload()
-	{
-		store = null;
-		loadedFile = null;
-	}
-
 	static string FilePath => Path.Combine(EngineHost.persistentDataPath, FileName);
 
 	// Reads the file again when the folder changed or the file changed on disk (e.g. a test cleared the folder).
@@ -83,18 +76,13 @@ public class ES2
 	static JsonObject ToJson(object value, Type declared)
 	{
 		Type type = value != null ? value.GetType() : declared;
-		JsonNode node;
-		if (value is DateTime d) node = JsonValue.Create(d.ToString("o", CultureInfo.InvariantCulture));
-		else node = JsonSerializer.SerializeToNode(value, type);
-		return new JsonObject { ["type"] = type.FullName, ["value"] = node };
+		return new JsonObject { ["type"] = type.FullName, ["value"] = JsonSerializer.SerializeToNode(value, type) };
 	}
 
 	static object FromJson(JsonObject entry)
 	{
 		string typeName = (string)entry["type"];
 		JsonNode node = entry["value"];
-		if (typeName == typeof(DateTime).FullName)
-			return DateTime.Parse((string)node, CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind);
 		Type type = Type.GetType(typeName) ?? typeof(string);
 		return node == null ? null : node.Deserialize(type);
 	}

@@ -20,10 +20,6 @@ public class Gesture
 	public Vector2 position;
 	public Vector2 deltaPosition;
 
-	// guiRect: the rect is in GUI coordinates (top-left origin), so its y is flipped first.
-	public bool IsInRect(Rect rect, bool guiRect = false)
-	{
-		if (guiRect) rect = new Rect(rect.x, Screen.height - rect.y - rect.height, rect.width, rect.height);
-		return rect.Contains(position);
-	}
+	// The game passes screen rects only (guiRect false).
+	public bool IsInRect(Rect rect, bool guiRect = false) => rect.Contains(position);
 }

@@ -1,5 +1,4 @@
 // Stand-in for the Facebook SDK: never logged in unless a test calls FB.simulateLogin; events, Graph calls kept; callbacks on the next frame.
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -15,8 +14,6 @@ namespace Facebook.Unity
 	public interface IResult
 	{
 		string Error { get; }
-		bool Cancelled { get; }
-		string RawResult { get; }
 	}
 	public interface ILoginResult : IResult { }
 	public interface IGraphResult : IResult { }
@@ -24,8 +21,6 @@ namespace Facebook.Unity
 	class Result : ILoginResult, IGraphResult
 	{
 		public string Error { get; set; }
-		public bool Cancelled { get; set; }
-		public string RawResult { get; set; }
 	}
 
 	public class AccessToken
@@ -42,10 +37,9 @@ namespace Facebook.Unity
 		public static readonly List<(string query, HttpMethod method, WWWForm formData)> apiCalls
 			= new List<(string, HttpMethod, WWWForm)>();
 
-		static readonly Queue<Action> pending = new Queue<Action>();
 		static FB()
 		{
-			EngineHost.resetting += () => { loggedEvents.Clear(); apiCalls.Clear(); pending.Clear(); AccessToken.CurrentAccessToken = null; };
+			EngineHost.resetting += () => { loggedEvents.Clear(); apiCalls.Clear(); AccessToken.CurrentAccessToken = null; };
 		}
 
 		// Nothing calls FB.Init, so the SDK is never initialized here.
@@ -58,35 +52,19 @@ namespace Facebook.Unity
 		public static void LogAppEvent(string logEvent, float? valueToSum = null, Dictionary<string, object> parameters = null)
 			=> loggedEvents.Add((logEvent, valueToSum, parameters == null ? null : new Dictionary<string, object>(parameters)));
 
-		// A login request is answered as cancelled by the user: no token, nothing granted.
+		// A login request is answered as cancelled by the user (no error, no token, nothing granted).
 		public static void LogInWithReadPermissions(IEnumerable<string> permissions = null, FacebookDelegate<ILoginResult> callback = null)
-			=> Later(() => callback?.Invoke(new Result { Cancelled = true, RawResult = "{\"cancelled\":true}" }));
+			=> EngineHost.nextFrame(() => callback?.Invoke(new Result()));
 
 		public static void LogInWithPublishPermissions(IEnumerable<string> permissions = null, FacebookDelegate<ILoginResult> callback = null)
-			=> Later(() => callback?.Invoke(new Result { Cancelled = true, RawResult = "{\"cancelled\":true}" }));
+			=> EngineHost.nextFrame(() => callback?.Invoke(new Result()));
 
 		// Graph calls are kept; the answer is an error unless logged in.
 		public static void API(string query, HttpMethod method, FacebookDelegate<IGraphResult> callback = null, WWWForm formData = null)
 		{
 			apiCalls.Add((query, method, formData));
-			var r = IsLoggedIn ? new Result { RawResult = "{}" } : new Result { Error = "not logged in", RawResult = "" };
-			Later(() => callback?.Invoke(r));
-		}
-
-		static void Later(Action a)
-		{
-			pending.Enqueue(a);
-			EngineHost.frameTick -= Flush;
-			EngineHost.frameTick += Flush;
-		}
-
-		static void Flush()
-		{
-			for (int n = pending.Count; n > 0; n--)
-			{
-				try { pending.Dequeue()(); }
-				catch (Exception e) { Debug.LogError(e.ToString()); }
-			}
+			var r = new Result { Error = IsLoggedIn ? null : "not logged in" };
+			EngineHost.nextFrame(() => callback?.Invoke(r));
 		}
 	}
 

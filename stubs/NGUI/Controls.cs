@@ -8,8 +8,7 @@ public class UIButtonColor : UIWidgetContainer
 {
 	// Object whose widget shows the button state; the button itself unless set.
 	public GameObject tweenTarget;
-	bool mIsEnabled = true;
-	public virtual bool isEnabled { get { return mIsEnabled; } set { mIsEnabled = value; } }
+	public bool isEnabled { get; set; } = true;
 
 	protected virtual void Awake()
 	{
@@ -24,14 +23,11 @@ public class UIButton : UIButtonColor
 
 	public List<EventDelegate> onClick = new List<EventDelegate>();
 
-	string mNormalSprite;
 	// Sprite of the normal state, shown on the target's UISprite.
 	public string normalSprite
 	{
-		get { return mNormalSprite; }
 		set
 		{
-			mNormalSprite = value;
 			GameObject t = tweenTarget != null ? tweenTarget : gameObject;
 			UISprite s = t.GetComponent<UISprite>();
 			if (s != null) s.spriteName = value;

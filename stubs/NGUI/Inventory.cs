@@ -5,7 +5,7 @@ using UnityEngine;
 // An item template of a database.
 public class InvBaseItem
 {
-	public enum Slot { None, Weapon, Shield, Body, Shoulders, Bracers, Boots, Trinket }
+	public enum Slot { None, Weapon, Shield }
 
 	public int id16;
 	public string name;

@@ -11,7 +11,6 @@ public abstract class UITweener : MonoBehaviour
 	float mFactor;
 
 	public void AddOnFinished(EventDelegate.Callback del) { EventDelegate.Add(onFinished, del); }
-	public void AddOnFinished(EventDelegate del) { EventDelegate.Add(onFinished, del); }
 
 	// Sets the tweened value for factor f in 0..1.
 	protected abstract void OnUpdate(float f);

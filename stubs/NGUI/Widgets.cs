@@ -3,41 +3,35 @@ using UnityEngine;
 
 public abstract class UIRect : MonoBehaviour
 {
-	float mAlpha = 1f;
-	public virtual float alpha { get { return mAlpha; } set { mAlpha = value; } }
+	public float alpha { get; set; } = 1f;
 }
 
 // A drawable rectangle centred on its transform; width/height feed NGUIMath.CalculateAbsoluteWidgetBounds.
 public class UIWidget : UIRect
 {
-	int mWidth = 100, mHeight = 100, mDepth;
-	public int width { get { return mWidth; } set { mWidth = value; } }
-	public int height { get { return mHeight; } set { mHeight = value; } }
-	public int depth { get { return mDepth; } set { mDepth = value; } }
+	public int width { get; set; } = 100;
+	public int height { get; set; } = 100;
+	public int depth { get; set; }
 
 	// Textures here carry no pixel size, so the widget keeps its size.
-	public virtual void MakePixelPerfect() { }
+	public void MakePixelPerfect() { }
 }
 
 public class UILabel : UIWidget
 {
-	string mText = "";
-	public string text { get { return mText; } set { mText = value; } }
+	public string text { get; set; } = "";
 }
 
 public class UIBasicSprite : UIWidget { }
 
 public class UISprite : UIBasicSprite
 {
-	public UIAtlas atlas;
-	string mSpriteName;
-	public string spriteName { get { return mSpriteName; } set { mSpriteName = value; } }
+	public string spriteName { get; set; }
 }
 
 public class UITexture : UIBasicSprite
 {
-	Texture mTexture;
-	public Texture mainTexture { get { return mTexture; } set { mTexture = value; } }
+	public Texture mainTexture { get; set; }
 }
 
 public class UI2DSprite : UIBasicSprite { }
@@ -48,6 +42,5 @@ public class UIAtlas : MonoBehaviour { }
 
 public class UIPanel : UIRect
 {
-	int mDepth;
-	public int depth { get { return mDepth; } set { mDepth = value; } }
+	public int depth { get; set; }
 }

@@ -1,5 +1,4 @@
 // Stand-in for PlistCS: parses a plist string with plist-cil into plain .NET objects.
-using System;
 using System.Collections.Generic;
 using System.Text;
 using Claunia.PropertyList;

@@ -66,10 +66,9 @@ public class UM_InAppPurchaseManager : SA_Singleton<UM_InAppPurchaseManager>
 
 	// Ids a test has marked as paid with markPaid: the only purchases that succeed.
 	static readonly HashSet<string> paid = new HashSet<string>();
-	static readonly Queue<Action> pending = new Queue<Action>();
 
 	public static void markPaid(string productId) => paid.Add(productId);
-	static UM_InAppPurchaseManager() { EngineHost.resetting += () => { paid.Clear(); pending.Clear(); }; }
+	static UM_InAppPurchaseManager() { EngineHost.resetting += () => paid.Clear(); }
 
 	public List<UM_InAppProduct> InAppProducts { get; } = new List<UM_InAppProduct>
 	{
@@ -91,7 +90,7 @@ public class UM_InAppPurchaseManager : SA_Singleton<UM_InAppPurchaseManager>
 	public bool IsProductPurchased(string id) => paid.Contains(id);
 
 	// The store connection finishes on the next frame, successfully (prices are available).
-	public void Init() => Later(() => OnBillingConnectFinishedAction?.Invoke(new UM_BillingConnectionResult { isSuccess = true }));
+	public void Init() => EngineHost.nextFrame(() => OnBillingConnectFinishedAction?.Invoke(new UM_BillingConnectionResult { isSuccess = true }));
 
 	// The purchase flow finishes on the next frame: success only for an id marked paid.
 	public void Purchase(string productId)
@@ -100,23 +99,7 @@ public class UM_InAppPurchaseManager : SA_Singleton<UM_InAppPurchaseManager>
 		var product = known ?? new UM_InAppProduct(productId, productId, 0f);
 		bool ok = known != null && paid.Contains(productId);
 		var result = new UM_PurchaseResult { isSuccess = ok, product = product, ResponceCode = ok ? 0 : 1 };
-		Later(() => OnPurchaseFlowFinishedAction?.Invoke(result));
-	}
-
-	static void Later(Action a)
-	{
-		pending.Enqueue(a);
-		EngineHost.frameTick -= Flush;
-		EngineHost.frameTick += Flush;
-	}
-
-	static void Flush()
-	{
-		for (int n = pending.Count; n > 0; n--)
-		{
-			try { pending.Dequeue()(); }
-			catch (Exception e) { Debug.LogError(e.ToString()); }
-		}
+		EngineHost.nextFrame(() => OnPurchaseFlowFinishedAction?.Invoke(result));
 	}
 }
 
@@ -133,19 +116,12 @@ public class UM_GameServiceManager : SA_Singleton<UM_GameServiceManager>
 
 public class AndroidNotificationBuilder
 {
-	public AndroidNotificationBuilder(int id, string title, string message, int time)
-	{
-		Id = id; Title = title; Message = message; Time = time;
-	}
+	public AndroidNotificationBuilder(int id, string title, string message, int time) { Id = id; Time = time; }
 	public int Id { get; }
-	public string Title { get; }
-	public string Message { get; }
 	public int Time { get; }             // seconds from now
-	public string IconName { get; private set; }
-	public string LargeIcon { get; private set; }
 
-	public void SetIconName(string icon) => IconName = icon;
-	public void SetLargeIcon(string icon) => LargeIcon = icon;
+	public void SetIconName(string icon) { }
+	public void SetLargeIcon(string icon) { }
 }
 
 public class AndroidNotificationManager : SA_Singleton<AndroidNotificationManager>

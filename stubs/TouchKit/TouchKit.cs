@@ -62,8 +62,7 @@ public class TKPanRecognizer : TKAbstractGestureRecognizer
 				if (recognized) gestureRecognizedEvent?.Invoke(this);
 				break;
 			case TouchPhase.Ended:
-			case TouchPhase.Canceled:
-				bool fire = recognized && phase == TouchPhase.Ended;
+				bool fire = recognized;
 				down = recognized = false;
 				if (fire) gestureCompleteEvent?.Invoke(this);
 				break;

@@ -17,13 +17,11 @@ namespace UnityEngine.SceneManagement
 	public struct Scene
 	{
 		public string name { get; internal set; }
-		public int buildIndex { get; internal set; }
 	}
 
 	public static class SceneManager
 	{
 		public static void LoadScene(string sceneName) { EngineHost.RequestLoad(sceneName); }
-		public static void LoadScene(int sceneBuildIndex) { EngineHost.RequestLoad(sceneBuildIndex); }
-		public static Scene GetActiveScene() { return new Scene { name = EngineHost.activeSceneName, buildIndex = EngineHost.activeSceneIndex }; }
+		public static Scene GetActiveScene() { return new Scene { name = EngineHost.activeSceneName }; }
 	}
 }

@@ -14,7 +14,7 @@ namespace UnityEngine
 		static readonly Dictionary<Type, FieldInfo[]> fieldCache = new Dictionary<Type, FieldInfo[]>();
 		static readonly Dictionary<Type, bool> deepCache = new Dictionary<Type, bool>();
 
-		internal static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
+		internal static Object Instantiate(Object original, Vector3 position)
 		{
 			if (!original) throw new ArgumentException("The Object you want to instantiate is null.");
 			GameObject src = original as GameObject;
@@ -27,7 +27,6 @@ namespace UnityEngine
 			foreach (KeyValuePair<Component, Component> p in pairs) CopyComponent(p.Key, p.Value, map);
 			root.name = src.name + "(Clone)";
 			root.transform.localPosition = position;
-			root.transform.localRotation = rotation;
 			EngineHost.Instantiated(root);
 			return original is Component ? (Object)map[original] : root;
 		}
@@ -42,7 +41,6 @@ namespace UnityEngine
 			Transform st = src.transform, dt = go.transform;
 			dt.localPosition = st.localPosition;
 			dt.localScale = st.localScale;
-			dt.localRotation = st.localRotation;
 			if (parent != null) { dt.parentT = parent; parent.children.Add(dt); }
 			map[src] = go;
 			map[st] = dt;
@@ -63,7 +61,7 @@ namespace UnityEngine
 		{
 			foreach (FieldInfo f in Fields(src.GetType()))
 			{
-				if (f.IsNotSerialized) continue;
+				if (f.IsDefined(typeof(NonSerializedAttribute), false)) continue;
 				object r = Remap(f.GetValue(src), map, true);
 				if (!ReferenceEquals(r, Keep)) f.SetValue(dst, r);
 			}
@@ -127,7 +125,7 @@ namespace UnityEngine
 			string n = asm.GetName().Name;
 			bool system = asm == typeof(object).Assembly || n.StartsWith("System") || n.StartsWith("Microsoft") || n == "mscorlib" || n == "netstandard";
 			bool closure = t.Name.Contains("<") || t.IsDefined(typeof(CompilerGeneratedAttribute), false);
-			r = !system && !closure && (t.IsSerializable || asm == typeof(Object).Assembly
+			r = !system && !closure && (t.IsDefined(typeof(SerializableAttribute), false) || asm == typeof(Object).Assembly
 				|| asm.GetReferencedAssemblies().Any(a => a.Name == typeof(Object).Assembly.GetName().Name));
 			deepCache[t] = r;
 			return r;

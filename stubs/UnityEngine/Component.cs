@@ -7,7 +7,7 @@ namespace UnityEngine
 
 		public GameObject gameObject { get { return owner; } }
 		public Transform transform { get { return ReferenceEquals(owner, null) ? null : owner.transform; } }
-		public string tag { get { return owner.tag; } set { owner.tag = value; } }
+		public string tag { get { return owner.tag; } }
 		public override string name { get { return ReferenceEquals(owner, null) ? base.name : owner.name; } set { if (!ReferenceEquals(owner, null)) owner.name = value; } }
 
 		public T GetComponent<T>() { return owner.GetComponent<T>(); }

@@ -18,7 +18,7 @@ namespace UnityEngine
 		// After Update each frame: tweens and plug-in stand-ins advance here.
 		public static event Action frameTick;
 		// Raised by Reset (after every object is gone) so stand-ins can drop their own state.
-		public static event Action resetting;
+		internal static event Action resetting;
 		// Debug.Log/LogWarning/LogError/print and logged exceptions.
 		public static Action<string> log = Console.WriteLine;
 		// WWW: host name -> local folder (env GAME_URL_HOSTS="host=/dir;host2=/dir").
@@ -53,7 +53,6 @@ namespace UnityEngine
 
 		// Scenes in build order (index = registration order).
 		public static void RegisterScene(string name, Action build) { scenes.Add(new KeyValuePair<string, Action>(name, build)); }
-		public static void ClearScenes() { scenes.Clear(); }
 
 		// Loads build index 0 at once (no OnLevelWasLoaded for the first scene).
 		public static void LoadFirstScene()
@@ -137,7 +136,7 @@ namespace UnityEngine
 				foreach (Component c in a.components) c.destroyed = true;
 			}
 			liveObjects.Clear(); assets.Clear(); behaviours.Clear(); buildPending.Clear();
-			coroutines.Clear(); invokes.Clear(); pendingDestroys.Clear();
+			coroutines.Clear(); invokes.Clear(); pendingDestroys.Clear(); later.Clear();
 			prefabBuilders.Clear(); prefabs.Clear(); scenes.Clear();
 			Resources.Forget();
 			PlayerPrefs.Forget();
@@ -351,11 +350,24 @@ namespace UnityEngine
 			}
 		}
 
+		static readonly List<Action> later = new List<Action>();
+
+		// Stand-ins' callbacks: each runs once in the coming frameTick phase, after the frameTick handlers
+		// (one queued by such a callback waits for the next frame).
+		internal static void nextFrame(Action a) { later.Add(a); }
+
 		static void RaiseFrameTick()
 		{
 			Action h = frameTick;
-			if (h == null) return;
-			foreach (Action a in h.GetInvocationList())
+			RunEach(h == null ? new Delegate[0] : h.GetInvocationList());
+			Action[] due = later.ToArray();
+			later.Clear();
+			RunEach(due);
+		}
+
+		static void RunEach(Delegate[] actions)
+		{
+			foreach (Action a in actions)
 			{
 				try { a(); }
 				catch (Exception e) { LogException(e); }

@@ -58,16 +58,13 @@ namespace UnityEngine
 		public bool enabled { get; set; } = true;
 
 		internal virtual Vector3 boxSize => new Vector3(100, 100, 0);
-		internal virtual Vector3 boxCenter => Vector3.zero;
 	}
 
 	public class BoxCollider : Collider
 	{
 		public Vector3 size { get; set; } = new Vector3(100, 100, 0);
-		public Vector3 center { get; set; }
 
 		internal override Vector3 boxSize => size;
-		internal override Vector3 boxCenter => center;
 	}
 
 	public static class Physics
@@ -79,13 +76,12 @@ namespace UnityEngine
 			hit = default;
 			Collider best = null;
 			float bestT = 0, bestArea = 0;
-			Vector3 bestPoint = Vector3.zero;
 			foreach (Collider c in LeafScene.Live<Collider>())
 			{
 				if (!c.enabled) continue;
 				Transform t = c.transform;
 				Vector3 s = t.lossyScale;
-				Vector3 centre = t.position + Vector3.Scale(c.boxCenter, s);
+				Vector3 centre = t.position;
 				float hw = System.Math.Abs(c.boxSize.x * s.x) / 2, hh = System.Math.Abs(c.boxSize.y * s.y) / 2;
 				float dist = 0;
 				if (ray.direction.z != 0)
@@ -98,11 +94,11 @@ namespace UnityEngine
 				float area = hw * hh;
 				if (best == null || dist < bestT || (dist == bestT && area < bestArea))
 				{
-					best = c; bestT = dist; bestArea = area; bestPoint = p;
+					best = c; bestT = dist; bestArea = area;
 				}
 			}
 			if (best == null) return false;
-			hit = new RaycastHit { collider = best, point = bestPoint };
+			hit = new RaycastHit { collider = best };
 			return true;
 		}
 	}

@@ -7,11 +7,10 @@ namespace UnityEngine
 		public static int height => 720;
 	}
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Moved, Ended }
 
 	public struct Touch
 	{
-		public Vector2 position;
 		public TouchPhase phase;
 	}
 
@@ -30,7 +29,7 @@ namespace UnityEngine
 		public static Touch GetTouch(int index)
 		{
 			if (index != 0 || !touchBegan) throw new System.ArgumentException("Index out of bounds.");
-			return new Touch { position = mousePosition, phase = TouchPhase.Began };
+			return new Touch { phase = TouchPhase.Began };
 		}
 
 		// Host-facing: button 0 is released in the next frame.
@@ -40,7 +39,7 @@ namespace UnityEngine
 		public static void simulateTouchBegan() { touchBegan = true; }
 
 		// Called by EngineHost.Step at the end of each frame: the simulated events last one frame.
-		public static void endFrame()
+		internal static void endFrame()
 		{
 			mouseUp = false;
 			touchBegan = false;

@@ -16,20 +16,10 @@ namespace UnityEngine
 
 		public static float Distance(Vector2 a, Vector2 b) => (a - b).magnitude;
 
-		public static Vector2 operator +(Vector2 a, Vector2 b) => new Vector2(a.x + b.x, a.y + b.y);
 		public static Vector2 operator -(Vector2 a, Vector2 b) => new Vector2(a.x - b.x, a.y - b.y);
-		public static Vector2 operator -(Vector2 a) => new Vector2(-a.x, -a.y);
-		public static Vector2 operator *(Vector2 a, float d) => new Vector2(a.x * d, a.y * d);
-		public static Vector2 operator *(float d, Vector2 a) => new Vector2(a.x * d, a.y * d);
-		public static Vector2 operator /(Vector2 a, float d) => new Vector2(a.x / d, a.y / d);
-		public static bool operator ==(Vector2 a, Vector2 b) => a.x == b.x && a.y == b.y;
-		public static bool operator !=(Vector2 a, Vector2 b) => !(a == b);
 
 		public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0);
-		public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
 
-		public override bool Equals(object o) => o is Vector2 v && v == this;
-		public override int GetHashCode() => HashCode.Combine(x, y);
 		public override string ToString() => string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1})", x, y);
 	}
 
@@ -44,14 +34,10 @@ namespace UnityEngine
 
 		public static Vector3 zero => new Vector3(0, 0, 0);
 		public static Vector3 one => new Vector3(1, 1, 1);
-		public static Vector3 Scale(Vector3 a, Vector3 b) => new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
 
 		public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
 		public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
-		public static Vector3 operator -(Vector3 a) => new Vector3(-a.x, -a.y, -a.z);
 		public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
-		public static Vector3 operator *(float d, Vector3 a) => new Vector3(a.x * d, a.y * d, a.z * d);
-		public static Vector3 operator /(Vector3 a, float d) => new Vector3(a.x / d, a.y / d, a.z / d);
 		public static bool operator ==(Vector3 a, Vector3 b) => a.x == b.x && a.y == b.y && a.z == b.z;
 		public static bool operator !=(Vector3 a, Vector3 b) => !(a == b);
 
@@ -60,12 +46,10 @@ namespace UnityEngine
 		public override string ToString() => string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1}, {2:F1})", x, y, z);
 	}
 
-	// Rotation is stored only; identity is the only value the game uses.
+	// No rotation here; identity is the only value the game passes.
 	public struct Quaternion
 	{
-		public float x, y, z, w;
-		public Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
-		public static Quaternion identity => new Quaternion(0, 0, 0, 1);
+		public static Quaternion identity => default;
 	}
 
 	// Screen or viewport rectangle: position of the bottom-left corner and size.
@@ -105,8 +89,6 @@ namespace UnityEngine
 		public Vector3 extents => size * 0.5f;
 		public Vector3 min => center - extents;
 		public Vector3 max => center + extents;
-
-		public override string ToString() => "Center: " + center + ", Extents: " + extents;
 	}
 
 	public struct Ray
@@ -119,8 +101,6 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Collider collider { get; internal set; }
-		public Transform transform => collider != null ? collider.transform : null;
-		public Vector3 point { get; internal set; }
 	}
 
 	public struct Mathf
@@ -140,7 +120,5 @@ namespace UnityEngine
 
 		// Upper bound excluded (returns min when max <= min).
 		public static int Range(int min, int max) => max <= min ? min : rng.Next(min, max);
-		// Upper bound included.
-		public static float Range(float min, float max) => min + (float)rng.NextDouble() * (max - min);
 	}
 }

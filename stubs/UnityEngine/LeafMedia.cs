@@ -1,5 +1,4 @@
 // Stand-in for UnityEngine (media): audio, animator, renderer, textures and sprites; no output, state kept for tests.
-using System;
 using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
@@ -25,14 +24,11 @@ namespace UnityEngine
 		public static float volume { get; set; } = 1f;
 	}
 
-	// Records the parameters it was given (visual only).
+	// Animation is visual only: parameters are accepted and dropped.
 	public class Animator : Behaviour
 	{
-		public readonly List<string> triggers = new List<string>();
-		public readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
-
-		public void SetTrigger(string name) { triggers.Add(name); }
-		public void SetBool(string name, bool value) { bools[name] = value; }
+		public void SetTrigger(string name) { }
+		public void SetBool(string name, bool value) { }
 	}
 
 	public class Renderer : Component

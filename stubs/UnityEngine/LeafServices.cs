@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+	public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
 
 	public static class Social
 	{
@@ -48,22 +48,12 @@ namespace UnityEngine.Advertisements
 	// Every placement is ready; showing one finishes it and the result arrives in the next frame.
 	public static class Advertisement
 	{
-		public static readonly List<string> shown = new List<string>();
-
 		public static bool IsReady(string placementId) => true;
 
 		public static void Show(string placementId, ShowOptions options)
 		{
-			shown.Add(placementId);
 			Action<ShowResult> callback = options?.resultCallback;
-			if (callback == null) return;
-			Action deliver = null;
-			deliver = () =>
-			{
-				EngineHost.frameTick -= deliver;
-				callback(ShowResult.Finished);
-			};
-			EngineHost.frameTick += deliver;
+			if (callback != null) EngineHost.nextFrame(() => callback(ShowResult.Finished));
 		}
 	}
 }

@@ -1,5 +1,4 @@
 // Stand-in for UnityEngine: Object, the base of every engine object (name, fake null, Instantiate, Destroy).
-using System;
 
 namespace UnityEngine
 {
@@ -31,7 +30,7 @@ namespace UnityEngine
 		// Deep copy of a GameObject hierarchy (or of a component's GameObject), named "<name>(Clone)", at the scene root.
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
-			return Cloner.Instantiate(original, position, rotation);
+			return Cloner.Instantiate(original, position);
 		}
 
 		// Memberwise copy of a plain asset (texture, clip...).

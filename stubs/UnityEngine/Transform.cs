@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine: Transform (hierarchy, child order, local/world position and scale; rotation stored only).
+// Stand-in for UnityEngine: Transform (hierarchy, child order, local/world position and scale; no rotation).
 using System.Collections;
 using System.Collections.Generic;
 
@@ -11,8 +11,6 @@ namespace UnityEngine
 
 		public Vector3 localPosition { get; set; } = Vector3.zero;
 		public Vector3 localScale { get; set; } = Vector3.one;
-		public Quaternion localRotation { get; set; } = Quaternion.identity;
-		public Quaternion rotation { get { return localRotation; } set { localRotation = value; } }
 
 		// world = parent.position + parent.lossyScale * localPosition (component-wise), no rotation.
 		public Vector3 position

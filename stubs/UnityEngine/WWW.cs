@@ -71,16 +71,10 @@ namespace UnityEngine
 		}
 	}
 
-	// Multipart form fields (FB.API upload).
+	// A form for FB.API (kept in FB.apiCalls); its fields are not read here.
 	public class WWWForm
 	{
-		readonly List<KeyValuePair<string, object>> fields = new List<KeyValuePair<string, object>>();
-
-		public void AddField(string fieldName, string value) { fields.Add(new KeyValuePair<string, object>(fieldName, value)); }
-
-		public void AddBinaryData(string fieldName, byte[] contents, string fileName)
-		{
-			fields.Add(new KeyValuePair<string, object>(fieldName, contents));
-		}
+		public void AddField(string fieldName, string value) { }
+		public void AddBinaryData(string fieldName, byte[] contents, string fileName) { }
 	}
 }

@@ -8,7 +8,7 @@ public class iTween : MonoBehaviour
 {
 	class Job
 	{
-		public GameObject target, completeTarget;
+		public GameObject target;
 		public bool punch, loop, started;
 		public Vector3 from, to, amount;
 		public float time = 1f, speed, delay, wait, elapsed;
@@ -44,11 +44,9 @@ public class iTween : MonoBehaviour
 		{
 			target = target,
 			punch = punch,
-			time = F(h, "time", 1f),
 			speed = F(h, "speed", 0f),
 			delay = F(h, "delay", 0f),
 			onComplete = h["oncomplete"] as string,
-			completeTarget = h["oncompletetarget"] as GameObject ?? target,
 			loop = string.Equals(h["looptype"] as string, "loop", StringComparison.OrdinalIgnoreCase),
 		};
 		if (punch) j.amount = h["amount"] is Vector3 a ? a : Vector3.zero;
@@ -95,9 +93,9 @@ public class iTween : MonoBehaviour
 			if (t < 1) continue;
 			if (j.punch && j.loop) { j.elapsed = 0; j.started = false; tr.localScale = j.from; j.wait = j.delay; continue; }
 			jobs.Remove(j);
-			if (!string.IsNullOrEmpty(j.onComplete) && j.completeTarget != null)
+			if (!string.IsNullOrEmpty(j.onComplete))
 			{
-				try { j.completeTarget.SendMessage(j.onComplete); }
+				try { j.target.SendMessage(j.onComplete); }
 				catch (Exception e) { Debug.LogError(e.ToString()); }
 			}
 		}
