@@ -8,6 +8,7 @@ static class Program
 	{
 		GameHost.Setup();
 		GameHost.Boot();
+		string scene = ShowScene("");
 		string line;
 		while ((line = Console.In.ReadLine()) != null)
 		{
@@ -18,11 +19,21 @@ static class Program
 				string output = GameHost.Execute(line);
 				if (output.Length > 0) Console.WriteLine(output);
 			}
-			catch (ArgumentException e)
+			catch (Exception e)
 			{
+				// A command that cannot be carried out (no such object, a bad number) is reported; the game goes on.
 				Console.WriteLine(e.Message);
 			}
+			scene = ShowScene(scene);
 		}
 		return 0;
+	}
+
+	// Tells when the game has moved to another scene.
+	static string ShowScene(string last)
+	{
+		string now = UnityEngine.EngineHost.activeSceneName;
+		if (now != last) Console.WriteLine("[scene " + now + "]");
+		return now;
 	}
 }
