@@ -1111,7 +1111,7 @@ public class PlayGameController : MonoBehaviour {
         if(emptySlot.Count > 0)
         {
             int index = UnityEngine.Random.Range(0, emptySlot.Count);
-            addPersonAtIndex(emptySlot[index], false);
+            addPersonAtIndex(emptySlot[index], false, charNo);
             RemovePaidMoney(emptySlot[index], false);
             totalPerson++;
         }

@@ -235,14 +235,12 @@ public class PowerManager: MonoBehaviour
                 btnMyRestDisable.SetActive(true);
                 break;
             case 2:
-                // Case 2 lights the restaurant button and case 3 lights the drink button. The
-                // highlight follows this code, not the tab numbers.
                 btnFoodActive.SetActive(false);
                 btnFoodDisable.SetActive(true);
-                btnDrinkActive.SetActive(false);
-                btnDrinkDisable.SetActive(true);
-                btnMyRestActive.SetActive(true);
-                btnMyRestDisable.SetActive(false);
+                btnDrinkActive.SetActive(true);
+                btnDrinkDisable.SetActive(false);
+                btnMyRestActive.SetActive(false);
+                btnMyRestDisable.SetActive(true);
                 break;
             case 3:
                 // Entering the restaurant tab during the tutorial moves on to the third guide
@@ -253,10 +251,10 @@ public class PowerManager: MonoBehaviour
                 }
                 btnFoodActive.SetActive(false);
                 btnFoodDisable.SetActive(true);
-                btnDrinkActive.SetActive(true);
-                btnDrinkDisable.SetActive(false);
-                btnMyRestActive.SetActive(false);
-                btnMyRestDisable.SetActive(true);
+                btnDrinkActive.SetActive(false);
+                btnDrinkDisable.SetActive(true);
+                btnMyRestActive.SetActive(true);
+                btnMyRestDisable.SetActive(false);
                 break;
         }
 

@@ -130,7 +130,8 @@ public class TutorialTests : HostTest
 		Assert.False(Shown("UnlockNewCharacter(Clone)"));
 		Assert.Equal(GamePublic.GameState.GameRunning, GamePublic.currentState);
 		Assert.NotEqual("02:00", Text(P + "TimeLabel"));
-		Assert.NotEmpty(Customers());
+		// the unlocked character is the first customer
+		Assert.Contains(Customers(), c => c.loadCharNo == 9);
 	}
 
 	[Fact]

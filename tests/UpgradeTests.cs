@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -102,6 +103,8 @@ public class UpgradeTests : HostTest
 		ES2.Save<int>(3, Key(Constants.FOOD_INGREDIENT + "Coffe"));
 		World(4000, 5);
 		Click(FC + "DrinkUpgrade");
+		// the drink tab's button is the one lit
+		Assert.Equal(new[] { false, true, false }, new[] { "btnFood", "btnDrink", "btnMyRest" }.Select(b => Find(PP + b).transform.Find("bg_select").gameObject.activeSelf).ToArray());
 		Assert.Equal("COFFEE", Text(PP + "tabDrink/LeftBackground/TextIngredient"));
 		Assert.Equal("3500", Text(PP + "tabDrink/LeftBackground/coinPrice"));
 		Assert.Equal("4", Text(PP + "tabDrink/LeftBackground/gemPrice"));
