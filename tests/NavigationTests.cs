@@ -242,4 +242,18 @@ public class NavigationTests : HostTest
 		Click(Panel + "GameOverPrefab(Clone)/Home");
 		Assert.Equal("Menu", Scene);
 	}
+
+	[Fact]
+	public void FinishingDayNineOpensTheNextCity()
+	{
+		GameHost.Boot();
+		GamePublic.current_level = 9;
+		Load("GamePlay");
+		Assert.False(GamePublic.isActiveCity("2"));
+		// the coins a played day leaves, at its one-star goal (day 10 of city 1 in the shipped GameData.xml)
+		Find("PlayGameController").GetComponent<PlayGameController>().currentLevelCoins = 100;
+		for (int t = 0; t < 240 && GameObject.Find(Panel + "GameOverPrefab(Clone)") == null; t += 5) Wait(5);
+		Find(Panel + "GameOverPrefab(Clone)");
+		Assert.True(GamePublic.isActiveCity("2"));
+	}
 }
