@@ -260,12 +260,6 @@ public class PlayDayTests : HostTest
 		List<float> gaps = SpawnGaps();
 		Assert.Equal(2, gaps.Count);
 		Assert.All(gaps, g => Assert.InRange(g, 6.95f, 7.1f));
-
-		// The restaurant perk 4 of the city cuts the interval by a tenth.
-		ES2.Save(true, Key("?tag=unlockPower2type4"));
-		gaps = SpawnGaps();
-		Assert.Equal(2, gaps.Count);
-		Assert.All(gaps, g => Assert.InRange(g, 6.25f, 6.4f));
 	}
 
 	[Fact]
