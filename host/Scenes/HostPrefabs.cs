@@ -104,7 +104,8 @@ static class HostPrefabs
 		return t;
 	}
 
-	static UIButton Btn(string name, Transform p, MonoBehaviour target, string method, float x = 0, float y = 0, string tag = null)
+	// A button with a widget to aim the click at; the other scenes' buttons use it too.
+	internal static UIButton Btn(string name, Transform p, MonoBehaviour target, string method, float x = 0, float y = 0, string tag = null)
 	{
 		UIButton b = HostBuild.Button(name, p, target, method, x, y, tag);
 		// the widget the click is aimed at

@@ -5,15 +5,6 @@ using UnityEngine;
 
 static class MenuScenes
 {
-	static UIButton Btn(string name, Transform p, MonoBehaviour target, string method, float x, float y)
-	{
-		UIButton b = HostBuild.Button(name, p, target, method, x, y);
-		UISprite s = b.gameObject.AddComponent<UISprite>();
-		s.width = 80;
-		s.height = 40;
-		return b;
-	}
-
 	// The music of the scene with its on/off button, and the mute button (GameAudio).
 	static void Music(Transform panel)
 	{
@@ -63,14 +54,14 @@ static class MenuScenes
 		MyRestaurantPanelController mrpc = rest.GetComponent<MyRestaurantPanelController>();
 		mrpc.sceneCtrller = w;
 		rest.SetActive(false);
-		Btn("MyRestaurantButton", panel, mrpc, "toggleDialog", -560, -250);
+		HostPrefabs.Btn("MyRestaurantButton", panel, mrpc, "toggleDialog", -560, -250);
 
 		// The starter-pack offer with its countdown.
 		ClockStartPacker clock = HostBuild.Obj<ClockStartPacker>("StartPack", panel, null, 400, 200);
 		clock.clock = HostBuild.Label("Clock", clock.transform, "", 0, -40).gameObject;
 		clock.Slider = HostBuild.Obj<UISlider>("Slider", clock.transform, null, 0, -60).gameObject;
 		clock.objectStartPack = clock.gameObject;
-		Btn("BtnStartPack", clock.transform, clock, "startPacker1", 0, 0);
+		HostPrefabs.Btn("BtnStartPack", clock.transform, clock, "startPacker1", 0, 0);
 
 		HostPrefabs.Build("BuyContainer", panel);
 		HostPrefabs.Build("ComeBack", panel);
@@ -122,7 +113,7 @@ static class MenuScenes
 		string[] names = { "Girl", "Boy" };
 		for (int i = 0; i < 2; i++)
 		{
-			UIButton card = Btn(names[i], c.transform, c, "toggleCharacter", -200 + 400 * i, 0);
+			UIButton card = HostPrefabs.Btn(names[i], c.transform, c, "toggleCharacter", -200 + 400 * i, 0);
 			HostBuild.Obj<UISprite>("Background", card.transform);
 			cards[i] = card.gameObject;
 		}
@@ -134,8 +125,8 @@ static class MenuScenes
 		c.message2 = HostBuild.Label("Message", cards[1].transform, "Hi!", 0, 150).gameObject;
 		c.message1.SetActive(false);
 		c.message2.SetActive(false);
-		Btn("BtnPlay", c.transform, c, "goToGamePlay", 0, -280);
-		Btn("BtnBack", c.transform, c, "backToPrevScene", -560, 300);
+		HostPrefabs.Btn("BtnPlay", c.transform, c, "goToGamePlay", 0, -280);
+		HostPrefabs.Btn("BtnBack", c.transform, c, "backToPrevScene", -560, 300);
 		Music(panel);
 	}
 
@@ -147,18 +138,18 @@ static class MenuScenes
 		for (int i = 0; i < 3; i++)
 		{
 			// the button's name ends in the slot number (1 to 3)
-			UIButton slot = Btn("Profile" + (i + 1), pc.transform, pc, "selectProfile", -400 + 400 * i, 0);
+			UIButton slot = HostPrefabs.Btn("Profile" + (i + 1), pc.transform, pc, "selectProfile", -400 + 400 * i, 0);
 			HostBuild.Label("GoldLabel", slot.transform, "", 0, 90);
 			HostBuild.Label("GemsLabel", slot.transform, "", 0, 60);
 			HostBuild.Label("StarLabel", slot.transform, "", 0, 30);
 			HostBuild.Label("ChapterLabel", slot.transform, "", 0, -30);
 			pc.profiles[i] = slot.gameObject;
 		}
-		Btn("BtnBack", pc.transform, pc, "backToMenu", -560, 300);
+		HostPrefabs.Btn("BtnBack", pc.transform, pc, "backToMenu", -560, 300);
 
 		ResetMenuController reset = HostBuild.Obj<ResetMenuController>("ResetMenu", panel, null, 0, -250);
-		Btn("BtnReset", reset.transform, reset, "resetGame", -100, 0);
-		Btn("BtnClose", reset.transform, reset, "closeDialog", 100, 0);
+		HostPrefabs.Btn("BtnReset", reset.transform, reset, "resetGame", -100, 0);
+		HostPrefabs.Btn("BtnClose", reset.transform, reset, "closeDialog", 100, 0);
 
 		Equipment(panel);
 		Music(panel);

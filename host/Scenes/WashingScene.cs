@@ -37,15 +37,6 @@ static class WashingScene
 		return t;
 	}
 
-	static UIButton Btn(string name, Transform parent, MonoBehaviour target, string method, float x, float y)
-	{
-		UIButton b = HostBuild.Button(name, parent, target, method, x, y);
-		UISprite s = b.gameObject.AddComponent<UISprite>();
-		s.width = 120;
-		s.height = 60;
-		return b;
-	}
-
 	// A dish or the brush: one textured widget, hit-tested by its bounds; the code switches on its name.
 	static GameObject Piece(string name, int w, int h)
 	{
@@ -85,14 +76,14 @@ static class WashingScene
 
 		wc.timeLabel = HostBuild.Label("TimeLabel", panel, "01:00", 450, 300);
 		wc.counterLabel = HostBuild.Label("CounterLabel", panel, "0", -450, 300);
-		Btn("PauseButton", panel, wc, "showPauseMenu", 590, 300);
+		HostPrefabs.Btn("PauseButton", panel, wc, "showPauseMenu", 590, 300);
 
 		// The help pages (pages 2 and 3 hidden at first); the quest text is on the first page.
 		GameObject[] help = new GameObject[3];
 		for (int i = 0; i < 3; i++)
 		{
 			help[i] = Tex("Help" + (i + 1), panel, 0, 0, 900, 560, "help" + (i + 1), i == 0).gameObject;
-			Btn("Next", help[i].transform, wc, "nextHelp", 0, -220);
+			HostPrefabs.Btn("Next", help[i].transform, wc, "nextHelp", 0, -220);
 		}
 		wc.help1 = help[0];
 		wc.help2 = help[1];
@@ -129,7 +120,7 @@ static class WashingScene
 		root.AddComponent<UIPanel>();
 		Tex("Background", root.transform, 0, 0, 600, 400, "congrats_day6");
 		HostBuild.Label("Message", root.transform, "Congratulations!", 0, 100);
-		Btn("Continue", root.transform, null, null, 0, -120);
+		HostPrefabs.Btn("Continue", root.transform, null, null, 0, -120);
 		return root;
 	}
 }
