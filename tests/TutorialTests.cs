@@ -88,6 +88,15 @@ public class TutorialTests : HostTest
 	public void LaterTutorialDaysPowerUpsFiveGemsOnceAndUnlockPanels()
 	{
 		GameHost.Boot();
+		// Day 3: three panels, each moved on by its button, then the real day.
+		Open(2, true);
+		foreach (string step in new[] { "DayThreeStep0", "DayThreeStep1", "DayThreeStep2" })
+		{
+			Assert.Equal(step, Steps());
+			Click("Help/" + step + "/Continue");
+		}
+		Assert.Equal(("", false), (Steps(), PlayGameController.isHelp));
+
 		// Day 4: customers come to empty trays; a tap opens the power-up hint, then each power-up is free.
 		Open(3, true);
 		Wait(5);
