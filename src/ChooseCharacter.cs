@@ -54,6 +54,8 @@ public class ChooseCharacter : MonoBehaviour {
 
 
 	public void goToGamePlay () {
+		GamePublic.current_city = 1;
+		GamePublic.current_level = 0;
 		Application.LoadLevel ("GamePlay");
 	}
 

@@ -193,6 +193,10 @@ public class GamePublic : MonoBehaviour{
 		{
 			msSingleton = this;
 			DontDestroyOnLoad(this);
+			if (ES2.Exists (sceneObjectFile + "?tag=lastSelectProfile")) {
+				int last = ES2.Load<int> (sceneObjectFile + "?tag=lastSelectProfile");
+				selectProfile = last == 0 ? string.Empty : last + string.Empty;
+			}
 			addNumberCount(Constants.NUMBER_OPEN_GAME_INIT, 1);
 		}
 	}
@@ -803,10 +807,11 @@ public class GamePublic : MonoBehaviour{
 	}
 	public static long getStarsByProfile(int profile){
 		long numberStar = 0;
-		// Reads totalStar0 to totalStar69. Missing keys count as zero.
-		for (int i = 0; i < 70; i++) {
-			if(ES2.Exists (sceneObjectFile + "?tag=totalStar"+i))
-				numberStar = numberStar + ES2.Load<int> (sceneObjectFile + "?tag=totalStar"+i);
+		string str = profile == 0 ? string.Empty : profile + string.Empty;
+		// Reads the slot's day keys totalStar10 to totalStar69 (day + 10 * city). Missing keys count as zero.
+		for (int i = 10; i < 70; i++) {
+			if(ES2.Exists (sceneObjectFile + "?tag=totalStar"+i+str))
+				numberStar = numberStar + ES2.Load<int> (sceneObjectFile + "?tag=totalStar"+i+str);
 		}
 		return numberStar;
 	}

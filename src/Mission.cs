@@ -286,7 +286,7 @@ public class Mission : MonoBehaviour {
 			}else{
 				timeDelay = 0;
 			}
-			ES2.Save<long>(totalMoney+coinsGem, GamePublic.sceneObjectFile+"?tag=totalMoney");
+			ES2.Save<long>(totalMoney+coinsGem, GamePublic.sceneObjectFile+"?tag=totalMoney"+GamePublic.selectProfile);
 
 			// Counts the display up from the old balance by one per step.
 			for(long i =1; i<=coinsGem;i++){
@@ -304,7 +304,7 @@ public class Mission : MonoBehaviour {
 			Debug.Log("ADD GEMS-----------------------------");
 			long totalMoney = GamePublic.getGems();
 		
-			ES2.Save<long>(totalMoney+coinsGem, GamePublic.sceneObjectFile+"?tag=totalGem");
+			ES2.Save<long>(totalMoney+coinsGem, GamePublic.sceneObjectFile+"?tag=totalGem"+GamePublic.selectProfile);
 			for(long i =1; i<=coinsGem;i++){
 				totalMoney++;
 				buyContainer.updateGem1(totalMoney);

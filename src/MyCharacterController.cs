@@ -181,7 +181,6 @@ public class MyCharacterController : MonoBehaviour {
 		bill += GamePublic.getFoodDrinkPrice (Constants.FOOD_INGREDIENT + foodRequest.tag, dishPrice (foodRequest.tag));
 		PlayGameController.totalStar += rating;
 		playControler.addService (waitTime);
-		playControler.servedCount ();
 		GamePublic.numberCustomerGetServed++;
 		GamePublic.addObjectMission (Constants.TAG_NUMBER_CUSTOMER_GET_SERVED, 1);
 		if (foodRequest.tag == "Buns") {
@@ -259,7 +258,6 @@ public class MyCharacterController : MonoBehaviour {
 		paid.characterPos = characterPos;
 		paidMoney.SetActive (true);
 		GamePublic.PICK_UP_MONEY = true;
-		playControler.addCoin (money);
 		playControler.TipsCount (tip);
 		GamePublic.addTip (tip);
 		GamePublic.addTotalMoneyEarn (money);

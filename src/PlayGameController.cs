@@ -1936,12 +1936,12 @@ public class PlayGameController : MonoBehaviour {
 		GamePublic.currentState = GamePublic.GameState.GameOver;
         long totalMoneyGlobal = 0;
 
-        if (ES2.Exists(GamePublic.sceneObjectFile + "?tag=totalMoney"))
+        if (ES2.Exists(GamePublic.sceneObjectFile + "?tag=totalMoney" + GamePublic.selectProfile))
         {
-            totalMoneyGlobal = ES2.Load<long>(GamePublic.sceneObjectFile + "?tag=totalMoney");
+            totalMoneyGlobal = ES2.Load<long>(GamePublic.sceneObjectFile + "?tag=totalMoney" + GamePublic.selectProfile);
         }
         totalMoneyGlobal = totalMoneyGlobal + moneyEarner - expenses;
-        ES2.Save<long>(totalMoneyGlobal, GamePublic.sceneObjectFile + "?tag=totalMoney");
+        ES2.Save<long>(totalMoneyGlobal, GamePublic.sceneObjectFile + "?tag=totalMoney" + GamePublic.selectProfile);
         // With no customers at all, the failure branch is skipped, and the day is scored only by
         // coins through caculatorStarInDay below.
         if (totalPerson > 0)
@@ -3622,7 +3622,7 @@ public class PlayGameController : MonoBehaviour {
     void delay(long coins)
     {
         long currentCoins = GamePublic.getCoins(); 
-        ES2.Save<long>(currentCoins + coins, GamePublic.sceneObjectFile + "?tag=totalMoney");
+        ES2.Save<long>(currentCoins + coins, GamePublic.sceneObjectFile + "?tag=totalMoney" + GamePublic.selectProfile);
         // updateCoins1 is called once per coin with the running total, so the top bar counts up to
         // the new total.
         for (long index = 1; index <= coins; index++)

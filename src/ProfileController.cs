@@ -31,12 +31,13 @@ public class ProfileController : MonoBehaviour {
 
 					int y = 4;
 					for (; y > 0; y--) {
-						if (GamePublic.isActiveCity(y.ToString())) {
+						if (y == 1 || ES2.Exists (GamePublic.sceneObjectFile + "?tag=lastActiveCity-" + y + profileSuffix)) {
 							// Chapter number is j + 10 * y, so city 2 day 3 reads "Chapter 23".
 							for (int j = 9; j >= 0; j--) {
-								if (ES2.Exists (GamePublic.sceneObjectFile + "?tag=lastDayUnlock" + (j + 10 * y))) {
+								if (ES2.Exists (GamePublic.sceneObjectFile + "?tag=lastDayUnlock" + (j + 10 * y) + profileSuffix)) {
 									Debug.Log ("break break freaking");
 									chapterLabel.text = "Chapter " + (j + 10 * y);
+									y = 0; // the furthest open city gives the chapter
 									break;
 								}
 							}

@@ -414,18 +414,18 @@ public class WashingController : MonoBehaviour
 					break;
 			}
 
-            if (ES2.Exists(GamePublic.sceneObjectFile + "?tag=totalStar" + (GamePublic.current_level + (10 * GamePublic.current_city))))
+            if (ES2.Exists(GamePublic.sceneObjectFile + "?tag=totalStar" + (GamePublic.current_level + (10 * GamePublic.current_city)) + GamePublic.selectProfile))
             {
-                int loadTotalStar = ES2.Load<int>(GamePublic.sceneObjectFile + "?tag=totalStar" + (GamePublic.current_level + (10 * GamePublic.current_city)));
+                int loadTotalStar = ES2.Load<int>(GamePublic.sceneObjectFile + "?tag=totalStar" + (GamePublic.current_level + (10 * GamePublic.current_city)) + GamePublic.selectProfile);
                 // Stored stars only ever go up, so a weaker replay keeps the earlier rating.
                 if (loadTotalStar < totalStar)
                 {
-                    ES2.Save(totalStar, GamePublic.sceneObjectFile + "?tag=totalStar" + (GamePublic.current_level + (10 * GamePublic.current_city)));
+                    ES2.Save(totalStar, GamePublic.sceneObjectFile + "?tag=totalStar" + (GamePublic.current_level + (10 * GamePublic.current_city)) + GamePublic.selectProfile);
                 }
             }
             else
             {
-                ES2.Save(totalStar, GamePublic.sceneObjectFile + "?tag=totalStar" + (GamePublic.current_level + (10 * GamePublic.current_city)));
+                ES2.Save(totalStar, GamePublic.sceneObjectFile + "?tag=totalStar" + (GamePublic.current_level + (10 * GamePublic.current_city)) + GamePublic.selectProfile);
             }
 
 
@@ -433,18 +433,18 @@ public class WashingController : MonoBehaviour
 
             // The unlock flag targets the next level's key, current_level + 1 + 10 * city, and is
             // only ever set to true.
-            if (ES2.Exists(GamePublic.sceneObjectFile + "?tag=lastDayUnlock" + (GamePublic.current_level + 1 + (10 * GamePublic.current_city))))
+            if (ES2.Exists(GamePublic.sceneObjectFile + "?tag=lastDayUnlock" + (GamePublic.current_level + 1 + (10 * GamePublic.current_city)) + GamePublic.selectProfile))
             {
-                bool lastDayUnlock = ES2.Load<bool>(GamePublic.sceneObjectFile + "?tag=lastDayUnlock" + (GamePublic.current_level + 1 + (10 * GamePublic.current_city)));
+                bool lastDayUnlock = ES2.Load<bool>(GamePublic.sceneObjectFile + "?tag=lastDayUnlock" + (GamePublic.current_level + 1 + (10 * GamePublic.current_city)) + GamePublic.selectProfile);
 
                 if (lastDayUnlock == false)
                 {
-                    ES2.Save(true, GamePublic.sceneObjectFile + "?tag=lastDayUnlock" + (GamePublic.current_level + 1 + (10 * GamePublic.current_city)));
+                    ES2.Save(true, GamePublic.sceneObjectFile + "?tag=lastDayUnlock" + (GamePublic.current_level + 1 + (10 * GamePublic.current_city)) + GamePublic.selectProfile);
                 }
             }
             else
             {
-                ES2.Save(true, GamePublic.sceneObjectFile + "?tag=lastDayUnlock" + (GamePublic.current_level + 1 + (10 * GamePublic.current_city)));
+                ES2.Save(true, GamePublic.sceneObjectFile + "?tag=lastDayUnlock" + (GamePublic.current_level + 1 + (10 * GamePublic.current_city)) + GamePublic.selectProfile);
             }
             Debug.Log("ll:" + (GamePublic.current_level + (10 * GamePublic.current_city)));
 

@@ -150,7 +150,7 @@ public class MissionTests : HostTest
 	[Fact]
 	public void TheXpLevelFollowsItsBandsAndRefreshesWhenTheGameAsks()
 	{
-		ES2.Save<int>(3, Key("?tag=totalStar0"));
+		ES2.Save<int>(3, Key("?tag=totalStar10"));
 		SaveLong(Constants.NUMBER_POINT_XP_UPGRADE, 2);
 		Load("WorldScene");
 		Assert.Equal(new[] { "1", "5/6" }, new[] { Text(Bar + "XpLevel"), Text(Bar + "XpPoints") });

@@ -111,46 +111,65 @@ public class NavigationTests : HostTest
 		Assert.Equal("A", AfterGameOver(6));
 	}
 
-	// J3: each slot shows its own saves; the chosen slot's keys are the ones the game then reads.
+	// J3: each slot shows its own saves; the chosen slot's keys are the ones the game then reads and writes, also
+	// after a restart.
 	[Fact]
 	public void ProfileSlotsShowTheirSavesAndTheChosenSlotIsTheOneThenPlayed()
 	{
-		GameHost.Boot();
 		string f = GamePublic.sceneObjectFile;
-		ES2.Save<bool>(true, f + "?tag=Profile1");
+		// slot 1 (no suffix) reached city 1 day 3; slot 2 ("1") reached city 2 day 2 and can collect mission 1
+		foreach (string k in new[] { "?tag=Profile", "?tag=lastDayUnlock13", Constants.IS_COMPLETE_TUTORIAL_4_FIRST_DAY, "?tag=Profile1", "?tag=lastActiveCity-21",
+			"?tag=lastDayUnlock131", "?tag=lastDayUnlock221", Constants.IS_COMPLETE_TUTORIAL_4_FIRST_DAY + "1" })
+			ES2.Save<bool>(true, f + k);
+		ES2.Save<long>(29, f + "?tag=totalMoney");
+		ES2.Save<int>(2, f + "?tag=totalStar12");
 		ES2.Save<long>(700, f + "?tag=totalMoney1");
 		ES2.Save<long>(12, f + "?tag=totalGem1");
-		ES2.Save<bool>(true, f + Constants.IS_COMPLETE_TUTORIAL_4_FIRST_DAY + "1");
+		ES2.Save<int>(3, f + "?tag=totalStar111");
+		ES2.Save<long>(10, f + Constants.TAG_NUMBER_CUSTOMER_GET_SERVED + "1");
+		GameHost.Boot();
 		Load("Profile");
 		string slots = Panel + "ProfileController/";
-		Assert.Equal(new[] { "-", "-", "Chapter -" }, new[] { Text(slots + "Profile1/GoldLabel"), Text(slots + "Profile1/GemsLabel"), Text(slots + "Profile1/ChapterLabel") });
-		Assert.Equal(new[] { "700", "12" }, new[] { Text(slots + "Profile2/GoldLabel"), Text(slots + "Profile2/GemsLabel") });
+		string[] labels = { "GoldLabel", "GemsLabel", "StarLabel", "ChapterLabel" };
+		Func<int, string[]> slot = n => labels.Select(l => Text(slots + "Profile" + n + "/" + l)).ToArray();
+		Assert.Equal(new[] { "29", "0", "2", "Chapter 13" }, slot(1));
+		Assert.Equal(new[] { "700", "12", "3", "Chapter 22" }, slot(2));
+		Assert.Equal(new[] { "-", "-", "-", "Chapter -" }, slot(3));
 
 		Click(slots + "Profile2", 1f);
 		Assert.Equal("WorldScene", Scene);   // by this slot's tutorial flag
-		Assert.Equal("700", Text(Panel + "BuyContainer/CoinsLabel"));
+		Click(Panel + "BuyContainer/tick");
+		Click(Panel + "Mission(Clone)/Scroll View/Grid/1/CollectBtn");
+		Click(Panel + "MissionComplete(Clone)/Collect", 3f);
+		Assert.Equal("750", Text(Panel + "BuyContainer/CoinsLabel"));
 
+		GamePublic.selectProfile = "";   // a new launch
+		GameHost.Setup(dataDir);
+		GameHost.Boot();
+		Assert.Equal("WorldScene", Scene);
+		Assert.Equal("750", Text(Panel + "BuyContainer/CoinsLabel"));
 		Load("Profile");
-		Click(slots + "Profile1", 1f);
-		Assert.True(ES2.Exists(f + "?tag=Profile"));
-		Assert.Equal("Menu", Scene);   // this slot opened the menu once already, at boot
-		Load("Profile");
-		Assert.Equal(GamePublic.getCoins() + "", Text(slots + "Profile1/GoldLabel"));
+		Assert.Equal(new[] { "29", "0", "2", "Chapter 13" }, slot(1));
+		Assert.Equal("750", slot(2)[0]);
 	}
 
+	// Resetting slot 2 deletes only its keys; Play then starts a new game.
 	[Fact]
 	public void ResetDeletesOnlyTheCurrentProfilesKeysAndOpensChooseCharacter()
 	{
 		string f = GamePublic.sceneObjectFile;
-		string[] mine = { "?tag=totalMoney2", "?tag=totalGem2", "?tag=lastActiveCity-22", "?tag=totalStar122", "?tag=lastDayUnlock132" };
-		string[] others = { "?tag=totalMoney", "?tag=totalMoney1", "?tag=totalStar13" };
+		string[] mine = { "?tag=totalMoney1", "?tag=totalGem1", "?tag=lastActiveCity-21", "?tag=totalStar121", "?tag=lastDayUnlock131" };
+		string[] others = { "?tag=totalMoney", "?tag=totalMoney2", "?tag=totalStar13", "?tag=lastDayUnlock11" };
 		foreach (string k in mine.Concat(others)) ES2.Save<int>(1, f + k);
-		GamePublic.selectProfile = "2";
+		GamePublic.selectProfile = "1";
+		GamePublic.current_level = 3;
 		Load("Profile");
 		Click(Panel + "ResetMenu/BtnReset");
 		Assert.Equal("ChooseCharacter", Scene);
 		Assert.DoesNotContain(mine, k => ES2.Exists(f + k));
 		Assert.All(others, k => Assert.True(ES2.Exists(f + k)));
+		Click(Panel + "ChooseCharacter/BtnPlay");
+		Assert.Equal(new object[] { "GamePlay", 1, 0 }, new object[] { Scene, GamePublic.current_city, GamePublic.current_level });
 	}
 
 	// J4

@@ -101,6 +101,9 @@ public class PlayDayTests : HostTest
 	public void ADayServesADishTakesThePayAndEndsWithItsStarsSaved()
 	{
 		ServeGoals(5, 7, 100);
+		// The second slot was the one last chosen: the launch plays it; the first slot's wallet stays as it is.
+		ES2.Save<int>(1, GamePublic.sceneObjectFile + "?tag=lastSelectProfile");
+		ES2.Save<long>(17, GamePublic.sceneObjectFile + "?tag=totalMoney");
 		PlayGameController pgc = Open();
 		Assert.Equal("2", Text(P + "PopupGoaLevel(Clone)/dayLbl"));
 		Assert.Equal("5", Text(P + "PopupGoaLevel(Clone)/numberCoinLbl"));
@@ -129,9 +132,11 @@ public class PlayDayTests : HostTest
 		Assert.True(Shown(P + "CoinsProgress/Star1/On") && Shown(P + "CoinsProgress/Star2/On"));
 		Assert.False(Shown(P + "CoinsProgress/Star3/On"));
 
-		// Time runs out, the last customers leave, and the results show two of three stars.
+		// Time runs out, the last customers leave, and the results show two of three stars; the coins count once.
 		const string R = P + "GameOverPrefab(Clone)/";
 		WaitFor(R.TrimEnd('/'), 200);
+		Assert.Equal((coins + paid).ToString(), Text(R + "TotalMoney"));
+		Assert.Equal(new[] { coins + paid, 17 }, new[] { GamePublic.getCoins(), ES2.Load<long>(GamePublic.sceneObjectFile + "?tag=totalMoney") });
 		Assert.Equal((paid - price).ToString(), Text(R + "Tips"));
 		Assert.Equal(price.ToString(), Text(R + "MoneyEarner"));
 		Assert.True(Shown(R + "Stars/Star1") && Shown(R + "Stars/Star2"));

@@ -72,13 +72,14 @@ public class WashingTests : HostTest
 	[Fact]
 	public void AMetQuestPaysSavesTheDayAndShowsTheStars()
 	{
+		GamePublic.selectProfile = "2";   // the third slot: the day's keys carry its suffix
 		ES2.Save(100L, Key("?tag=totalMoney"));
 		PlayMinute(2, 27);
 		Assert.True(Shown("UI Root/Camera/Panel/GameOverPrefab(Clone)"));
 		Assert.False(Shown("UI Root/Camera/Panel/GameWrong(Clone)"));
 		Assert.Equal("270", Text("UI Root/Camera/Panel/GameOverPrefab(Clone)/TotalMoney"));
 		Assert.Equal(370L, ES2.Load<long>(Key("?tag=totalMoney")));
-		Assert.Equal(270, ES2.Load<int>(Key("?tag=bestProfit25")));
+		Assert.Equal(270, ES2.Load<int>(GamePublic.sceneObjectFile + "?tag=bestProfit25"));
 		Assert.Equal(2, ES2.Load<int>(Key("?tag=totalStar25")));
 		Assert.True(ES2.Load<bool>(Key("?tag=lastDayUnlock26")));
 		Assert.Equal(2, StarsShown());
@@ -86,7 +87,7 @@ public class WashingTests : HostTest
 
 		// A weaker replay keeps the best profit and the stars.
 		PlayMinute(2, 20);
-		Assert.Equal(270, ES2.Load<int>(Key("?tag=bestProfit25")));
+		Assert.Equal(270, ES2.Load<int>(GamePublic.sceneObjectFile + "?tag=bestProfit25"));
 		Assert.Equal(2, ES2.Load<int>(Key("?tag=totalStar25")));
 		Assert.Equal(1, StarsShown());
 	}
