@@ -57,6 +57,8 @@ public static class GameHost
 			}
 		case "tap":
 			{
+				// Unity runs the Start of an object made in the last frame before it takes input.
+				EngineHost.Step(FrameTime);
 				Vector2 p = ScreenPoint(Need(args, 1));
 				UICamera.lastEventPosition = p;
 				Input.mousePosition = p;

@@ -141,7 +141,8 @@ public class MyCharacterController : MonoBehaviour {
 			playControler.nextHelpDayOne ();
 		} else {
 			foodRequest = GamePublic.getFood ();
-			drinkRequest = GamePublic.getDrink ();
+			// No drink is ordered on a day whose drink button is hidden.
+			drinkRequest = playControler.drinkButton.activeSelf ? GamePublic.getDrink () : null;
 			if (isFirst && PlayGameController.isHelp && GamePublic.current_level == 1) {
 				playControler.nextHelpDayTwo ();
 			}

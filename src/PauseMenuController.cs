@@ -38,6 +38,8 @@ public class PauseMenuController : MonoBehaviour {
 	public void quitGame() {
 		GamePublic.soundClick();
 		GamePublic.isShowPause = false;
+		// A tutorial day quit to the map ends its tutorial.
+		PlayGameController.isHelp = false;
 		Application.LoadLevel("WorldScene");
 	}
 }

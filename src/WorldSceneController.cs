@@ -19,4 +19,9 @@ public class WorldSceneController : MonoBehaviour {
 		}
 		GamePublic.saveSomething(Constants.WATCH_WORLD_TUTORIAL);
 	}
+
+	// The shop tutorial belongs to the world map: it ends when the map is left.
+	void OnDestroy () {
+		GamePublic.isShopHelp = false;
+	}
 }

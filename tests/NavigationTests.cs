@@ -203,7 +203,6 @@ public class NavigationTests : HostTest
 		Assert.True(GamePublic.isSaveSomething(Constants.WATCH_WORLD_TUTORIAL));
 
 		Click(Panel + "StartPack/BtnStartPack");   // the starter pack's button marks the shop tutorial watched
-		GamePublic.isShopHelp = false;
 		Load("WorldScene");
 		Assert.False(GamePublic.isShopHelp);
 		Assert.Null(GameObject.Find(Panel + "Tutorials/ShopTutorial1"));

@@ -68,6 +68,61 @@ public class ShopTests : HostTest, IDisposable
 		Assert.Null(Panel("GemPanel(Clone)/ShopGemsHelp"));
 	}
 
+	// The shop and a mission in play, the coins counted: the shop and its mission collect pay.
+	void ShopAndMissionPay()
+	{
+		long coins = GamePublic.getCoins();
+		UM_InAppPurchaseManager.markPaid("coins2000");
+		Click("BuyContainer/BtnAddCoins");
+		Click("CoinPanel(Clone)/coins2000");
+		Click("CoinPanel(Clone)/BtnClose");
+		Assert.Null(Panel("CoinPanel(Clone)"));
+		Click("BuyContainer/BtnAddGems");
+		Click("GemPanel(Clone)/BtnClose");
+		Assert.Null(Panel("GemPanel(Clone)"));
+		Click("BuyContainer/tick");
+		Click("Mission(Clone)/Scroll View/Grid/1/CollectBtn");
+		Click("MissionComplete(Clone)/Collect");
+		Wait(3);
+		Assert.Null(Panel("MissionComplete(Clone)"));
+		Assert.Equal(coins + 2000 + 50, GamePublic.getCoins());
+		Assert.DoesNotContain(log, l => l.StartsWith("Exception"));
+	}
+
+	[Fact]
+	public void AfterTheWorldMapsShopTutorialTheShopsAndMissionsWorkInPlay()
+	{
+		World(Constants.IS_SHOW_SHOPTUTORIAL_AFTER_DAY7);
+		ES2.Save<long>(10, Key(Constants.TAG_NUMBER_CUSTOMER_GET_SERVED));
+		GamePublic.current_level = 6;
+		Load("GamePlay");   // the tutorial shown on the map, not followed
+		ShopAndMissionPay();
+
+		Load("WorldScene");   // now followed: the coin shop opened and closed on the map
+		Click("BuyContainer/BtnAddCoins");
+		Click("CoinPanel(Clone)/BtnClose");
+		Assert.NotNull(Panel("Tutorials/ShopTutorial2"));
+		Load("GamePlay");
+		Click("BuyContainer/BtnAddGems");
+		Assert.NotNull(Panel("GemPanel(Clone)"));
+		Assert.DoesNotContain(log, l => l.StartsWith("Exception"));
+	}
+
+	[Fact]
+	public void ATutorialDayQuitToTheMapLeavesItsShopAndMissionsWorking()
+	{
+		World();
+		ES2.Save<long>(10, Key(Constants.TAG_NUMBER_CUSTOMER_GET_SERVED));
+		GamePublic.current_level = 2;
+		Load("GamePlay");
+		Assert.True(PlayGameController.isHelp);
+		Click("PauseButton");
+		Click("PauseMenu(Clone)/Quit");
+		Wait(1);
+		Assert.Equal("WorldScene", EngineHost.activeSceneName);
+		ShopAndMissionPay();
+	}
+
 	[Fact]
 	public void StarterPackCountsDownAndRestoreGrantsItOnlyWhenOwned()
 	{

@@ -82,6 +82,10 @@ public class TutorialTests : HostTest
 		Assert.False(Shown("Help"));
 		Assert.True(Shown("PopupGoaLevel(Clone)"));
 		Assert.NotEqual("01:00", Text(P + "TimeLabel"));
+		// The drink button is hidden on this day: its customers order no drink.
+		Wait(10);
+		Assert.NotEmpty(Customers());
+		Assert.All(Customers(), c => Assert.True(c.drinkRequest == null));
 	}
 
 	[Fact]

@@ -149,6 +149,9 @@ static class GamePlayScene
 		GameObject top = HostPrefabs.Build("BuyContainer", panel);
 		pgc.btnBuyCoin = top.transform.Find("BtnAddCoins").gameObject;
 		pgc.btnBuyGems = top.transform.Find("BtnAddGems").gameObject;
+		// In play the shop buttons open GamePlay's own shop panels (the panel managers' belong to the world map).
+		pgc.btnBuyCoin.GetComponent<UIButton>().onClick = new List<EventDelegate> { new EventDelegate(pgc, "showCoin") };
+		pgc.btnBuyGems.GetComponent<UIButton>().onClick = new List<EventDelegate> { new EventDelegate(pgc, "showGems") };
 		pgc.topBarPreventClick = Tex("TopBarPreventClick", panel, null, 0, 320, 1280, 80, "fade").gameObject;
 		pgc.topBarPreventClick.SetActive(false);
 

@@ -292,6 +292,8 @@ namespace UnityEngine
 
 		internal static void LogException(Exception e)
 		{
+			// a handler called through reflection (a button's EventDelegate) arrives wrapped once more
+			while (e is TargetInvocationException && e.InnerException != null) e = e.InnerException;
 			string stack = string.Join("\n", (e.StackTrace ?? "").Split('\n').Where(l => !l.TrimStart().StartsWith("at System.Reflection.")));
 			Write("Exception: " + e.GetType().Name + ": " + e.Message + "\n" + stack.TrimEnd());
 		}
