@@ -28,6 +28,7 @@ public static class GameHost
 		EngineHost.RegisterScene("Washing", WashingScene.Build);
 		EngineHost.RegisterScene("ChooseCharacter", MenuScenes.BuildChooseCharacter);
 		EngineHost.RegisterScene("Profile", MenuScenes.BuildProfile);
+		EngineHost.RegisterScene("Examples", MenuScenes.BuildExamples);
 		HostPrefabs.RegisterAll();
 		GamePlayScene.RegisterPrefabs();
 		WashingScene.RegisterPrefabs();

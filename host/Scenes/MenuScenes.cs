@@ -1,5 +1,5 @@
 // Scenes 1 "Menu", 2 "WorldScene", 5 "ChooseCharacter" and 6 "Profile": their objects, by the names, paths, tags
-// and inspector fields the game's code reads.
+// and inspector fields the game's code reads; and 7 "Examples", the plug-in examples that no scene of the game holds.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -26,7 +26,6 @@ static class MenuScenes
 	public static void BuildWorldScene()
 	{
 		Transform panel = HostBuild.UIRoot();
-		Camera uiCamera = panel.parent.GetComponent<Camera>();
 
 		// The shop tutorial pointers: coin shop, gem shop, then the starter pack.
 		WorldSceneController w = HostBuild.Obj<WorldSceneController>("WorldSceneController");
@@ -70,8 +69,14 @@ static class MenuScenes
 		SoundManager sounds = HostBuild.Obj<SoundManager>("SoundManager");
 		foreach (string clip in new[] { "click", "coin_purchase_upgrade", "collect_gems" })
 			sounds.clips.Add(Resources.Load("Sound/" + clip, typeof(AudioClip)) as AudioClip);
+	}
 
-		DisplayHelpers(panel, uiCamera);
+	// Examples: NGUI's equipment example and the camera and display helpers, under their own UI root.
+	public static void BuildExamples()
+	{
+		Transform panel = HostBuild.UIRoot();
+		Equipment(panel);
+		DisplayHelpers(panel, panel.parent.GetComponent<Camera>());
 	}
 
 	// The camera and display helpers: a viewport camera between two markers, an object put at the screen's
@@ -151,7 +156,6 @@ static class MenuScenes
 		HostPrefabs.Btn("BtnReset", reset.transform, reset, "resetGame", -100, 0);
 		HostPrefabs.Btn("BtnClose", reset.transform, reset, "closeDialog", 100, 0);
 
-		Equipment(panel);
 		Music(panel);
 	}
 
