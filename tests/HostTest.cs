@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -55,5 +56,31 @@ public abstract class HostTest : IDisposable
 		Application.LoadLevel(scene);
 		EngineHost.Step(GameHost.FrameTime);
 		Wait(seconds);
+	}
+
+	// Plays a GamePlay day to its end: its coins at the day's one-star goal, the clock runs out and the counter
+	// empties, until the game shows the day's results. The day must start at once: city 1's tutorial days and the
+	// days that open with a popup wait for its button.
+	protected void FinishDay(int city, int day)
+	{
+		const string results = "UI Root/Camera/Panel/GameOverPrefab(Clone)";
+		GamePublic.current_city = city;
+		GamePublic.current_level = day;
+		Load("GamePlay");
+		Find("PlayGameController").GetComponent<PlayGameController>().currentLevelCoins = GamePublic.msSingleton.starsPerLevel[(city - 1) * 10 + day].onestar;
+		for (int t = 0; t < 240 && GameObject.Find(results) == null; t += 5) Wait(5);
+		Find(results);
+	}
+
+	// The drags that build an order, read from the ordered dish: its tag is the kind, its children's tags the parts.
+	protected static List<string> Parts(GameObject order)
+	{
+		List<string> tags = order.transform.Cast<Transform>().Select(t => t.tag).ToList();
+		if (order.tag == "Buns")
+			return new[] { "Counter/Dia", "Food/Buns" }
+				.Concat(tags.Where(t => t != "Dia" && t != "Bakery1" && t != "Bakery2").Select(t => "Food/" + t)).ToList();
+		if (order.tag == "BatLon")
+			return new[] { "Counter/BatLon" }.Concat(tags.Select(t => "Food/" + t.Substring("Salad_".Length))).ToList();
+		return new List<string> { "Counter/BatNho", "Counter/Noi-Soup", order.tag == "BatNho-SmallSoup" ? "Counter/Noi-Soup-Small" : "Counter/Noi-Soup-Big" };
 	}
 }

@@ -101,14 +101,18 @@ public class NavigationTests : HostTest
 	public void GameOversOfferRatingByThePlistCountersElseAdsAndOnlyAdsOnceRated()
 	{
 		GameHost.Boot();
+		GamePublic.current_level = 1;
+		Assert.Equal("-", AfterGameOver(1));   // the first launch shows nothing before day 2,
 		GamePublic.current_level = 2;
-		Assert.Equal("S", AfterGameOver(1));   // the first launch offers the starter pack at once
+		Assert.Equal("S", AfterGameOver(1));   // then offers the starter pack at once
 
 		GameHost.Setup(dataDir);
 		GameHost.Boot();   // a later launch; the plist has rateCounter1 3, rateCounter2 5
 		Assert.Equal("--RS-RS-ASR", string.Concat(Enumerable.Range(1, 11).Select(AfterGameOver)));
 		ES2.Save<bool>(true, GamePublic.sceneObjectFile + "?tag=isRating");
 		Assert.Equal("A", AfterGameOver(6));
+		GamePublic.saveRemoveAds();
+		Assert.Equal("--", AfterGameOver(4) + AfterGameOver(6));
 	}
 
 	// J3: each slot shows its own saves; the chosen slot's keys are the ones the game then reads.
@@ -190,28 +194,18 @@ public class NavigationTests : HostTest
 		Assert.Null(GameObject.Find(Panel + "Tutorials/ShopTutorial1"));
 	}
 
-	// The results panel that the day's end shows in GamePlay.
-	void GameOverOnDay(int day)
-	{
-		GamePublic.current_level = day;
-		Load("GamePlay");
-		GameObject over = UnityEngine.Object.Instantiate(Find("PlayGameController").GetComponent<PlayGameController>().gameOverPrefab, Vector3.one, Quaternion.identity) as GameObject;
-		over.transform.parent = Find(Panel.TrimEnd('/')).transform;
-		Wait(0.5f);
-	}
-
 	[Fact]
 	public void NextLevelGoesToTheWorldMapOnDay3ThenTheStagePanelOrMyRestaurantAfterDay5()
 	{
 		GameHost.Boot();
-		GameOverOnDay(3);
+		FinishDay(2, 3);
 		Click(Panel + "GameOverPrefab(Clone)/Next", 1f);
 		Assert.Equal("WorldScene", Scene);
 
-		GameOverOnDay(3);
+		FinishDay(2, 3);
 		Click(Panel + "GameOverPrefab(Clone)/Next");
 		Find(Panel + "StagePanel(Clone)");
-		GameOverOnDay(6);
+		FinishDay(2, 6);
 		Click(Panel + "GameOverPrefab(Clone)/Next");
 		Find(Panel + "MyRestaurantPanel(Clone)");
 	}
@@ -234,11 +228,11 @@ public class NavigationTests : HostTest
 		Click(Panel + "StagePanel(Clone)/BtnPlay");
 		Assert.Equal("Washing", Scene);
 
-		GameOverOnDay(7);
+		FinishDay(2, 7);
 		Click(Panel + "GameOverPrefab(Clone)/Restart");
 		Assert.Equal("GamePlay", Scene);
 		Assert.Null(GameObject.Find(Panel + "GameOverPrefab(Clone)"));
-		GameOverOnDay(7);
+		FinishDay(2, 7);
 		Click(Panel + "GameOverPrefab(Clone)/Home");
 		Assert.Equal("Menu", Scene);
 	}

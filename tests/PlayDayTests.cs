@@ -64,18 +64,6 @@ public class PlayDayTests : HostTest
 		return Find(path);
 	}
 
-	// The drags that build an order, read from the ordered dish: its tag is the kind, its children's tags the parts.
-	static List<string> Parts(GameObject order)
-	{
-		List<string> tags = order.transform.Cast<Transform>().Select(t => t.tag).ToList();
-		if (order.tag == "Buns")
-			return new[] { "Counter/Dia", "Food/Buns" }
-				.Concat(tags.Where(t => t != "Dia" && t != "Bakery1" && t != "Bakery2").Select(t => "Food/" + t)).ToList();
-		if (order.tag == "BatLon")
-			return new[] { "Counter/BatLon" }.Concat(tags.Select(t => "Food/" + t.Substring("Salad_".Length))).ToList();
-		return new List<string> { "Counter/BatNho", "Counter/Noi-Soup", order.tag == "BatNho-SmallSoup" ? "Counter/Noi-Soup-Small" : "Counter/Noi-Soup-Big" };
-	}
-
 	void Put(string part) { Run("drag " + Q(part) + " " + Q("Khay")); }
 
 	void Serve(PlayGameController pgc, MyCharacterController c)

@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 // J14 shop and purchases, J15 rewarded videos and interstitials.
-public class ShopTests : HostTest, IDisposable
+public class ShopTests : HostTest
 {
 	const string P = "\"UI Root/Camera/Panel/";
 
@@ -17,14 +17,6 @@ public class ShopTests : HostTest, IDisposable
 		foreach (string s in saved) ES2.Save(true, Key(s));
 		GameHost.Boot(2f);
 		Assert.Equal("WorldScene", EngineHost.activeSceneName);
-	}
-
-	// The shop tutorial and the day are statics the game keeps for the whole run: later tests start without them.
-	void IDisposable.Dispose()
-	{
-		GamePublic.isShopHelp = false;
-		GamePublic.current_level = 0;
-		Dispose();
 	}
 
 	void Click(string path) { Run("click " + P + path + "\""); Wait(0.5f); }
@@ -171,41 +163,5 @@ public class ShopTests : HostTest, IDisposable
 		GamePublic.callAd();
 		Assert.Equal(2, AppLovin.interstitialsShown);
 		Assert.Equal(2, GoogleMobileAd.interstitialsShown);
-	}
-
-	// Game overs 1..last as the game-over flow reports them: P = starter pack shown, A = interstitial, - = nothing.
-	static string GameOvers(int last)
-	{
-		ES2.Save(true, GamePublic.sceneObjectFile + "?tag=isRating");
-		string picked = "";
-		for (int gameOver = 1; gameOver <= last; gameOver++)
-		{
-			int ads = AppLovin.interstitialsShown;
-			GamePublic.showCustomRate(gameOver);
-			GameObject pack = Panel("Startpacker(Clone)");
-			picked += pack != null ? "P" : AppLovin.interstitialsShown > ads ? "A" : "-";
-			if (pack != null) UnityEngine.Object.Destroy(pack);
-			EngineHost.Step(GameHost.FrameTime);
-		}
-		return picked;
-	}
-
-	[Fact]
-	public void GameOverCountPicksTheStarterPackOrAnAd()
-	{
-		// First launch: nothing before day 2, then the pack at game overs 1, 4, 7 and an ad at 3, 6.
-		World();
-		GamePublic.current_level = 1;
-		Assert.Equal("---", GameOvers(3));
-		GamePublic.current_level = 2;
-		Assert.Equal("P-AP-AP", GameOvers(7));
-
-		// A later launch: the pack waits for game over 4.
-		GameHost.Setup(dataDir);
-		GameHost.Boot(2f);
-		Assert.Equal("--AP-AP", GameOvers(7));
-
-		GamePublic.saveRemoveAds();
-		Assert.Equal("-------", GameOvers(7));
 	}
 }

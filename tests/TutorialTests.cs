@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -207,12 +206,7 @@ public class TutorialTests : HostTest
 		Assert.Equal(("Step8", true), (Steps(), c.drinkRequest != null));
 
 		// The dish the customer ordered, built and served.
-		GameObject order = c.foodRequest;
-		List<string> tags = order.transform.Cast<Transform>().Select(t => t.tag).ToList();
-		IEnumerable<string> parts = order.tag == "Buns" ? new[] { "Counter/Dia", "Food/Buns" }.Concat(tags.Where(t => t != "Dia" && !t.StartsWith("Bakery")).Select(t => "Food/" + t))
-			: order.tag == "BatLon" ? new[] { "Counter/BatLon" }.Concat(tags.Select(t => "Food/" + t.Substring(6)))
-			: new[] { "Counter/BatNho", "Counter/Noi-Soup", order.tag == "BatNho-SmallSoup" ? "Counter/Noi-Soup-Small" : "Counter/Noi-Soup-Big" };
-		foreach (string part in parts) Drag(part, "Khay");
+		foreach (string part in Parts(c.foodRequest)) Drag(part, "Khay");
 		Drag("ObjectContain", "Customer(Clone)");
 		Assert.Equal(("Step9", true), (Steps(), c.foodRequest == null));
 

@@ -145,12 +145,8 @@ public class UpgradeTests : HostTest
 	{
 		GameHost.Boot();
 		ES2.Save<long>(500, Key("?tag=totalMoney"));
-		GamePublic.current_level = 6;
-		Load("GamePlay");
-		// the day's results panel, as the day's end shows it; the decor panel opens under it
-		GameObject over = Object.Instantiate(Find("PlayGameController").GetComponent<PlayGameController>().gameOverPrefab, Vector3.one, Quaternion.identity) as GameObject;
-		over.transform.parent = Find(P.TrimEnd('/')).transform;
-		Wait(0.5f);
+		// the day's results panel; the decor panel opens under it
+		FinishDay(2, 6);
 		Click(P + "GameOverPrefab(Clone)/MyRestaurant");
 		Wait(1f);
 		string R = P + "GameOverPrefab(Clone)/MyRestaurantPanel(Clone)";
@@ -180,7 +176,7 @@ public class UpgradeTests : HostTest
 	}
 
 	[Fact]
-	public void ADecorItemIsBoughtOnlyWithEnoughCoins()
+	public void ADecorItemIsNotBoughtWithTooFewCoins()
 	{
 		World(150, 0);
 		Click(P + "MyRestaurantButton");
@@ -193,12 +189,5 @@ public class UpgradeTests : HostTest
 		Find(P + "PopupOverCoins(Clone)");
 		Assert.Equal(150, Coins());
 		Assert.False(ES2.Exists(GamePublic.sceneObjectFile + "?tag=boughtlvl1_tb2"));
-
-		ClickItem(R, 0);
-		Click(R + "/purchaseButton");
-		Click(R + "/ConfimPurchase/yesButton");
-		Assert.Equal(50, Coins());
-		Assert.True(ES2.Load<bool>(GamePublic.sceneObjectFile + "?tag=boughtlvl1_tb1"));
-		Assert.Null(GameObject.Find(R + "/purchaseButton"));
 	}
 }

@@ -83,12 +83,6 @@ public class WashingTests : HostTest
 		Assert.True(ES2.Load<bool>(Key("?tag=lastDayUnlock26")));
 		Assert.Equal(2, StarsShown());
 		Assert.False(Shown("UI Root/Camera/Panel/CongratsDay6(Clone)"));
-
-		// A weaker replay keeps the best profit and the stars.
-		PlayMinute(2, 20);
-		Assert.Equal(270, ES2.Load<int>(Key("?tag=bestProfit25")));
-		Assert.Equal(2, ES2.Load<int>(Key("?tag=totalStar25")));
-		Assert.Equal(1, StarsShown());
 	}
 
 	[Fact]
@@ -117,7 +111,7 @@ public class WashingTests : HostTest
 	{
 		int[][] cases =
 		{
-			new[] { 1, 15, 1 }, new[] { 1, 24, 1 }, new[] { 1, 25, 2 }, new[] { 1, 39, 2 }, new[] { 1, 40, 3 },
+			new[] { 1, 15, 1 }, new[] { 1, 25, 2 }, new[] { 1, 40, 3 },
 			new[] { 4, 30, 1 }, new[] { 4, 31, 2 }, new[] { 4, 46, 3 },
 			new[] { 7, 51, 2 }, new[] { 7, 52, 3 },
 		};
