@@ -1,5 +1,4 @@
 // The host's helpers for building scene and prefab objects in code, as Unity's scene files would hold them.
-using System.Reflection;
 using UnityEngine;
 
 static class HostBuild
@@ -34,14 +33,6 @@ static class HostBuild
 		UIButton b = Obj<UIButton>(name, parent, tag, x, y);
 		if (target != null) b.onClick.Add(new EventDelegate(target, method));
 		return b;
-	}
-
-	// Wires an inspector field, public or private, by name.
-	public static void Set(object target, string field, object value)
-	{
-		FieldInfo f = target.GetType().GetField(field, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static);
-		if (f == null) throw new System.ArgumentException(target.GetType().Name + " has no field " + field);
-		f.SetValue(target, value);
 	}
 
 	// "UI Root/Camera/Panel": the NGUI root with its camera and the panel every popup goes under.

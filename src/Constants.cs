@@ -131,23 +131,16 @@ public class Constants {
 	}
 
 	/// <summary>
-	/// One goal per city 1-7 and day 0-9. Taken from GameData.xml (starsPerLevel) when it is loaded,
-	/// else 10, 20 and 30 coins per day number, as XmlReader's defaults.
+	/// One goal per city 1-7 and day 0-9, from the level configuration XmlReader loaded at boot (starsPerLevel:
+	/// GameData.xml, else XmlReader's defaults).
 	/// </summary>
 	public static List<ObjectGoalInLevel> getListGoalInLevel() {
 		List<ObjectGoalInLevel> list = new List<ObjectGoalInLevel>();
-		List<Stars> stars = null;
-		if (GamePublic.msSingleton != null && GamePublic.msSingleton.starsPerLevel.Count == 70) {
-			stars = GamePublic.msSingleton.starsPerLevel;
-		}
+		List<Stars> stars = GamePublic.msSingleton.starsPerLevel;
 		for (int i = 1; i <= 7; i++) {
 			for (int j = 1; j <= 10; j++) {
-				if (stars != null) {
-					Stars s = stars[(i - 1) * 10 + (j - 1)];
-					list.Add(new ObjectGoalInLevel(i, j - 1, s.onestar, s.twostar, s.threestar));
-				} else {
-					list.Add(new ObjectGoalInLevel(i, j - 1, 10 * j, 20 * j, 30 * j));
-				}
+				Stars s = stars[(i - 1) * 10 + (j - 1)];
+				list.Add(new ObjectGoalInLevel(i, j - 1, s.onestar, s.twostar, s.threestar));
 			}
 		}
 		return list;

@@ -1,4 +1,5 @@
-// Stand-in for UnityEngine (cameras and 3D picking): identity-like orthographic geometry of the team contract, box colliders.
+// Stand-in for UnityEngine (cameras and 3D picking): orthographic cameras whose world units are screen pixels
+// (1280x720, origin bottom-left), offset so the camera's position sits at the screen's centre; box colliders.
 using System.Collections.Generic;
 
 namespace UnityEngine
