@@ -64,11 +64,13 @@ public class BackgroundMusicManager : MonoBehaviour {
 				SoundOff.SetActive(true);
 				SoundOn.SetActive(false);
 				ass.Pause();
+				AudioListener.volume = 0;
 			} else {
 				musicButtonSprite.normalSprite = "btn-music-on";
 				SoundOff.SetActive(false);
 				SoundOn.SetActive(true);
 				ass.Play();
+				AudioListener.volume = 1;
 			}
 			isEnableSound = !isEnableSound;
 			ES2.Save< bool >(isEnableSound, GamePublic.sceneObjectFile+"?tag=enableSound");	

@@ -85,8 +85,26 @@ public class Constants {
 			return GamePublic.getTotalTip();
 		} else if (id == TAG_MISSON_12) {
 			return GamePublic.getObjectMission(TAG_NUMBER_DAY_3_STARS_LEVEL1);
+		} else if (id == TAG_MISSON_13) {
+			for (int city = 2; city <= 7; city++) {
+				if (GamePublic.isActiveCity(city + "")) return 1;
+			}
 		} else if (id == TAG_MISSON_14) {
 			return GamePublic.getObjectMission(TAG_NUMBER_CHARACTER_LOSE);
+		} else if (id == TAG_MISSON_15) {
+			return GamePublic.getObjectMission(NUMBER_KITCHEN_UPGRADE);
+		} else if (id == TAG_MISSON_16) {
+			foreach (string food in GamePublic.foodItem()) {
+				if (GamePublic.getUpgradeFor(FOOD_INGREDIENT, food) > 0) return 1;
+			}
+		} else if (id == TAG_MISSON_17) {
+			for (int city = 1; city <= 7; city++) {
+				for (int type = 1; type <= 4; type++) {
+					if (ES2.Exists(GamePublic.sceneObjectFile + "?tag=unlockPower" + city + "type" + type)) return 1;
+				}
+			}
+		} else if (id == TAG_MISSON_18) {
+			return GamePublic.isSaveRemoveAds() ? 1 : 0;
 		} else if (id == TAG_MISSON_19) {
 			return GamePublic.getObjectMission(TAG_NUMBER_PLATE_GET_THROW);
 		}

@@ -23,13 +23,10 @@ public class MyRestaurantItems : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The item's own click: it becomes the selected item, then the panel shows it.
+	/// The item's own click: it becomes the selected item; the panel's handler on its button then shows it.
 	/// </summary>
 	void OnClick () {
 		Select();
-		if(mrpc) {
-			mrpc.selectItem();
-		}
 	}
 
 	/// <summary>

@@ -43,6 +43,8 @@ public class RattingDownloadObject : MonoBehaviour {
 		if(string.IsNullOrEmpty(www.error)){
 			ES2.Save(www.text, GamePublic.sceneObjectFile + "?tag=Ratting");
 		}
+		// The reminders follow the saved plist's day list (the defaults when none was ever saved).
+		GamePublic.localNotifyMessage();
 		GamePublic.isFromMenu = true;
 		if(GamePublic.isSaveSomething(Constants.IS_COMPLETE_TUTORIAL_4_FIRST_DAY)){
 			SceneManager.LoadScene ("WorldScene");

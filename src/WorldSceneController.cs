@@ -20,6 +20,18 @@ public class WorldSceneController : MonoBehaviour {
 		GamePublic.saveSomething(Constants.WATCH_WORLD_TUTORIAL);
 	}
 
+	/// <summary>
+	/// A city's button: an open city becomes the current city, from its day 0 when it was not the current one.
+	/// A city not yet open does nothing.
+	/// </summary>
+	public void selectCity () {
+		CityItemManager city = UIButton.current.GetComponent<CityItemManager>();
+		if (GamePublic.isActiveCity(city.cityID) && int.Parse(city.cityID) != GamePublic.current_city) {
+			GamePublic.current_city = int.Parse(city.cityID);
+			GamePublic.current_level = 0;
+		}
+	}
+
 	// The shop tutorial belongs to the world map: it ends when the map is left.
 	void OnDestroy () {
 		GamePublic.isShopHelp = false;

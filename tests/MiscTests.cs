@@ -41,30 +41,37 @@ public class MiscTests : HostTest
 
 		Run("click \"" + Music + "/musicButton\"");
 		Assert.True(Find(Music).GetComponent<AudioSource>().isPlaying);
+		Assert.Equal(1f, AudioListener.volume);
 		Assert.True(ES2.Load<bool>(Key("?tag=enableSound")));
 	}
 
 	[Fact]
 	public void ShareAsksForALoginThenPostsTheScreenshotAndScoresGoToTheLeaderboard()
 	{
+		// The share button of the day-four tutorial's "more" panel.
 		GameHost.Boot();
-		PlayGameController game = Find("PlayGameController").GetComponent<PlayGameController>();
-		game.FBShare(); // as its button would
+		PlayGameController.isHelp = true;
+		GamePublic.current_level = 3;
+		Load("GamePlay", 5f);
+		Run("tap \"UI Root/Camera/Panel/Help\"");
+		Run("tap \"UI Root/Camera/Panel/Help/DayFourStep4/more\"");
+		string share = "click \"UI Root/Camera/Panel/Help/MoreInfo/Share\"";
+		Run(share);
 		Wait(0.2f);
 		Assert.Contains("User cancelled login", log);
 		Assert.Empty(FB.apiCalls);
 		Assert.DoesNotContain(FB.loggedEvents, e => e.name == "SharePost");
 
 		FB.simulateLogin("public_profile", "email");
-		log.Clear();
-		game.FBShare();
+		Run(share);
 		Wait(0.2f);
 		var post = Assert.Single(FB.apiCalls);
 		Assert.Equal("me/photos", post.query);
 		Assert.Equal(HttpMethod.POST, post.method);
-		Assert.NotNull(post.formData);
-		var share = Assert.Single(FB.loggedEvents, e => e.name == "SharePost");
-		Assert.Equal(GamePublic.current_city, share.parameters["currentcity"]);
+		Assert.StartsWith("“Got stress?", post.formData.fields["message"]);
+		Assert.NotEmpty(post.formData.files["image"]);
+		var shared = Assert.Single(FB.loggedEvents, e => e.name == "SharePost");
+		Assert.Equal(GamePublic.current_city, shared.parameters["currentcity"]);
 
 		GamePublic.msSingleton.SubmitScore(1234);
 		Assert.Equal(new System.Collections.Generic.KeyValuePair<string, long>("leaderboard_xp", 1234), Social.reportedScores.Last());

@@ -119,6 +119,12 @@ public class MissionTests : HostTest
 		SaveLong(Constants.TAG_NUMBER_TIP, 40);
 		SaveLong(Constants.TAG_NUMBER_SANDWHICH_GET_SALED, 12);
 		SaveLong(Constants.TAG_NUMBER_PLATE_GET_THROW, 3);
+		// missions 13, 15-18: a city opened, a decor item bought, an ingredient upgraded, a perk, the starter pack
+		foreach (string done in new[] { "?tag=lastActiveCity-2", Constants.REMOVE_ADS })
+			ES2.Save<bool>(true, Key(done));
+		ES2.Save<bool>(true, GamePublic.sceneObjectFile + "?tag=unlockPower3type2");
+		SaveLong(Constants.NUMBER_KITCHEN_UPGRADE, 1);
+		ES2.Save<int>(1, Key(Constants.FOOD_INGREDIENT + "Tomato"));
 		Load("WorldScene");
 		Click(Bar + "tick");
 		Assert.Equal(new[] { "1000/1000", "40/100", "10/10", "12/50", "3/10" },
@@ -127,7 +133,8 @@ public class MissionTests : HostTest
 		Assert.True(Shown(Cells + "10/CollectBtn"));
 		Assert.True(Shown(Cells + "7/CollectBtn"));
 		Assert.False(Shown(Cells + "11/CollectBtn"));
-		Assert.Equal("2", Text(Bar + "MissionBadge/MissionDone"));
+		Assert.All(new[] { 13, 15, 16, 17, 18 }, m => Assert.True(Shown(Cells + m + "/CollectBtn"), "mission " + m));
+		Assert.Equal("7", Text(Bar + "MissionBadge/MissionDone"));
 	}
 
 	[Fact]

@@ -52,11 +52,12 @@ public class NavigationTests : HostTest
 	[Fact]
 	public void AFailedRatingFetchKeepsTheSavedRatingAndNoNetworkGoesToTheWorldMap()
 	{
-		ES2.Save("saved earlier", Rating);
+		string earlier = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Config", "rating.plist")).Replace("<integer>3<", "<integer>4<");
+		ES2.Save(earlier, Rating);
 		EngineHost.urlHosts["files.example"] = RatingHost(s => s);
 		File.Delete(Path.Combine(EngineHost.urlHosts["files.example"], "rating.plist"));
 		GameHost.Boot();
-		Assert.Equal("saved earlier", ES2.Load<string>(Rating));
+		Assert.Equal(earlier, ES2.Load<string>(Rating));
 		Assert.Equal("GamePlay", Scene);
 
 		EngineHost.internetReachability = NetworkReachability.NotReachable;
@@ -68,14 +69,12 @@ public class NavigationTests : HostTest
 	public void NotificationsFollowThePlistDayListAndMinutesInTestMode()
 	{
 		GameHost.Boot();
-		GamePublic.localNotifyMessage();
 		Assert.Equal(new[] { 1, 3, 7, 14, 30, 40, 50 }.Select(d => d * 86400), AndroidNotificationManager.scheduled.Select(b => b.Time));
 
 		EngineHost.urlHosts["files.example"] = RatingHost(s => s.Replace("<string>NO</string>", "<string>YES</string>")
 			.Replace("<key>TimePushNotificationByMinutes</key>\n\t<string>1|3|7|14|30|40|50", "<key>TimePushNotificationByMinutes</key>\n\t<string>2|5"));
-		Load("Menu");
 		AndroidNotificationManager.scheduled.Clear();
-		GamePublic.localNotifyMessage();
+		Load("Menu");
 		Assert.Equal(new[] { 120, 300 }, AndroidNotificationManager.scheduled.Select(b => b.Time));
 	}
 
@@ -256,7 +255,7 @@ public class NavigationTests : HostTest
 	}
 
 	[Fact]
-	public void FinishingDayNineOpensTheNextCity()
+	public void FinishingDayNineOpensTheNextCityWhichATapOnTheMapThenPlays()
 	{
 		GameHost.Boot();
 		GamePublic.current_level = 9;
@@ -267,5 +266,15 @@ public class NavigationTests : HostTest
 		for (int t = 0; t < 240 && GameObject.Find(Panel + "GameOverPrefab(Clone)") == null; t += 5) Wait(5);
 		Find(Panel + "GameOverPrefab(Clone)");
 		Assert.True(GamePublic.isActiveCity("2"));
+
+		// On the map a closed city does nothing; the open one is played from its day 0, with its new food.
+		Load("WorldScene");
+		Click(Panel + "Cities/City3");
+		Assert.Equal(new[] { 1, 9 }, new[] { GamePublic.current_city, GamePublic.current_level });
+		Click(Panel + "Cities/City2");
+		Click(Panel + "FoodCourt/BtnPlay");
+		Click(Panel + "StagePanel(Clone)/BtnPlay", 1f);
+		Assert.Equal(new object[] { "GamePlay", 2, 0 }, new object[] { Scene, GamePublic.current_city, GamePublic.current_level });
+		Find(Panel + "UnlockNewFood(Clone)");
 	}
 }

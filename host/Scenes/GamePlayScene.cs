@@ -241,6 +241,7 @@ static class GamePlayScene
 		pgc.blurBg.SetActive(false);
 		pgc.moreInfo = Tex("MoreInfo", help.transform, null, 0, 0, 600, 400, "more_info").gameObject;
 		HostBuild.Button("Close", pgc.moreInfo.transform, pgc, "moreInfoBgClicked", 0, -150);
+		HostBuild.Button("Share", pgc.moreInfo.transform, pgc, "FBShare", 0, -100);
 		pgc.moreInfo.SetActive(false);
 	}
 

@@ -38,12 +38,9 @@ static class MenuScenes
 		Transform cities = HostBuild.Obj("Cities", panel, null, 0, 100).transform;
 		for (int i = 1; i <= 7; i++)
 		{
-			CityItemManager c = HostBuild.Obj<CityItemManager>("City" + i, cities, null, -450 + 150 * (i - 1), 0);
-			c.gameObject.AddComponent<UISprite>();
+			CityItemManager c = HostPrefabs.Btn("City" + i, cities, w, "selectCity", -450 + 150 * (i - 1), 0).gameObject.AddComponent<CityItemManager>();
 			c.cityID = i.ToString();
 			c.isAvaiableCity = i == 1;
-			c.coinBuy = 5000 * (i - 1);
-			c.gemBuy = 50 * (i - 1);
 		}
 
 		HostPrefabs.Build("FoodCourt", panel);

@@ -71,10 +71,12 @@ namespace UnityEngine
 		}
 	}
 
-	// A form for FB.API (kept in FB.apiCalls); its fields are not read here.
+	// A form for FB.API (kept in FB.apiCalls), with the fields and files added to it.
 	public class WWWForm
 	{
-		public void AddField(string fieldName, string value) { }
-		public void AddBinaryData(string fieldName, byte[] contents, string fileName) { }
+		public readonly Dictionary<string, string> fields = new Dictionary<string, string>();
+		public readonly Dictionary<string, byte[]> files = new Dictionary<string, byte[]>();
+		public void AddField(string fieldName, string value) { fields[fieldName] = value; }
+		public void AddBinaryData(string fieldName, byte[] contents, string fileName) { files[fieldName] = contents; }
 	}
 }
