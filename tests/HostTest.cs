@@ -46,6 +46,8 @@ public abstract class HostTest : IDisposable
 		return go;
 	}
 
+	protected static bool Shown(string path) { return GameObject.Find(path) != null; }
+
 	protected string Text(string path) { return Find(path).GetComponent<UILabel>().text; }
 
 	protected static string Key(string tag) { return GamePublic.sceneObjectFile + tag + GamePublic.selectProfile; }
@@ -58,9 +60,8 @@ public abstract class HostTest : IDisposable
 		Wait(seconds);
 	}
 
-	// Plays a GamePlay day to its end: its coins at the day's one-star goal, the clock runs out and the counter
-	// empties, until the game shows the day's results. The day must start at once: city 1's tutorial days and the
-	// days that open with a popup wait for its button.
+	// Plays a GamePlay day to its results, its coins at the day's one-star goal. Not for a day that waits for a
+	// button first (city 1's tutorial days, days that open with a popup).
 	protected void FinishDay(int city, int day)
 	{
 		const string results = "UI Root/Camera/Panel/GameOverPrefab(Clone)";

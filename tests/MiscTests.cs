@@ -6,9 +6,7 @@ using Xunit;
 // J17-J20: music and sound, Facebook share and scores, the equipment example, the display helpers.
 public class MiscTests : HostTest
 {
-	const string Music = "UI Root/Camera/Panel/BackgroundMusic";
-
-	bool Shown(string path) { GameObject go = GameObject.Find(path); return go != null && go.activeInHierarchy; }
+	const string UI = "UI Root/Camera/Panel/", Music = UI + "BackgroundMusic";
 
 	[Fact]
 	public void MusicIsOnByDefaultTheButtonSavesItEveryScenePlaysItAndMuteTogglesTheListener()
@@ -19,7 +17,7 @@ public class MiscTests : HostTest
 		Assert.True(music.isPlaying);
 		Assert.True(Shown(Music + "/musicButton/SoundOn"));
 		NGUITools.lastPlayedClip = null;
-		Run("click \"UI Root/Camera/Panel/MyRestaurantButton\"");
+		Run("click \"" + UI + "MyRestaurantButton\"");
 		Assert.Equal("click", NGUITools.lastPlayedClip.name);
 
 		Run("click \"" + Music + "/musicButton\"");
@@ -34,9 +32,9 @@ public class MiscTests : HostTest
 		Assert.Equal(0f, AudioListener.volume);
 
 		// The mute button starts "muted" without touching the volume: its first click turns the listener up.
-		Run("click \"UI Root/Camera/Panel/MuteButton\"");
+		Run("click \"" + UI + "MuteButton\"");
 		Assert.Equal(1f, AudioListener.volume);
-		Run("click \"UI Root/Camera/Panel/MuteButton\"");
+		Run("click \"" + UI + "MuteButton\"");
 		Assert.Equal(0f, AudioListener.volume);
 
 		Run("click \"" + Music + "/musicButton\"");
@@ -50,12 +48,11 @@ public class MiscTests : HostTest
 	{
 		// The share button of the day-four tutorial's "more" panel.
 		GameHost.Boot();
-		PlayGameController.isHelp = true;
 		GamePublic.current_level = 3;
 		Load("GamePlay", 5f);
-		Run("tap \"UI Root/Camera/Panel/Help\"");
-		Run("tap \"UI Root/Camera/Panel/Help/DayFourStep4/more\"");
-		string share = "click \"UI Root/Camera/Panel/Help/MoreInfo/Share\"";
+		Run("tap \"" + UI + "Help\"");
+		Run("tap \"" + UI + "Help/DayFourStep4/more\"");
+		string share = "click \"" + UI + "Help/MoreInfo/Share\"";
 		Run(share);
 		Wait(0.2f);
 		Assert.Contains("User cancelled login", log);
@@ -81,7 +78,7 @@ public class MiscTests : HostTest
 	public void ListedItemsAreEquippedAClickEquipsARandomOneAndASlotSwapsItsItem()
 	{
 		Load("Examples");
-		const string eq = "UI Root/Camera/Panel/Equipment";
+		const string eq = UI + "Equipment";
 		Assert.Contains("Warning: Can't resolve the item ID of 9", log);
 		Assert.Null(Find(eq).GetComponent<EquipItems>());
 		InvEquipment inv = Find(eq).GetComponent<InvEquipment>();
@@ -108,11 +105,11 @@ public class MiscTests : HostTest
 		Camera viewport = Find("ViewportCamera").GetComponent<Camera>();
 		Assert.Equal(new Rect(0.25f, 0.25f, 0.5f, 0.5f), viewport.rect);
 		Assert.Equal(0.5f, viewport.orthographicSize, 4);
-		Find("UI Root/Camera/Panel/ViewportBottomRight").transform.localPosition = new Vector3(0, 0, 0);
+		Find(UI + "ViewportBottomRight").transform.localPosition = new Vector3(0, 0, 0);
 		Wait(0.1f);
 		Assert.Equal(new Rect(0.25f, 0.5f, 0.25f, 0.25f), viewport.rect);
 		Assert.Equal(0.25f, viewport.orthographicSize, 4);
-		GameObject topLeft = Find("UI Root/Camera/Panel/ViewportTopLeft");
+		GameObject topLeft = Find(UI + "ViewportTopLeft");
 		topLeft.SetActive(false);
 		Wait(0.1f);
 		Assert.False(viewport.enabled);
@@ -125,7 +122,7 @@ public class MiscTests : HostTest
 		Assert.Equal("Foreground", r.sortingLayerName);
 		Assert.Equal(5, r.sortingOrder);
 
-		GameObject bubble = Find("UI Root/Camera/Panel/Expression");
+		GameObject bubble = Find(UI + "Expression");
 		Assert.Contains(bubble.GetComponent<UISprite>().spriteName, new[] { "good", "tasty", "yummy" });
 		Assert.Equal(0.7f, bubble.transform.localScale.x, 3);
 		Wait(2f);

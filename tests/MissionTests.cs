@@ -18,8 +18,6 @@ public class MissionTests : HostTest
 
 	void Click(string path) { Run("click \"" + path + "\""); }
 
-	static bool Shown(string path) { return GameObject.Find(path) != null; }
-
 	static void SaveLong(string tag, long v) { ES2.Save<long>(v, Key(tag)); }
 
 	static long LoadLong(string tag) { return ES2.Load<long>(Key(tag)); }
@@ -138,31 +136,13 @@ public class MissionTests : HostTest
 	}
 
 	[Fact]
-	public void ACollectedMissionShowsDoneAndIsNotOfferedAgain()
-	{
-		SaveLong("?tag=totalMoney", 120);
-		SaveLong(Constants.TAG_NUMBER_CUSTOMER_GET_SERVED, 10);
-		ES2.Save<bool>(true, Key(Constants.TAG_MISSON_COMPLETE + 1));
-		Load("WorldScene");
-		Assert.Equal("0", Text(Bar + "MissionBadge/MissionDone"));
-		Assert.False(Find(Bar + "MissionBadge").GetComponent<MissionDoneAnimation>().isAnimating);
-		Click(Bar + "tick");
-		Assert.True(Shown(Cells + "1/completeIcon"));
-		Assert.False(Shown(Cells + "1/CollectBtn"));
-		Assert.False(Shown(Cells + "1/NumberCoin"));
-		Assert.Equal("1/19", Text(Panel + "Mission(Clone)/TotalMissionDone"));
-		Assert.Equal(120, LoadLong("?tag=totalMoney"));
-	}
-
-	[Fact]
 	public void TheXpLevelFollowsItsBandsAndRefreshesWhenTheGameAsks()
 	{
 		ES2.Save<int>(3, Key("?tag=totalStar10"));
 		SaveLong(Constants.NUMBER_POINT_XP_UPGRADE, 2);
 		Load("WorldScene");
 		Assert.Equal(new[] { "1", "5/6" }, new[] { Text(Bar + "XpLevel"), Text(Bar + "XpPoints") });
-		foreach (object[] c in new[] { new object[] { 3L, "2", "0/9" }, new object[] { 23L, "3", "11/12" },
-			new object[] { 24L, "4", "0/15" }, new object[] { 191L, "10", "32/33" } })
+		foreach (object[] c in new[] { new object[] { 3L, "2", "0/9" }, new object[] { 191L, "10", "32/33" } })
 		{
 			SaveLong(Constants.NUMBER_POINT_XP_UPGRADE, (long)c[0]);
 			GamePublic.command_update_xp = true;

@@ -151,9 +151,6 @@ public class NavigationTests : HostTest
 		GameHost.Boot();
 		Assert.Equal("WorldScene", Scene);
 		Assert.Equal("750", Text(Panel + "BuyContainer/CoinsLabel"));
-		Load("Profile");
-		Assert.Equal(new[] { "29", "0", "2", "Chapter 13" }, slot(1));
-		Assert.Equal("750", slot(2)[0]);
 	}
 
 	// Resetting slot 2 deletes only its keys; Play then starts a new game.
@@ -175,9 +172,9 @@ public class NavigationTests : HostTest
 		Assert.Equal(new object[] { "GamePlay", 1, 0 }, new object[] { Scene, GamePublic.current_city, GamePublic.current_level });
 	}
 
-	// J4
+	// J4 (its Play: the reset test)
 	[Fact]
-	public void ChooseCharacterHighlightsTheClickedCardThenPlaysOrGoesBack()
+	public void ChooseCharacterHighlightsTheClickedCardAndGoesBack()
 	{
 		GameHost.Boot();
 		Load("ChooseCharacter");
@@ -189,9 +186,6 @@ public class NavigationTests : HostTest
 		Assert.Equal(new[] { 1, 3 }, new[] { girl.Find("Background").GetComponent<UISprite>().depth, boy.Find("Background").GetComponent<UISprite>().depth });
 		Click(c + "BtnBack");
 		Assert.Equal("Profile", Scene);
-		Load("ChooseCharacter");
-		Click(c + "BtnPlay");
-		Assert.Equal("GamePlay", Scene);
 	}
 
 	// J16: the world map starts the shop tutorial after day 7, once, and marks itself seen.

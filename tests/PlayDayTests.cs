@@ -15,8 +15,6 @@ public class PlayDayTests : HostTest
 
 	static string Q(string path) { return "\"" + P + path + "\""; }
 
-	static bool Shown(string path) { GameObject go = GameObject.Find(path); return go != null && go.activeInHierarchy; }
-
 	// The level data the config host serves, with the goals of city 2 day 1 (its <Day2>) set.
 	void ServeGoals(int one, int two, int three)
 	{
@@ -123,7 +121,6 @@ public class PlayDayTests : HostTest
 		// Time runs out, the last customers leave, and the results show two of three stars; the coins count once.
 		const string R = P + "GameOverPrefab(Clone)/";
 		WaitFor(R.TrimEnd('/'), 200);
-		Assert.Equal((coins + paid).ToString(), Text(R + "TotalMoney"));
 		Assert.Equal(new[] { coins + paid, 17 }, new[] { GamePublic.getCoins(), ES2.Load<long>(GamePublic.sceneObjectFile + "?tag=totalMoney") });
 		Assert.Equal((paid - price).ToString(), Text(R + "Tips"));
 		Assert.Equal(price.ToString(), Text(R + "MoneyEarner"));

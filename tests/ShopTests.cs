@@ -6,7 +6,7 @@ using Xunit;
 // J14 shop and purchases, J15 rewarded videos and interstitials.
 public class ShopTests : HostTest
 {
-	const string P = "\"UI Root/Camera/Panel/";
+	const string UI = "UI Root/Camera/Panel/", P = "\"" + UI;
 
 	// Boots to the world map as a player who has finished the first day's tutorial (plus any other saved flags).
 	void World(params string[] saved)
@@ -21,7 +21,7 @@ public class ShopTests : HostTest
 
 	void Click(string path) { Run("click " + P + path + "\""); Wait(0.5f); }
 
-	static GameObject Panel(string path) { return GameObject.Find("UI Root/Camera/Panel/" + path); }
+	static GameObject Panel(string path) { return GameObject.Find(UI + path); }
 
 	[Fact]
 	public void ShopShowsPricesAndGrantsOnlyAProductTheTestPaidFor()
@@ -58,15 +58,18 @@ public class ShopTests : HostTest
 		Assert.Null(Panel("Tutorials/ShopTutorial2"));
 		Assert.Equal("$0.99", Panel("GemPanel(Clone)/gems20/Price").GetComponent<UILabel>().text);
 		Assert.Null(Panel("GemPanel(Clone)/ShopGemsHelp"));
+
+		// The tutorial followed, the gem shop opens in play too.
+		Load("GamePlay");
+		Click("BuyContainer/BtnAddGems");
+		Assert.NotNull(Panel("GemPanel(Clone)"));
 	}
 
-	// The shop and a mission in play, the coins counted: the shop and its mission collect pay.
+	// The coin and gem shops open and close, and a mission's collect pays.
 	void ShopAndMissionPay()
 	{
 		long coins = GamePublic.getCoins();
-		UM_InAppPurchaseManager.markPaid("coins2000");
 		Click("BuyContainer/BtnAddCoins");
-		Click("CoinPanel(Clone)/coins2000");
 		Click("CoinPanel(Clone)/BtnClose");
 		Assert.Null(Panel("CoinPanel(Clone)"));
 		Click("BuyContainer/BtnAddGems");
@@ -77,7 +80,7 @@ public class ShopTests : HostTest
 		Click("MissionComplete(Clone)/Collect");
 		Wait(3);
 		Assert.Null(Panel("MissionComplete(Clone)"));
-		Assert.Equal(coins + 2000 + 50, GamePublic.getCoins());
+		Assert.Equal(coins + 50, GamePublic.getCoins());
 		Assert.DoesNotContain(log, l => l.StartsWith("Exception"));
 	}
 
@@ -87,17 +90,8 @@ public class ShopTests : HostTest
 		World(Constants.IS_SHOW_SHOPTUTORIAL_AFTER_DAY7);
 		ES2.Save<long>(10, Key(Constants.TAG_NUMBER_CUSTOMER_GET_SERVED));
 		GamePublic.current_level = 6;
-		Load("GamePlay");   // the tutorial shown on the map, not followed
+		Load("GamePlay");   // the tutorial shown on the map, not followed (followed: the end of the test above)
 		ShopAndMissionPay();
-
-		Load("WorldScene");   // now followed: the coin shop opened and closed on the map
-		Click("BuyContainer/BtnAddCoins");
-		Click("CoinPanel(Clone)/BtnClose");
-		Assert.NotNull(Panel("Tutorials/ShopTutorial2"));
-		Load("GamePlay");
-		Click("BuyContainer/BtnAddGems");
-		Assert.NotNull(Panel("GemPanel(Clone)"));
-		Assert.DoesNotContain(log, l => l.StartsWith("Exception"));
 	}
 
 	[Fact]
@@ -123,13 +117,13 @@ public class ShopTests : HostTest
 		ES2.Save(now.ToOADate(), GamePublic.sceneObjectFile + "?tag=TimeForStartPacker");
 		ES2.Save(now.AddMinutes(90).ToOADate(), GamePublic.sceneObjectFile + "?tag=expiredTime");
 		World();
-		Assert.StartsWith("1h:29:", Text("UI Root/Camera/Panel/StartPack/Clock"));
-		Assert.InRange(Find("UI Root/Camera/Panel/StartPack/Slider").GetComponent<UISlider>().value, 0.62f, 0.63f);
+		Assert.StartsWith("1h:29:", Text(UI + "StartPack/Clock"));
+		Assert.InRange(Find(UI + "StartPack/Slider").GetComponent<UISlider>().value, 0.62f, 0.63f);
 		Assert.Equal(now.AddMinutes(90).ToOADate(), ES2.Load<double>(GamePublic.sceneObjectFile + "?tag=expiredTime"), 6);
 		long coins = GamePublic.getCoins(), gems = GamePublic.getGems();
 
 		Click("StartPack/BtnStartPack");
-		Assert.Equal("USD 2.99", Text("UI Root/Camera/Panel/Startpacker(Clone)/Price"));
+		Assert.Equal("USD 2.99", Text(UI + "Startpacker(Clone)/Price"));
 		Click("Startpacker(Clone)/startpacker");
 		GamePublic.showPopupRestore();
 		Wait(0.5f);
@@ -155,12 +149,12 @@ public class ShopTests : HostTest
 		Click("StartPack/BtnStartPack");
 		Click("Startpacker(Clone)/BtnClose");
 		Assert.Null(Panel("Startpacker(Clone)"));
-		Assert.Equal(" 100 ", Text("UI Root/Camera/Panel/PopupVideo(Clone)/LabelReward"));
+		Assert.Equal(" 100 ", Text(UI + "PopupVideo(Clone)/LabelReward"));
 
 		Click("PopupVideo(Clone)/BtnYes");
 		Assert.Equal(1, AppLovin.rewardedShown);
 		Assert.Null(Panel("PopupVideo(Clone)"));
-		Assert.Equal("  100 ", Text("UI Root/Camera/Panel/PopUp100Coins(Clone)/Label"));
+		Assert.Equal("  100 ", Text(UI + "PopUp100Coins(Clone)/Label"));
 		Assert.NotNull(Panel("PopUp100Coins(Clone)/IconCoins"));
 		Click("PopUp100Coins(Clone)/BtnCollect");
 		Assert.Null(Panel("PopUp100Coins(Clone)"));

@@ -5,7 +5,7 @@ using Xunit;
 // J9: the Washing day (day 5).
 public class WashingTests : HostTest
 {
-	const string P = "\"UI Root/Camera/Panel/";
+	const string UI = "UI Root/Camera/Panel/", P = "\"" + UI;
 
 	// Opens the Washing day of a city and reads the three help pages.
 	WashingController Open(int city)
@@ -24,11 +24,9 @@ public class WashingTests : HostTest
 		Wait(61);
 	}
 
-	static bool Shown(string path) { GameObject go = GameObject.Find(path); return go != null && go.activeInHierarchy; }
-
 	int StarsShown()
 	{
-		return Enumerable.Range(1, 3).Count(i => Shown("UI Root/Camera/Panel/GameOverPrefab(Clone)/Stars/Star" + i));
+		return Enumerable.Range(1, 3).Count(i => Shown(UI + "GameOverPrefab(Clone)/Stars/Star" + i));
 	}
 
 	[Fact]
@@ -39,34 +37,34 @@ public class WashingTests : HostTest
 		Load("Washing");
 		Wait(3);
 		Assert.Equal(GamePublic.GameState.GamePause, GamePublic.currentState);
-		Assert.Equal("01:00", Text("UI Root/Camera/Panel/TimeLabel"));
+		Assert.Equal("01:00", Text(UI + "TimeLabel"));
 		for (int i = 1; i <= 3; i++) Run("click " + P + "Help" + i + "/Next\"");
 		Assert.Equal(GamePublic.GameState.GameRunning, GamePublic.currentState);
-		Assert.True(Shown("UI Root/Camera/Panel/TitlePanel(Clone)"));
+		Assert.True(Shown(UI + "TitlePanel(Clone)"));
 
-		Transform sink = Find("UI Root/Camera/Panel/Sink").transform;
+		Transform sink = Find(UI + "Sink").transform;
 		Run("drag " + P + "Pile\" " + P + "Sink\"");
 		Assert.Equal(3, sink.childCount);
 		string dirty = sink.GetChild(2).name;
 		Assert.Contains(dirty, new[] { "diaban", "batto-ban", "batnho-ban" });
-		Assert.True(Shown("UI Root/Camera/Panel/WaterOn"));
+		Assert.True(Shown(UI + "WaterOn"));
 
 		Run("drag " + P + "Sink/Drain\" " + P + "Sink\"");
 		Assert.Contains(sink.GetChild(sink.childCount - 1).name, new[] { "Diasach", "Batto-sach", "Batnho-sach" });
 
 		Run("drag " + P + "Sink\" " + P + "Finished\"");
-		Assert.Equal("1", Text("UI Root/Camera/Panel/CounterLabel"));
-		Transform finished = Find("UI Root/Camera/Panel/Finished").transform;
+		Assert.Equal("1", Text(UI + "CounterLabel"));
+		Transform finished = Find(UI + "Finished").transform;
 		Assert.Equal(1, finished.Cast<Transform>().Sum(c => c.childCount));
-		Assert.True(Shown("UI Root/Camera/Panel/WaterOff"));
+		Assert.True(Shown(UI + "WaterOff"));
 
 		// A dirty dish dropped outside the sink counts for nothing.
 		Run("drag " + P + "Pile\" " + P + "Finished\"");
 		Wait(0.2f);
-		Assert.Equal("1", Text("UI Root/Camera/Panel/CounterLabel"));
+		Assert.Equal("1", Text(UI + "CounterLabel"));
 		Assert.Equal(1, finished.Cast<Transform>().Sum(c => c.childCount));
 		Assert.Equal(2, sink.childCount);
-		Assert.Equal(0, Find("UI Root/Camera/Panel/PanelSelect").transform.childCount);
+		Assert.Equal(0, Find(UI + "PanelSelect").transform.childCount);
 	}
 
 	[Fact]
@@ -75,15 +73,15 @@ public class WashingTests : HostTest
 		GamePublic.selectProfile = "2";   // the third slot: the day's keys carry its suffix
 		ES2.Save(100L, Key("?tag=totalMoney"));
 		PlayMinute(2, 27);
-		Assert.True(Shown("UI Root/Camera/Panel/GameOverPrefab(Clone)"));
-		Assert.False(Shown("UI Root/Camera/Panel/GameWrong(Clone)"));
-		Assert.Equal("270", Text("UI Root/Camera/Panel/GameOverPrefab(Clone)/TotalMoney"));
+		Assert.True(Shown(UI + "GameOverPrefab(Clone)"));
+		Assert.False(Shown(UI + "GameWrong(Clone)"));
+		Assert.Equal("270", Text(UI + "GameOverPrefab(Clone)/TotalMoney"));
 		Assert.Equal(370L, ES2.Load<long>(Key("?tag=totalMoney")));
 		Assert.Equal(270, ES2.Load<int>(GamePublic.sceneObjectFile + "?tag=bestProfit25"));
 		Assert.Equal(2, ES2.Load<int>(Key("?tag=totalStar25")));
 		Assert.True(ES2.Load<bool>(Key("?tag=lastDayUnlock26")));
 		Assert.Equal(2, StarsShown());
-		Assert.False(Shown("UI Root/Camera/Panel/CongratsDay6(Clone)"));
+		Assert.False(Shown(UI + "CongratsDay6(Clone)"));
 	}
 
 	[Fact]
@@ -91,20 +89,20 @@ public class WashingTests : HostTest
 	{
 		ES2.Save(100L, Key("?tag=totalMoney"));
 		PlayMinute(1, 14);
-		Assert.True(Shown("UI Root/Camera/Panel/GameWrong(Clone)"));
-		Assert.False(Shown("UI Root/Camera/Panel/GameOverPrefab(Clone)"));
+		Assert.True(Shown(UI + "GameWrong(Clone)"));
+		Assert.False(Shown(UI + "GameOverPrefab(Clone)"));
 		Assert.Equal(100L, ES2.Load<long>(Key("?tag=totalMoney")));
 		Assert.False(ES2.Exists(Key("?tag=lastDayUnlock16")));
 		Assert.False(ES2.Exists(Key("?tag=bestProfit15")));
 
-		Assert.True(Shown("UI Root/Camera/Panel/CongratsDay6(Clone)"));
+		Assert.True(Shown(UI + "CongratsDay6(Clone)"));
 		Run("click " + P + "CongratsDay6(Clone)/Continue\"");
 		Wait(1);
 		Assert.Equal("WorldScene", EngineHost.activeSceneName);
 
 		PlayMinute(1, 14);
-		Assert.True(Shown("UI Root/Camera/Panel/GameWrong(Clone)"));
-		Assert.False(Shown("UI Root/Camera/Panel/CongratsDay6(Clone)"));
+		Assert.True(Shown(UI + "GameWrong(Clone)"));
+		Assert.False(Shown(UI + "CongratsDay6(Clone)"));
 	}
 
 	[Fact]
@@ -128,25 +126,21 @@ public class WashingTests : HostTest
 	{
 		// As a city-1 tutorial day leaves it: the video offer then does not pause, so the menu must.
 		PlayGameController.isHelp = true;
-		try
-		{
-			WashingController wc = Open(1);
-			Run("click " + P + "PauseButton\"");
-			PauseMenuController menu = Find("UI Root/Camera/Panel/PauseMenu(Clone)").GetComponent<PauseMenuController>();
-			Assert.Same(wc, menu.washinController);
-			string time = Text("UI Root/Camera/Panel/TimeLabel");
-			Run("click " + P + "PopupVideo(Clone)/BtnNo\"");
-			Wait(70);
-			Assert.Equal(GamePublic.GameState.GamePause, GamePublic.currentState);
-			Assert.Equal(time, Text("UI Root/Camera/Panel/TimeLabel"));
-			Assert.False(Shown("UI Root/Camera/Panel/GameWrong(Clone)"));
+		WashingController wc = Open(1);
+		Run("click " + P + "PauseButton\"");
+		PauseMenuController menu = Find(UI + "PauseMenu(Clone)").GetComponent<PauseMenuController>();
+		Assert.Same(wc, menu.washinController);
+		string time = Text(UI + "TimeLabel");
+		Run("click " + P + "PopupVideo(Clone)/BtnNo\"");
+		Wait(70);
+		Assert.Equal(GamePublic.GameState.GamePause, GamePublic.currentState);
+		Assert.Equal(time, Text(UI + "TimeLabel"));
+		Assert.False(Shown(UI + "GameWrong(Clone)"));
 
-			Run("click " + P + "PauseMenu(Clone)/Resume\"");
-			Wait(3);
-			Assert.Equal(GamePublic.GameState.GameRunning, GamePublic.currentState);
-			Assert.NotEqual(time, Text("UI Root/Camera/Panel/TimeLabel"));
-			Assert.False(Shown("UI Root/Camera/Panel/PauseMenu(Clone)"));
-		}
-		finally { PlayGameController.isHelp = false; }
+		Run("click " + P + "PauseMenu(Clone)/Resume\"");
+		Wait(3);
+		Assert.Equal(GamePublic.GameState.GameRunning, GamePublic.currentState);
+		Assert.NotEqual(time, Text(UI + "TimeLabel"));
+		Assert.False(Shown(UI + "PauseMenu(Clone)"));
 	}
 }
