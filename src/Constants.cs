@@ -72,7 +72,7 @@ public class Constants {
 	/// <summary>
 	/// The counter Mission.cs shows for a mission id; ids without one give 0.
 	/// </summary>
-	static long getMissionProgress(int id) {
+	public static long getMissionProgress(int id) {
 		if (id == TAG_MISSON_1 || id == TAG_MISSON_2 || id == TAG_MISSON_3 || id == TAG_MISSON_4) {
 			return GamePublic.getObjectMission(TAG_NUMBER_CUSTOMER_GET_SERVED);
 		} else if (id == TAG_MISSON_5 || id == TAG_MISSON_6) {

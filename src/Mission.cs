@@ -64,8 +64,6 @@ public class Mission : MonoBehaviour {
 
 			UILabel rationLabel = rationLabelObject.GetComponent<UILabel>();
 
-			// valueOfProcessBar is a field that is not reset per cell, so an id matched by no
-			// branch shows the previous cell's value, or 0 for the first cell.
 			if(mission.id == Constants.TAG_MISSON_1 || mission.id == Constants.TAG_MISSON_2 || mission.id == Constants.TAG_MISSON_3 || mission.id == Constants.TAG_MISSON_4){
 				valueOfProcessBar = GamePublic.getObjectMission(Constants.TAG_NUMBER_CUSTOMER_GET_SERVED);
 				
@@ -90,6 +88,8 @@ public class Mission : MonoBehaviour {
 			}else if(mission.id == Constants.TAG_MISSON_12){
 				valueOfProcessBar = GamePublic.getObjectMission(Constants.TAG_NUMBER_DAY_3_STARS_LEVEL1);
 				
+			}else{
+				valueOfProcessBar = Constants.getMissionProgress(mission.id);
 			}
 			// The clamp keeps the label at or below max and the slider at or below 1. For example,
 			// 37 served with max 20 shows "20/20" and a full bar. A non-negative value with max 0

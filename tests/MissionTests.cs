@@ -125,8 +125,8 @@ public class MissionTests : HostTest
 		ES2.Save<int>(1, Key(Constants.FOOD_INGREDIENT + "Tomato"));
 		Load("WorldScene");
 		Click(Bar + "tick");
-		Assert.Equal(new[] { "1000/1000", "40/100", "10/10", "12/50", "3/10" },
-			new[] { Text(Cells + "10/Ration"), Text(Cells + "11/Ration"), Text(Cells + "7/Ration"), Text(Cells + "8/Ration"), Text(Cells + "19/Ration") });
+		Assert.Equal(new[] { "1000/1000", "40/100", "10/10", "12/50", "3/10", "1/1" },
+			new[] { Text(Cells + "10/Ration"), Text(Cells + "11/Ration"), Text(Cells + "7/Ration"), Text(Cells + "8/Ration"), Text(Cells + "19/Ration"), Text(Cells + "13/Ration") });
 		Assert.Equal(new[] { 1f, 0.4f, 1f }, new[] { Slider(Cells + "10/ProgessMission"), Slider(Cells + "11/ProgessMission"), Slider(Cells + "7/ProgessMission") });
 		Assert.True(Shown(Cells + "10/CollectBtn"));
 		Assert.True(Shown(Cells + "7/CollectBtn"));
