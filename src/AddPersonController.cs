@@ -38,6 +38,7 @@ public class AddPersonController : MonoBehaviour {
 			timeLeft = 17.0f - decreaseCustomerSpawnTimeBy;
 			break;
 		case 5:
+			timeLeft = 17.0f - decreaseCustomerSpawnTimeBy;
 			break;
 		case 6:
 			timeLeft = 15.0f - decreaseCustomerSpawnTimeBy;

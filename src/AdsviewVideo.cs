@@ -70,7 +70,8 @@ public class AdsviewVideo : MonoBehaviour {
 			} else if (Advertisement.IsReady (GamePublic.unityAds_100Coins)) {
 				var options = new ShowOptions { resultCallback = HandleShowResult };
 				Advertisement.Show(GamePublic.unityAds_100Coins, options);
-				bgMuisic.audioSouce.Pause ();
+				if (bgMuisic)
+					bgMuisic.audioSouce.Pause ();
 				// Set so HandleShowResult grants the matching reward.
 				isCoin = true;
 			}
@@ -81,7 +82,8 @@ public class AdsviewVideo : MonoBehaviour {
 			} else if (Advertisement.IsReady (GamePublic.unityAds_1Gem)) {
 				var options = new ShowOptions { resultCallback = HandleShowResult };
 				Advertisement.Show(GamePublic.unityAds_1Gem, options);
-				bgMuisic.audioSouce.Pause ();
+				if (bgMuisic)
+					bgMuisic.audioSouce.Pause ();
 				isCoin = false;
 			}
 		}
@@ -98,11 +100,12 @@ public class AdsviewVideo : MonoBehaviour {
 	void HandleShowResult (ShowResult result)
 	{
 		switch (result) {
-		// Only a finished ad restores music, removes the "PopupOverCoin" popup and grants the
-		// reward. Skipped or failed ads only log.
+		// Only a finished ad removes the "PopupOverCoin" popup and grants the reward. Skipped or
+		// failed ads log and restore the music too.
 		case ShowResult.Finished:
 			Debug.Log ("The ad was successfully shown.");
-			bgMuisic.UpdateState ();
+			if (bgMuisic)
+				bgMuisic.UpdateState ();
 			GameObject popUpOverCoin = GameObject.FindGameObjectWithTag("PopupOverCoin");
 			if(popUpOverCoin){
 				Destroy(popUpOverCoin);
@@ -116,9 +119,13 @@ public class AdsviewVideo : MonoBehaviour {
 			break;
 		case ShowResult.Skipped:
 			Debug.Log ("The ad was skipped before reaching the end.");
+			if (bgMuisic)
+				bgMuisic.UpdateState ();
 			break;
 		case ShowResult.Failed:
 			Debug.LogError ("The ad failed to be shown.");
+			if (bgMuisic)
+				bgMuisic.UpdateState ();
 			break;
 		}
 	}

@@ -351,13 +351,12 @@ public class GameOverController : MonoBehaviour {
                         break;
                     }
 
-                // This case gives the same values as 162.
                 case 195:
                     {
 
-                        numberLevelUp = 10;
-                        numberCoin = 4500;
-                        numberGem = 45;
+                        numberLevelUp = 11;
+                        numberCoin = 5000;
+                        numberGem = 50;
 
                         break;
                     }

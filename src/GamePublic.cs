@@ -700,10 +700,10 @@ public class GamePublic : MonoBehaviour{
 			return new string[4]{ "Coffe", "Bottle", "Cocacola","Milk" };
 		}
 		if (current_city == 3){
-			return new string[4]{ "Coffe", "Bottle", "Cocacola","Fruit" };
+			return new string[5]{ "Coffe", "Bottle", "Cocacola","Milk","Fruit" };
 		}
 		if (current_city >= 4){
-			return new string[4]{ "Coffe", "Bottle", "Cocacola","Fruit" };
+			return new string[5]{ "Coffe", "Bottle", "Cocacola","Milk","Fruit" };
 		}
 		// Empty when current_city is below 1.
 		return new string[0]{};
@@ -1219,13 +1219,14 @@ public class GamePublic : MonoBehaviour{
 				MonoBehaviour.print (test);
 			}
 
-			// Checks for the substring "publish" in the comma-joined permission list.
+			// Checks for the substring "publish" in the comma-joined permission list. Without it,
+			// this call only asks for the permission, like the login above.
 			if (!Utilities.ToCommaSeparateList (AccessToken.CurrentAccessToken.Permissions).Contains ("publish")) {
 				var perms = new List<string>(){"publish_actions"};
 				Facebook.Unity.FB.LogInWithPublishPermissions(perms, msSingleton.LoggedIn);
 			}
-			// Started right after the publish request, without waiting for its result.
-			msSingleton.StartCoroutine(msSingleton.TakeScreenshot(msg));
+			else
+				msSingleton.StartCoroutine(msSingleton.TakeScreenshot(msg));
 		}
 	}
 
@@ -1262,6 +1263,7 @@ public class GamePublic : MonoBehaviour{
 		tex.ReadPixels(new Rect(0f, 0f, width, height), 0, 0);
 		tex.Apply();
 		byte[] screenshot = tex.EncodeToPNG();
+		Destroy(tex);
 
 		var wwwForm = new WWWForm();
 		wwwForm.AddBinaryData("image", screenshot, "cs.png");
@@ -1511,8 +1513,8 @@ public class GamePublic : MonoBehaviour{
 		titleMenu.transform.localPosition = new Vector3 (0f, 0f, 0f);
 		titleMenu.transform.localScale = new Vector3 (0.95f, 0.95f, 1.0f);
 		titleMenu.SetActive (true);
-		LeanTween.scale(StagePanel,new Vector3(0.8f,0.8f,1.0f),0.3f).setEase(LeanTweenType.easeInBack).setOnComplete( () => {
-			LeanTween.scale(StagePanel,new Vector3(0.85f,0.85f,1.0f),0.3f).setEase(LeanTweenType.easeOutBack).setOnComplete( () => {
+		LeanTween.scale(titleMenu,new Vector3(0.8f,0.8f,1.0f),0.3f).setEase(LeanTweenType.easeInBack).setOnComplete( () => {
+			LeanTween.scale(titleMenu,new Vector3(0.85f,0.85f,1.0f),0.3f).setEase(LeanTweenType.easeOutBack).setOnComplete( () => {
 			});
 		});
 	}

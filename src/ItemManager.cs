@@ -86,6 +86,9 @@ public class ItemManager : MonoBehaviour {
 	// Update is called once per frame
 	void Update () 
 	{
+		// setDisableItem destroyed the children that the label updates below read.
+		if(isDisableItem)
+			return;
         if (isBuy && numItem == 0)
 		{
 			timeLeft -= Time.deltaTime;

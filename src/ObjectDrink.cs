@@ -38,7 +38,7 @@ public class ObjectDrink
 	/// </summary>
 	public void getFoodCoinPrice ()
 	{
-		// At levels 0 to 2, currentPrice equals ingredientPrice and upgradePrice is one higher.
+		// At every level, currentPrice equals ingredientPrice and upgradePrice is one higher.
 		// For example, level 1 gives 5 and 6.
 		switch (idIngredient) {
 		case 1:
@@ -70,14 +70,14 @@ public class ObjectDrink
 				currentPrice = 6;
 				upgradePrice = 7;
 				break;
-			// Levels 3 and 4 do not set currentPrice or upgradePrice, so those fields keep their
-			// previous values, which are zero on a newly built object.
 			case 3:
 				// 4 LV 7 INGR 
 				priceCoinToUpgrade = 3500;
                 priceGemToUpgrade = 4;
 				xpGain = 5;
 				ingredientPrice = 7;
+				currentPrice = 7;
+				upgradePrice = 8;
 				break;
 			case 4:
 				// 5
@@ -85,6 +85,8 @@ public class ObjectDrink
                 priceGemToUpgrade = 4;
 				xpGain = 5;
 				ingredientPrice = 7;
+				currentPrice = 7;
+				upgradePrice = 8;
 				break;
 			}
 			break;
@@ -123,6 +125,8 @@ public class ObjectDrink
                 priceGemToUpgrade = 4;
 				xpGain = 5;
 				ingredientPrice = 7;
+				currentPrice = 7;
+				upgradePrice = 8;
 				break;
 			case 4:
 				// 5
@@ -130,6 +134,8 @@ public class ObjectDrink
                 priceGemToUpgrade = 4;
 				xpGain = 5;
 				ingredientPrice = 7;
+				currentPrice = 7;
+				upgradePrice = 8;
 				break;
 			}
 			break;
@@ -168,6 +174,8 @@ public class ObjectDrink
 				priceGemToUpgrade = 4;
 				xpGain = 5;
 				ingredientPrice = 7;
+				currentPrice = 7;
+				upgradePrice = 8;
 				break;
 			case 4:
 				// 5
@@ -175,6 +183,8 @@ public class ObjectDrink
 				priceGemToUpgrade = 4;
 				xpGain = 5;
 				ingredientPrice = 7;
+				currentPrice = 7;
+				upgradePrice = 8;
 				break;
 			}
 			break;
@@ -213,6 +223,8 @@ public class ObjectDrink
 				priceGemToUpgrade = 4;
 				xpGain = 5;
 				ingredientPrice = 7;
+				currentPrice = 7;
+				upgradePrice = 8;
 				break;
 			case 4:
 				// 5
@@ -220,6 +232,8 @@ public class ObjectDrink
 				priceGemToUpgrade = 4;
 				xpGain = 5;
 				ingredientPrice = 7;
+				currentPrice = 7;
+				upgradePrice = 8;
 				break;
 			}
 			break;
@@ -258,6 +272,8 @@ public class ObjectDrink
 				priceGemToUpgrade = 4;
 				xpGain = 5;
 				ingredientPrice = 7;
+				currentPrice = 7;
+				upgradePrice = 8;
 				break;
 			case 4:
 				// 5
@@ -265,6 +281,8 @@ public class ObjectDrink
 				priceGemToUpgrade = 4;
 				xpGain = 5;
 				ingredientPrice = 7;
+				currentPrice = 7;
+				upgradePrice = 8;
 				break;
 			}
 			break;
@@ -305,13 +323,17 @@ public class ObjectDrink
 				priceGemToUpgrade = 7;
 				xpGain = 8;
 				ingredientPrice = 7;
+				currentPrice = 7;
+				upgradePrice = 8;
 				break;
 			case 4:
 				// 5
 				priceCoinToUpgrade = 4500;
-				priceGemToUpgrade = 4;
+				priceGemToUpgrade = 7;
 				xpGain = 8;
 				ingredientPrice = 7;
+				currentPrice = 7;
+				upgradePrice = 8;
 				break;
 			}
 			break;

@@ -47,7 +47,7 @@ public class ObjectFood {
 				xpGain = 1;
 				ingredientPrice = 3;
 				// currentPrice is the sale price now and upgradePrice the price after the next
-				// upgrade; across levels 0 to 2 each is one above the level before, for example 3
+				// upgrade; across levels 0 to 3 each is one above the level before, for example 3
 				// and 4, then 4 and 5.
 				currentPrice = 3;
 				upgradePrice = 4;
@@ -68,13 +68,13 @@ public class ObjectFood {
 				currentPrice = 5;
 				upgradePrice = 6;
 				break;
-			// Levels 3 and 4 set neither currentPrice nor upgradePrice, so both keep whatever they
-			// held before; on a new object that is 0.
 			case 3:
 				priceCoinToUpgrade = 3500;
 				priceGemToUpgrade = 4;
 				xpGain = 5;
 				ingredientPrice = 6;
+				currentPrice = 6;
+				upgradePrice = 7;
 				break;
 			// Level 4 repeats level 3 exactly, so the top level still reports an upgrade cost.
 			case 4:
@@ -82,6 +82,8 @@ public class ObjectFood {
 				priceGemToUpgrade = 4;
 				xpGain = 5;
 				ingredientPrice = 6;
+				currentPrice = 6;
+				upgradePrice = 7;
 				break;
 			}
 			break;
@@ -116,12 +118,16 @@ public class ObjectFood {
 				priceGemToUpgrade = 4;
 				xpGain = 5;
 				ingredientPrice = 6;
+				currentPrice = 6;
+				upgradePrice = 7;
 				break;
 			case 4:
 				priceCoinToUpgrade = 3500;
 				priceGemToUpgrade = 4;
 				xpGain = 5;
 				ingredientPrice = 6;
+				currentPrice = 6;
+				upgradePrice = 7;
 				break;
 			}
 			break;
@@ -156,12 +162,16 @@ public class ObjectFood {
 				priceGemToUpgrade = 4;
 				xpGain = 5;
 				ingredientPrice = 6;
+				currentPrice = 6;
+				upgradePrice = 7;
 				break;
 			case 4:
 				priceCoinToUpgrade = 3500;
 				priceGemToUpgrade = 4;
 				xpGain = 5;
 				ingredientPrice = 6;
+				currentPrice = 6;
+				upgradePrice = 7;
 				break;
 			}
 			break;
@@ -200,12 +210,16 @@ public class ObjectFood {
 				priceGemToUpgrade = 7;
 				xpGain = 8;
 				ingredientPrice = 6;
+				currentPrice = 6;
+				upgradePrice = 7;
 				break;
 			case 4:
 				priceCoinToUpgrade = 4500;
 				priceGemToUpgrade = 7;
 				xpGain = 8;
 				ingredientPrice = 6;
+				currentPrice = 6;
+				upgradePrice = 7;
 				break;
 			}
 			break;
@@ -240,12 +254,16 @@ public class ObjectFood {
 				priceGemToUpgrade = 4;
 				xpGain = 5;
 				ingredientPrice = 6;
+				currentPrice = 6;
+				upgradePrice = 7;
 				break;
 			case 4:
 				priceCoinToUpgrade = 3500;
 				priceGemToUpgrade = 4;
 				xpGain = 5;
 				ingredientPrice = 6;
+				currentPrice = 6;
+				upgradePrice = 7;
 				break;
 			}
 			break;
@@ -280,12 +298,16 @@ public class ObjectFood {
 				priceGemToUpgrade = 4;
 				xpGain = 5;
 				ingredientPrice = 6;
+				currentPrice = 6;
+				upgradePrice = 7;
 				break;
 			case 4:
 				priceCoinToUpgrade = 3500;
 				priceGemToUpgrade = 4;
 				xpGain = 5;
 				ingredientPrice = 6;
+				currentPrice = 6;
+				upgradePrice = 7;
 				break;
 			}
 			break;
@@ -320,12 +342,16 @@ public class ObjectFood {
 				priceGemToUpgrade = 4;
 				xpGain = 5;
 				ingredientPrice = 6;
+				currentPrice = 6;
+				upgradePrice = 7;
 				break;
 			case 4:
 				priceCoinToUpgrade = 3500;
 				priceGemToUpgrade = 4;
 				xpGain = 5;
 				ingredientPrice = 6;
+				currentPrice = 6;
+				upgradePrice = 7;
 				break;
 			}
 			break;

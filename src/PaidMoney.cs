@@ -28,9 +28,10 @@ public class PaidMoney : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// hasPicked ensures the automatic pickup runs once, even though the flag stays set on
-		// later frames.
-		if (GamePublic.PICK_UP_MONEY_AFTER_2_SECOND && !hasPicked) {
+		// later frames; isPickeUp keeps it off a coin already tapped, and a tap off a coin it took.
+		if (GamePublic.PICK_UP_MONEY_AFTER_2_SECOND && !hasPicked && !isPickeUp) {
 			hasPicked = true;
+			isPickeUp = true;
 			// The controller is looked up again here rather than using playControler from Start.
 			PlayGameController controller = GameObject.Find ("PlayGameController").gameObject.GetComponent<PlayGameController> ();
 			controller.RemovePaidMoney (characterPos, true);

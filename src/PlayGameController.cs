@@ -1940,7 +1940,7 @@ public class PlayGameController : MonoBehaviour {
         {
             totalMoneyGlobal = ES2.Load<long>(GamePublic.sceneObjectFile + "?tag=totalMoney" + GamePublic.selectProfile);
         }
-        totalMoneyGlobal = totalMoneyGlobal + moneyEarner - expenses;
+        totalMoneyGlobal = totalMoneyGlobal + moneyEarner + expenses;
         ES2.Save<long>(totalMoneyGlobal, GamePublic.sceneObjectFile + "?tag=totalMoney" + GamePublic.selectProfile);
         // With no customers at all, the failure branch is skipped, and the day is scored only by
         // coins through caculatorStarInDay below.
@@ -3477,6 +3477,7 @@ public class PlayGameController : MonoBehaviour {
         GameObject dish = new GameObject();
         if (personController.foodRequest.name.Contains("Bakery"))
         {
+            Destroy(dish);
             dish = loadObjectToContainer("Dia");
             dish.GetComponent<UIWidget>().depth = 31;
         }

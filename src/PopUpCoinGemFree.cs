@@ -30,6 +30,10 @@ public class PopUpCoinGemFree : MonoBehaviour {
     public void Closed()
     {
         GamePublic.soundClick();
+        if (GamePublic.currentState == GamePublic.GameState.GamePause)
+        {
+            GamePublic.currentState = GamePublic.GameState.GameRunning;
+        }
         Destroy(this.gameObject);
     }
 

@@ -460,9 +460,8 @@ public class PowerManager: MonoBehaviour
 		}
 				
 		currentCost.text = Constants.FOOD_ORI_INGREDIENT_PRICE + GamePublic.getUpgradeFor(Constants.FOOD_INGREDIENT, gridItem.transform.GetChild(idButton - 1).gameObject.tag) + "";
-		// The current level plus 1 is added to the string, not to the number. For example, "x"
-		// with level 2 gives "x21", not "x3".
-		upgradeCost.text = (Constants.FOOD_ORI_INGREDIENT_PRICE + GamePublic.getUpgradeFor (Constants.FOOD_INGREDIENT, gridItem.transform.GetChild (idButton - 1).gameObject.tag)+1) + "";
+		// The next level: "x" with level 2 gives "x3".
+		upgradeCost.text = (Constants.FOOD_ORI_INGREDIENT_PRICE + (GamePublic.getUpgradeFor (Constants.FOOD_INGREDIENT, gridItem.transform.GetChild (idButton - 1).gameObject.tag)+1)) + "";
 		}
 				Debug.Log("Current priceeeeeeeee:" +Constants.FOOD_ORI_INGREDIENT_PRICE+ GamePublic.getUpgradeFor(Constants.FOOD_INGREDIENT, gridItem.transform.GetChild(idButton - 1).gameObject.tag));
     }

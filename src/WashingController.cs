@@ -215,7 +215,7 @@ public class WashingController : MonoBehaviour
             }
                 
         }
-        if(GamePublic.currentState == GamePublic.GameState.GamePause) {
+        if(GamePublic.currentState == GamePublic.GameState.GamePause || GamePublic.currentState == GamePublic.GameState.GameOver) {
             isPauseGame = true;
         }
     }
@@ -316,8 +316,7 @@ public class WashingController : MonoBehaviour
                 }
                 else
                 {
-                    // tolaMoney ends up holding the best profit but is not shown; totalMoney below
-                    // displays this round's earnings.
+                    // tolaMoney holds the best profit, which totalMoney below displays.
                     tolaMoney = bestProfit;
                 }
             }
@@ -327,7 +326,7 @@ public class WashingController : MonoBehaviour
             }
 
 
-            gController.totalMoney.text = (currentQuest * 10) + string.Empty;
+            gController.totalMoney.text = tolaMoney + string.Empty;
             // A winner always gets at least one star, since reaching totalQuest already meets the
             // one-star threshold of its city.
             int totalStar = 1;

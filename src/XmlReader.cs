@@ -45,8 +45,15 @@ public class XmlReader : MonoBehaviour
 				yield return null;
 			}
 
-			downloaded_Doc.Load(Application.persistentDataPath + "/GameData_new.xml");
-			if (!PlayerPrefs.HasKey("GameData"))
+			// A body that is not XML (a portal or error page) is skipped like a failed fetch.
+			bool isXml = true;
+			try { downloaded_Doc.Load(Application.persistentDataPath + "/GameData_new.xml"); }
+			catch (XmlException) { isXml = false; }
+			if (!isXml)
+			{
+				Debug.Log ("error");
+			}
+			else if (!PlayerPrefs.HasKey("GameData"))
 			{
 				PlayerPrefs.SetInt("GameData",1);
 				downloaded_Doc.Save (Application.persistentDataPath + "/GameData.xml");
@@ -80,7 +87,7 @@ public class XmlReader : MonoBehaviour
 		{
 			local_Doc.Load (Application.persistentDataPath + "/GameData.xml");
 			spawnTimeDecreaseBY = int.Parse (local_Doc.GetElementsByTagName ("SpawnTimeDecreaseBY") [0].InnerText);
-			timeIntervalAnimation = int.Parse (local_Doc.GetElementsByTagName ("TimeIntervalBetweenNotificationAnimation") [0].InnerText);
+			timeIntervalAnimation = float.Parse (local_Doc.GetElementsByTagName ("TimeIntervalBetweenNotificationAnimation") [0].InnerText, System.Globalization.CultureInfo.InvariantCulture);
 
 			for (int i=1; i<=7; i++) {
 				for (int j=1; j<=10; j++) {

@@ -34,5 +34,15 @@ public class BootTests : HostTest
 		EngineHost.urlHosts["game-config.example"] = empty;
 		GameHost.Boot();
 		Assert.Equal(33, GamePublic.msSingleton.starsPerLevel[10].onestar);
+
+		// A portal page answered in place of the config counts as a failed fetch.
+		string portal = Path.Combine(dataDir, "portal-host");
+		Directory.CreateDirectory(portal);
+		File.WriteAllText(Path.Combine(portal, "gamedata.xml"), "Sign in to use this network");
+		GameHost.Setup(dataDir);
+		EngineHost.urlHosts["game-config.example"] = portal;
+		GameHost.Boot();
+		Assert.Equal(33, GamePublic.msSingleton.starsPerLevel[10].onestar);
+		Assert.NotEqual("Boot", EngineHost.activeSceneName);
 	}
 }

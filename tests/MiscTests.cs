@@ -59,7 +59,13 @@ public class MiscTests : HostTest
 		Assert.Empty(FB.apiCalls);
 		Assert.DoesNotContain(FB.loggedEvents, e => e.name == "SharePost");
 
+		// Logged in without publish permission: the permission is asked for, nothing is posted yet.
 		FB.simulateLogin("public_profile", "email");
+		Run(share);
+		Wait(0.2f);
+		Assert.Empty(FB.apiCalls);
+
+		FB.simulateLogin("public_profile", "email", "publish_actions");
 		Run(share);
 		Wait(0.2f);
 		var post = Assert.Single(FB.apiCalls);

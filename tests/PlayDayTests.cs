@@ -110,8 +110,11 @@ public class PlayDayTests : HostTest
 		int price = kind == "Buns" ? 10 : kind == "BatLon" ? 12 : 7;
 		Assert.InRange(paid - price, 0, 2);
 		long coins = GamePublic.getCoins();
+		// The automatic pickup switched on while the tapped coin flies does not take it again.
 		Run("tap " + Q("PaidMoney(Clone)"));
+		GamePublic.PICK_UP_MONEY_AFTER_2_SECOND = true;
 		Wait(1);
+		GamePublic.PICK_UP_MONEY_AFTER_2_SECOND = false;
 		Assert.False(Shown(P + "PaidMoney(Clone)"));
 		Assert.Equal(paid.ToString(), Text(P + "CoinLabel"));
 		Assert.Equal((coins + paid).ToString(), Text(P + "BuyContainer/CoinsLabel"));
@@ -228,10 +231,10 @@ public class PlayDayTests : HostTest
 		Assert.False(ES2.Exists(Key("?tag=lastDayUnlock22")));
 	}
 
-	// The times between the spawner's customers in city 2 day 1 (the first comes with the day's start).
-	List<float> SpawnGaps()
+	// The times between the spawner's customers in a day (the first comes with the day's start).
+	List<float> SpawnGaps(int city = 2, int day = 1)
 	{
-		Open();
+		Open(city, day);
 		List<float> arrivals = new List<float>();
 		int seen = PlayGameController.totalPerson;
 		float end = Time.time + 40;
@@ -248,6 +251,11 @@ public class PlayDayTests : HostTest
 	public void CustomersArriveOnTheSpawnIntervalOfTheCityAndDay()
 	{
 		List<float> gaps = SpawnGaps();
+		Assert.Equal(2, gaps.Count);
+		Assert.All(gaps, g => Assert.InRange(g, 6.95f, 7.1f));
+
+		// City 1's sixth day (level 5): 17 s less the config's 10 after each spawn, not a spawn every frame.
+		gaps = SpawnGaps(1, 5);
 		Assert.Equal(2, gaps.Count);
 		Assert.All(gaps, g => Assert.InRange(g, 6.95f, 7.1f));
 	}

@@ -108,6 +108,7 @@ public class UpgradeTests : HostTest
 		Assert.Equal("COFFEE", Text(PP + "tabDrink/LeftBackground/TextIngredient"));
 		Assert.Equal("3500", Text(PP + "tabDrink/LeftBackground/coinPrice"));
 		Assert.Equal("4", Text(PP + "tabDrink/LeftBackground/gemPrice"));
+		Assert.Equal(new[] { "x3", "x4" }, new[] { Text(PP + "tabDrink/LeftBackground/CurrentCost"), Text(PP + "tabDrink/LeftBackground/upgradeCost") });
 		Click(PP + "tabDrink/purchaseButton");
 		Assert.Equal(new long[] { 4, 500, 1 }, new long[] { Level("Coffe"), Coins(), Gems() });
 		Assert.Null(GameObject.Find(PP + "tabDrink/purchaseButton"));
