@@ -14,11 +14,15 @@ public class PopUpCoinGemFree : MonoBehaviour {
 
     public AudioClip collectGems;
 
+    // Set when Start paused the game, so a close ends only that pause.
+    bool isPausedHere;
+
 	// Use this for initialization
 	void Start () {
         if (GamePublic.currentState == GamePublic.GameState.None)
         {
             GamePublic.currentState = GamePublic.GameState.GamePause;
+            isPausedHere = true;
         }
 
     }
@@ -30,7 +34,7 @@ public class PopUpCoinGemFree : MonoBehaviour {
     public void Closed()
     {
         GamePublic.soundClick();
-        if (GamePublic.currentState == GamePublic.GameState.GamePause)
+        if (isPausedHere && GamePublic.currentState == GamePublic.GameState.GamePause)
         {
             GamePublic.currentState = GamePublic.GameState.GameRunning;
         }

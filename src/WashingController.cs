@@ -293,6 +293,9 @@ public class WashingController : MonoBehaviour
         {
             // Each delivered dish earns 10 coins; for example 30 dishes pay 300.
             GamePublic.addCoins(currentQuest * 10);
+            // GameOverController.Start rewrites the earnings label from the day's totals.
+            GamePublic.money_earn_per_day = currentQuest * 10;
+            GamePublic.money_tip_per_day = 0;
             GameObject gameOverGo = (GameObject)Instantiate(gameOverPrefab, Vector3.one, Quaternion.identity);
             GameObject gameOverpanel = GameObject.Find("Panel");
             gameOverGo.transform.parent = gameOverpanel.transform;

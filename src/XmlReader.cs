@@ -45,11 +45,11 @@ public class XmlReader : MonoBehaviour
 				yield return null;
 			}
 
-			// A body that is not XML (a portal or error page) is skipped like a failed fetch.
+			// A body that is not the game data (a portal or error page) is skipped like a failed fetch.
 			bool isXml = true;
 			try { downloaded_Doc.Load(Application.persistentDataPath + "/GameData_new.xml"); }
 			catch (XmlException) { isXml = false; }
-			if (!isXml)
+			if (!isXml || downloaded_Doc.DocumentElement.Name != "GameData")
 			{
 				Debug.Log ("error");
 			}

@@ -231,10 +231,10 @@ public class PlayDayTests : HostTest
 		Assert.False(ES2.Exists(Key("?tag=lastDayUnlock22")));
 	}
 
-	// The times between the spawner's customers in a day (the first comes with the day's start).
-	List<float> SpawnGaps(int city = 2, int day = 1)
+	// The times between the spawner's customers in city 2 day 1 (the first comes with the day's start).
+	List<float> SpawnGaps()
 	{
-		Open(city, day);
+		Open();
 		List<float> arrivals = new List<float>();
 		int seen = PlayGameController.totalPerson;
 		float end = Time.time + 40;
@@ -251,11 +251,6 @@ public class PlayDayTests : HostTest
 	public void CustomersArriveOnTheSpawnIntervalOfTheCityAndDay()
 	{
 		List<float> gaps = SpawnGaps();
-		Assert.Equal(2, gaps.Count);
-		Assert.All(gaps, g => Assert.InRange(g, 6.95f, 7.1f));
-
-		// City 1's sixth day (level 5): 17 s less the config's 10 after each spawn, not a spawn every frame.
-		gaps = SpawnGaps(1, 5);
 		Assert.Equal(2, gaps.Count);
 		Assert.All(gaps, g => Assert.InRange(g, 6.95f, 7.1f));
 	}

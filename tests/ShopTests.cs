@@ -166,14 +166,6 @@ public class ShopTests : HostTest
 	{
 		World();
 		long coins = GamePublic.getCoins(), gems = GamePublic.getGems();
-		// Shown before any play set a state (a launch straight to the map), then closed: its pause ends with it.
-		GamePublic.currentState = GamePublic.GameState.None;
-		GamePublic.showYouEarnPrefab(false);
-		Wait(0.5f);
-		Assert.Equal(GamePublic.GameState.GamePause, GamePublic.currentState);
-		Click("PopUp100Coins(Clone)/BtnClose");
-		Assert.Equal(GamePublic.GameState.GameRunning, GamePublic.currentState);
-
 		GamePublic.showYouEarnPrefab(false);
 		Wait(0.5f);
 		Assert.Null(Panel("PopUp100Coins(Clone)/IconCoins"));

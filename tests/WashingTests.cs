@@ -76,6 +76,7 @@ public class WashingTests : HostTest
 		Assert.True(Shown(UI + "GameOverPrefab(Clone)"));
 		Assert.False(Shown(UI + "GameWrong(Clone)"));
 		Assert.Equal("270", Text(UI + "GameOverPrefab(Clone)/TotalMoney"));
+		Assert.Equal("270", Text(UI + "GameOverPrefab(Clone)/MoneyEarner"));
 		Assert.Equal(370L, ES2.Load<long>(Key("?tag=totalMoney")));
 		Assert.Equal(270, ES2.Load<int>(GamePublic.sceneObjectFile + "?tag=bestProfit25"));
 		Assert.Equal(2, ES2.Load<int>(Key("?tag=totalStar25")));
