@@ -28,7 +28,7 @@ public class PaidMoney : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// hasPicked ensures the automatic pickup runs once, even though the flag stays set on
-		// later frames; isPickeUp keeps it off a coin already tapped, and a tap off a coin it took.
+		// later frames; isPickeUp, shared with the tap, stops either pickup taking a coin the other took.
 		if (GamePublic.PICK_UP_MONEY_AFTER_2_SECOND && !hasPicked && !isPickeUp) {
 			hasPicked = true;
 			isPickeUp = true;
