@@ -99,13 +99,14 @@ public class AdsviewVideo : MonoBehaviour {
 	}
 	void HandleShowResult (ShowResult result)
 	{
+		// Whatever the result, the music the ad paused is restored.
+		if (bgMuisic)
+			bgMuisic.UpdateState ();
 		switch (result) {
 		// Only a finished ad removes the "PopupOverCoin" popup and grants the reward. Skipped or
-		// failed ads log and restore the music too.
+		// failed ads only log.
 		case ShowResult.Finished:
 			Debug.Log ("The ad was successfully shown.");
-			if (bgMuisic)
-				bgMuisic.UpdateState ();
 			GameObject popUpOverCoin = GameObject.FindGameObjectWithTag("PopupOverCoin");
 			if(popUpOverCoin){
 				Destroy(popUpOverCoin);
@@ -119,13 +120,9 @@ public class AdsviewVideo : MonoBehaviour {
 			break;
 		case ShowResult.Skipped:
 			Debug.Log ("The ad was skipped before reaching the end.");
-			if (bgMuisic)
-				bgMuisic.UpdateState ();
 			break;
 		case ShowResult.Failed:
 			Debug.LogError ("The ad failed to be shown.");
-			if (bgMuisic)
-				bgMuisic.UpdateState ();
 			break;
 		}
 	}
