@@ -27,7 +27,7 @@ namespace UnityEngine
 			get
 			{
 				List<Camera> list = new List<Camera>();
-				foreach (Camera c in LeafScene.Live<Camera>()) if (c.enabled) list.Add(c);
+				foreach (Camera c in ActiveScene.Live<Camera>()) if (c.enabled) list.Add(c);
 				return list.ToArray();
 			}
 		}
@@ -77,7 +77,7 @@ namespace UnityEngine
 			hit = default;
 			Collider best = null;
 			float bestT = 0, bestArea = 0;
-			foreach (Collider c in LeafScene.Live<Collider>())
+			foreach (Collider c in ActiveScene.Live<Collider>())
 			{
 				if (!c.enabled) continue;
 				Transform t = c.transform;
@@ -104,7 +104,7 @@ namespace UnityEngine
 		}
 	}
 
-	static class LeafScene
+	static class ActiveScene
 	{
 		// Components of type T on active scene objects (not destroyed, not prefab assets).
 		internal static List<T> Live<T>() where T : Component
