@@ -3,7 +3,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// J1: boot and level configuration.
+// Boot and level configuration.
 public class BootTests : HostTest
 {
 	[Fact]

@@ -3,7 +3,7 @@ using Facebook.Unity;
 using UnityEngine;
 using Xunit;
 
-// J17-J20: music and sound, Facebook share and scores, the equipment example, the display helpers.
+// Music and sound, Facebook share and scores, the equipment example, the display helpers.
 public class MiscTests : HostTest
 {
 	const string UI = "UI Root/Camera/Panel/", Music = UI + "BackgroundMusic";

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-// J12: missions and the top bar; J13: the daily come-back bonus (both in WorldScene).
+// Missions and the top bar; the daily come-back bonus (both in WorldScene).
 public class MissionTests : HostTest
 {
 	const string Panel = "UI Root/Camera/Panel/";

@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// J2 menu routing, rating and notifications; J3 profiles and reset; J4 choose character; J16 world map and days.
+// Menu routing, rating and notifications; profiles and reset; choose character; world map and days.
 public class NavigationTests : HostTest
 {
 	const string Panel = "UI Root/Camera/Panel/";
@@ -28,7 +28,7 @@ public class NavigationTests : HostTest
 		return dir;
 	}
 
-	// J2: the first opening of the menu fetches the rating plist, saves it and starts play.
+	// The first opening of the menu fetches the rating plist, saves it and starts play.
 	[Fact]
 	public void TheMenuSavesTheFetchedRatingAndItsFirstOpeningStartsPlay()
 	{
@@ -114,7 +114,7 @@ public class NavigationTests : HostTest
 		Assert.Equal("--", AfterGameOver(4) + AfterGameOver(6));
 	}
 
-	// J3: each slot shows its own saves; the chosen slot's keys are the ones the game then reads and writes, also
+	// Each slot shows its own saves; the chosen slot's keys are the ones the game then reads and writes, also
 	// after a restart.
 	[Fact]
 	public void ProfileSlotsShowTheirSavesAndTheChosenSlotIsTheOneThenPlayed()
@@ -172,7 +172,7 @@ public class NavigationTests : HostTest
 		Assert.Equal(new object[] { "GamePlay", 1, 0 }, new object[] { Scene, GamePublic.current_city, GamePublic.current_level });
 	}
 
-	// J4 (its Play: the reset test)
+	// Choose character (its Play: the reset test)
 	[Fact]
 	public void ChooseCharacterHighlightsTheClickedCardAndGoesBack()
 	{
@@ -188,7 +188,7 @@ public class NavigationTests : HostTest
 		Assert.Equal("Profile", Scene);
 	}
 
-	// J16: the world map starts the shop tutorial after day 7, once, and marks itself seen.
+	// The world map starts the shop tutorial after day 7, once, and marks itself seen.
 	[Fact]
 	public void TheWorldMapStartsTheShopTutorialAfterDay7UntilItIsWatched()
 	{

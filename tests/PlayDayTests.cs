@@ -7,7 +7,7 @@ using Facebook.Unity;
 using UnityEngine;
 using Xunit;
 
-// J5 and J6: a day without tutorial (city 2 day 1): customers, dishes built on the tray, pay, the day's end;
+// A day without tutorial (city 2 day 1): customers, dishes built on the tray, pay, the day's end;
 // drinks and the stock panel.
 public class PlayDayTests : HostTest
 {

@@ -3,7 +3,7 @@ using Facebook.Unity;
 using UnityEngine;
 using Xunit;
 
-// J14 shop and purchases, J15 rewarded videos and interstitials.
+// The shop and purchases, rewarded videos and interstitials.
 public class ShopTests : HostTest
 {
 	const string UI = "UI Root/Camera/Panel/", P = "\"" + UI;

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// J7: the tutorial days of city 1. J8: the power-ups.
+// The tutorial days of city 1; the power-ups.
 public class TutorialTests : HostTest
 {
 	const string P = "UI Root/Camera/Panel/";

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// J10: food court and upgrades; J11: My Restaurant decor.
+// Food court and upgrades; My Restaurant decor.
 public class UpgradeTests : HostTest
 {
 	const string P = "UI Root/Camera/Panel/";
@@ -42,7 +42,7 @@ public class UpgradeTests : HostTest
 		return Find("PlayGameController").GetComponent<AddPersonController>().timeLeft;
 	}
 
-	// J10
+	// Food court and upgrades
 	[Fact]
 	public void FoodCourtUpgradesAnIngredientAndBuysAPerk()
 	{
@@ -140,7 +140,7 @@ public class UpgradeTests : HostTest
 		Assert.Equal(before * 0.9f, after, 3);
 	}
 
-	// J11
+	// My Restaurant decor
 	[Fact]
 	public void ABoughtPlateKeptWithPlayIsSavedAsNewestAndGamePlayShowsIt()
 	{

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// J9: the Washing day (day 5).
+// The Washing day (day 5).
 public class WashingTests : HostTest
 {
 	const string UI = "UI Root/Camera/Panel/", P = "\"" + UI;
