@@ -1726,7 +1726,7 @@ public class PlayGameController : MonoBehaviour {
         }else{
             // Time runs down only while the game is running, no tutorial is active, and a
             // customer-spawn step has set isReadyToCountTime.
-            if ((int)GamePublic.currentState == (int)GamePublic.GameState.GameRunning && !isHelp && isReadyToCountTime)
+            if (GamePublic.currentState == GamePublic.GameState.GameRunning && !isHelp && isReadyToCountTime)
             {
 
                 timeLeft -= Time.deltaTime;
@@ -2052,7 +2052,7 @@ public class PlayGameController : MonoBehaviour {
         int num_star = 0;
         if (totalPerson > 0)
         {
-            num_star = (int)Mathf.RoundToInt((float)totalStar / (float)totalPerson);
+            num_star = Mathf.RoundToInt((float)totalStar / (float)totalPerson);
 
         }
 
@@ -2140,7 +2140,7 @@ public class PlayGameController : MonoBehaviour {
         TKPanRecognizer swipeRecognizer = new TKPanRecognizer();
         swipeRecognizer.gestureRecognizedEvent += (r) => {
 
-            if (currentSelectObject == null && (int)GamePublic.currentState == (int)GamePublic.GameState.GameRunning)
+            if (currentSelectObject == null && GamePublic.currentState == GamePublic.GameState.GameRunning)
             {
                 if (drinkPanel.isExpand)
                 {
@@ -2407,7 +2407,7 @@ public class PlayGameController : MonoBehaviour {
             {
                 Destroy(currentSelectObject);
             }
-            if (currentSelectObject && (int)GamePublic.currentState == (int)GamePublic.GameState.GameRunning)
+            if (currentSelectObject && GamePublic.currentState == GamePublic.GameState.GameRunning)
             {
                 if (drinkPanel.isExpand)
                 {
