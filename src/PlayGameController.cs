@@ -333,8 +333,7 @@ public class PlayGameController : MonoBehaviour {
             // because its tutorial drives the flow instead.
             if (isPause)
             {
-                int level = GamePublic.current_level;
-                if (level == 2)
+                if (GamePublic.current_level == 2)
                 {
                    
                 }
@@ -1130,8 +1129,7 @@ public class PlayGameController : MonoBehaviour {
                 continue;
             }
 
-            GameObject g = personArray[i];
-            g.GetComponent<MyCharacterController>().removeCharacter();
+            personArray[i].GetComponent<MyCharacterController>().removeCharacter();
             personArray[i] = null;
         }
     }
@@ -1533,8 +1531,7 @@ public class PlayGameController : MonoBehaviour {
         {
             personArray = new GameObject[4];
         }
-        GameObject personObj = personArray[index];
-        if (personObj == null)
+        if (personArray[index] == null)
         {
             GameObject panel = GameObject.Find("UI Root/Camera/Panel");
             GameObject persons = Instantiate(character, Vector3.zero, Quaternion.identity) as GameObject;
@@ -1585,8 +1582,7 @@ public class PlayGameController : MonoBehaviour {
         }
         for (int i = 0; i < personArray.Length; i++)
         {
-            GameObject personObj = personArray[i];
-            if (personObj == null)
+            if (personArray[i] == null)
             {
                 GameObject panel = GameObject.Find("UI Root/Camera/Panel");
                 GameObject persons = Instantiate(character, Vector3.zero, Quaternion.identity) as GameObject;
@@ -1621,8 +1617,7 @@ public class PlayGameController : MonoBehaviour {
     {
         for (int i = 0; i < personArray.Length; i++)
         {
-            GameObject personObj = personArray[i];
-            if (personObj)
+            if (personArray[i])
             {
                 return true;
             }
@@ -1946,8 +1941,7 @@ public class PlayGameController : MonoBehaviour {
         // coins through caculatorStarInDay below.
         if (totalPerson > 0)
         {
-            AudioClip clip = soundManager.GetClip("buzzer");
-            NGUITools.PlaySound(clip);
+            NGUITools.PlaySound(soundManager.GetClip("buzzer"));
 
             float current_star = (float)totalStar / (float)totalPerson;
             if (currentLevelCoins < oneStar )
@@ -2038,10 +2032,8 @@ public class PlayGameController : MonoBehaviour {
         GameOverController gameOverController = gameOverPanel.transform.GetComponent<GameOverController>();
         gameOverController.Served.text = serveCount + "";
         gameOverController.Throw.text = throwCount + "";
-        float best = bestTime();
-        gameOverController.BestTime.text = string.Format("{0:0.##}", best) + "s";
-        float average = averageTime();
-        gameOverController.averageTime.text = string.Format("{0:0.##}", average) + "s";
+        gameOverController.BestTime.text = string.Format("{0:0.##}", bestTime()) + "s";
+        gameOverController.averageTime.text = string.Format("{0:0.##}", averageTime()) + "s";
         gameOverController.Tips.text = tipsCount + "";
         GamePublic.money_tip_per_day = tipsCount;
         // Tips are shown on their own line, so they are taken out of the earned total here.
@@ -2439,8 +2431,7 @@ public class PlayGameController : MonoBehaviour {
                     // A drop that breaks the building order, such as meat before a plate and bun,
                     // is still placed on the tray but marked with the error overlay.
                     // currentFoodFail then blocks serving it until it is binned.
-                    bool checkContain = checkContaintObjectAvaible(currentSelectObject);
-                    if (!checkContain)
+                    if (!checkContaintObjectAvaible(currentSelectObject))
                     {
                         GameObject subObject = null;
 
@@ -2574,8 +2565,7 @@ public class PlayGameController : MonoBehaviour {
                                 if (child.gameObject.tag == "BatNho")
                                 {
                                     Destroy(child.gameObject);
-                                    GameObject soup = null;
-                                    soup = Instantiate(utensils.Find(x => x.name.Equals("Batmy")), Vector3.one, Quaternion.identity) as GameObject;
+                                    GameObject soup = Instantiate(utensils.Find(x => x.name.Equals("Batmy")), Vector3.one, Quaternion.identity) as GameObject;
 
                                     soup.transform.parent = objectContain.transform;
                                     soup.transform.localPosition = new Vector3(0f, 4f, 0f);
@@ -2617,8 +2607,7 @@ public class PlayGameController : MonoBehaviour {
                             subObject.transform.parent = objectContain.transform;
                             subObject.transform.localPosition = new Vector3(0, 0, 0);
                             subObject.transform.localScale = Vector3.one;
-                            AudioClip clip = soundManager.GetClip("dish");
-                            NGUITools.PlaySound(clip);
+                            NGUITools.PlaySound(soundManager.GetClip("dish"));
 
                             if (subObject.gameObject.tag == "BatNho")
                             {
@@ -2667,8 +2656,7 @@ public class PlayGameController : MonoBehaviour {
                     GameObject remove = GameObject.FindWithTag("RecycleBin");
                     if (IsInRect(NGUIObjectToRect(remove), UICamera.lastEventPosition))
                     {
-                        AudioClip clip = soundManager.GetClip("trash");
-                        NGUITools.PlaySound(clip);
+                        NGUITools.PlaySound(soundManager.GetClip("trash"));
 
 
 						// Binning a plate counts toward a mission, and binning any salad vegetable
@@ -2817,8 +2805,7 @@ public class PlayGameController : MonoBehaviour {
 
     private bool checkisFoodItem(GameObject foodItem)
     {
-        List<string> foodItems = GamePublic.foodItem();
-        return foodItems.Contains(foodItem.tag);
+        return GamePublic.foodItem().Contains(foodItem.tag);
     }
 
     /// <summary>
