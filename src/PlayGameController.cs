@@ -264,16 +264,16 @@ public class PlayGameController : MonoBehaviour {
     /// </summary>
     private float averageTime()
     {
-        float averageTime = 0;
+        float totalTime = 0;
         for (int i = 0; i < TimeService.Count; i++)
         {
-            averageTime += (float)TimeService[i];
+            totalTime += (float)TimeService[i];
         }
         if (TimeService.Count == 0)
         {
-            return averageTime;
+            return totalTime;
         }
-        return averageTime / TimeService.Count;
+        return totalTime / TimeService.Count;
     }
 
     /// <summary>
@@ -322,13 +322,13 @@ public class PlayGameController : MonoBehaviour {
     public void showGoalPopup(int goal, int day, bool isPause)
     {
         day += 1;
-        GameObject titleMenu = Instantiate(popupGoalLevel, Vector3.one, Quaternion.identity) as GameObject;
-        titleMenu.transform.FindChild("dayLbl").GetComponent<UILabel>().text = ""+day+"";
-        titleMenu.transform.FindChild("numberCoinLbl").GetComponent<UILabel>().text = "" + goal + "";
-        titleMenu.transform.FindChild("yesButton").GetComponent<UIButton>().onClick.Add(new EventDelegate(() =>
+        GameObject goalPopup = Instantiate(popupGoalLevel, Vector3.one, Quaternion.identity) as GameObject;
+        goalPopup.transform.FindChild("dayLbl").GetComponent<UILabel>().text = ""+day+"";
+        goalPopup.transform.FindChild("numberCoinLbl").GetComponent<UILabel>().text = "" + goal + "";
+        goalPopup.transform.FindChild("yesButton").GetComponent<UIButton>().onClick.Add(new EventDelegate(() =>
         {
             GamePublic.soundClick();
-            titleMenu.SetActive(false);
+            goalPopup.SetActive(false);
             // When the popup is shown as a pause, closing it resumes play. Day 2 is left paused
             // because its tutorial drives the flow instead.
             if (isPause)
@@ -360,13 +360,13 @@ public class PlayGameController : MonoBehaviour {
         }));
 
         GameObject panel = GameObject.Find("UI Root/Camera/Panel");
-        titleMenu.transform.parent = panel.transform;
-        titleMenu.transform.localPosition = Vector3.zero;
-        titleMenu.transform.localScale = new Vector3(0.95f, 0.95f, 1);
-        titleMenu.SetActive(true);
-        LeanTween.scale(titleMenu, new Vector3(0.9f, 0.9f, 1), 0.3f).setEase(LeanTweenType.easeInBack).setOnComplete(() =>
+        goalPopup.transform.parent = panel.transform;
+        goalPopup.transform.localPosition = Vector3.zero;
+        goalPopup.transform.localScale = new Vector3(0.95f, 0.95f, 1);
+        goalPopup.SetActive(true);
+        LeanTween.scale(goalPopup, new Vector3(0.9f, 0.9f, 1), 0.3f).setEase(LeanTweenType.easeInBack).setOnComplete(() =>
         {
-            LeanTween.scale(titleMenu, new Vector3(0.95f, 0.95f, 1), 0.3f).setEase(LeanTweenType.easeOutBack).setOnComplete(() =>
+            LeanTween.scale(goalPopup, new Vector3(0.95f, 0.95f, 1), 0.3f).setEase(LeanTweenType.easeOutBack).setOnComplete(() =>
             {
             });
         });
@@ -826,17 +826,17 @@ public class PlayGameController : MonoBehaviour {
 
     public void showCoin()
     {
-        GameObject titleMenu = Instantiate(CoinPanel, Vector3.zero, Quaternion.identity) as GameObject;
+        GameObject coinPanel = Instantiate(CoinPanel, Vector3.zero, Quaternion.identity) as GameObject;
         GameObject panel = GameObject.Find("UI Root/Camera/Panel");
 
-        titleMenu.transform.parent = panel.transform;
-        titleMenu.SetActive(true);
+        coinPanel.transform.parent = panel.transform;
+        coinPanel.SetActive(true);
 
-        titleMenu.transform.localScale = new Vector3(0.85f, 0.85f, 1);
-        titleMenu.transform.localPosition = Vector3.zero;
-        LeanTween.scale(titleMenu, new Vector3(0.8f, 0.8f, 1), 0.3f).setEase(LeanTweenType.easeInBack).setOnComplete(() =>
+        coinPanel.transform.localScale = new Vector3(0.85f, 0.85f, 1);
+        coinPanel.transform.localPosition = Vector3.zero;
+        LeanTween.scale(coinPanel, new Vector3(0.8f, 0.8f, 1), 0.3f).setEase(LeanTweenType.easeInBack).setOnComplete(() =>
         {
-            LeanTween.scale(titleMenu, new Vector3(0.85f, 0.85f, 1), 0.3f).setEase(LeanTweenType.easeOutBack).setOnComplete(() =>
+            LeanTween.scale(coinPanel, new Vector3(0.85f, 0.85f, 1), 0.3f).setEase(LeanTweenType.easeOutBack).setOnComplete(() =>
             {
             });
         });
@@ -844,17 +844,17 @@ public class PlayGameController : MonoBehaviour {
 
     public void showGems()
     {
-        GameObject titleMenu = Instantiate(GemPanel, Vector3.zero, Quaternion.identity) as GameObject;
+        GameObject gemPanel = Instantiate(GemPanel, Vector3.zero, Quaternion.identity) as GameObject;
         GameObject panel = GameObject.Find("UI Root/Camera/Panel");
 
-        titleMenu.transform.parent = panel.transform;
-        titleMenu.SetActive(true);
+        gemPanel.transform.parent = panel.transform;
+        gemPanel.SetActive(true);
 
-        titleMenu.transform.localScale = new Vector3(0.85f, 0.85f, 1);
-        titleMenu.transform.localPosition = Vector3.zero;
-        LeanTween.scale(titleMenu, new Vector3(0.8f, 0.8f, 1), 0.3f).setEase(LeanTweenType.easeInBack).setOnComplete(() =>
+        gemPanel.transform.localScale = new Vector3(0.85f, 0.85f, 1);
+        gemPanel.transform.localPosition = Vector3.zero;
+        LeanTween.scale(gemPanel, new Vector3(0.8f, 0.8f, 1), 0.3f).setEase(LeanTweenType.easeInBack).setOnComplete(() =>
         {
-            LeanTween.scale(titleMenu, new Vector3(0.85f, 0.85f, 1), 0.3f).setEase(LeanTweenType.easeOutBack).setOnComplete(() =>
+            LeanTween.scale(gemPanel, new Vector3(0.85f, 0.85f, 1), 0.3f).setEase(LeanTweenType.easeOutBack).setOnComplete(() =>
             {
             });
         });
@@ -934,13 +934,13 @@ public class PlayGameController : MonoBehaviour {
 				GameObject Food = GameObject.Find("UI Root/Camera/Panel/Food/"+child.gameObject.tag);
 				if (Food)
 				{
-					FoodItemManager a1 = Food.GetComponent<FoodItemManager>();
+					FoodItemManager foodManager = Food.GetComponent<FoodItemManager>();
 					// City 1 day 3's tutorial starts with empty ingredient trays so that the
 					// restock power-up can be taught.
 					if(GamePublic.current_level==3 && isHelp){
-						a1.removeAllItem();
+						foodManager.removeAllItem();
 					}else{
-						a1.activeAllItem();
+						foodManager.activeAllItem();
 					}
 				}
             }
@@ -1017,11 +1017,11 @@ public class PlayGameController : MonoBehaviour {
 				GameObject Food = GameObject.Find("UI Root/Camera/Panel/Food/"+child.gameObject.tag);
 				if (Food)
 				{
-					FoodItemManager a1 = Food.GetComponent<FoodItemManager>();
+					FoodItemManager foodManager = Food.GetComponent<FoodItemManager>();
 					if(GamePublic.current_level==3 && isHelp){
-						a1.removeAllItem();
+						foodManager.removeAllItem();
 					}else{
-						a1.activeAllItem();
+						foodManager.activeAllItem();
 					}
 				}
             }
@@ -1715,8 +1715,8 @@ public class PlayGameController : MonoBehaviour {
         }
         // While the title panel is on screen, the clock, the game-over check and the fast-maker
         // button state are all frozen.
-        GameObject titlePanel1  = GameObject.FindGameObjectWithTag("TitlePanel");
-        if(titlePanel1){
+        GameObject titlePanel  = GameObject.FindGameObjectWithTag("TitlePanel");
+        if(titlePanel){
             // neu co title panel show ra
         }else{
             // Time runs down only while the game is running, no tutorial is active, and a
@@ -1880,8 +1880,8 @@ public class PlayGameController : MonoBehaviour {
     private void GameOver()
     {
 		bool isWin = false;
-        GameObject remove = GameObject.Find("BackgroundMusic");
-        AudioSource source = remove.transform.GetComponent<AudioSource>();
+        GameObject backgroundMusic = GameObject.Find("BackgroundMusic");
+        AudioSource source = backgroundMusic.transform.GetComponent<AudioSource>();
         source.Pause();
         int click_ask_history = 1;
         if(ES2.Exists(GamePublic.sceneObjectFile+"?tag=gameoverIndex")){
@@ -1952,18 +1952,18 @@ public class PlayGameController : MonoBehaviour {
 				parameters["level"] = GamePublic.current_level;
 				FB.LogAppEvent("GameOver", GamePublic.CURRENTLY_LEVEL + 1, parameters);
 
-                GameObject gameOverPanel123 = Instantiate(gamewrongPrefab, Vector3.one, Quaternion.identity) as GameObject;
+                GameObject gameWrongPanel = Instantiate(gamewrongPrefab, Vector3.one, Quaternion.identity) as GameObject;
                 GameObject rightObj = GameObject.Find("Panel");
 
 
-                gameOverPanel123.transform.parent = rightObj.transform;
-                gameOverPanel123.transform.localScale = new Vector3(0.8f, 0.8f, 0.8F);
-                gameOverPanel123.transform.localPosition = Vector3.one;
-                gameOverPanel123.SetActive(true);
+                gameWrongPanel.transform.parent = rightObj.transform;
+                gameWrongPanel.transform.localScale = new Vector3(0.8f, 0.8f, 0.8F);
+                gameWrongPanel.transform.localPosition = Vector3.one;
+                gameWrongPanel.SetActive(true);
                 
-                LeanTween.scale(gameOverPanel123, new Vector3(0.75f, 0.75f, 1), 0.3f).setEase(LeanTweenType.easeInBack).setOnComplete(() =>
+                LeanTween.scale(gameWrongPanel, new Vector3(0.75f, 0.75f, 1), 0.3f).setEase(LeanTweenType.easeInBack).setOnComplete(() =>
                 {
-                    LeanTween.scale(gameOverPanel123, new Vector3(0.8f, 0.8f, 1), 0.3f).setEase(LeanTweenType.easeOutBack).setOnComplete(() =>
+                    LeanTween.scale(gameWrongPanel, new Vector3(0.8f, 0.8f, 1), 0.3f).setEase(LeanTweenType.easeOutBack).setOnComplete(() =>
                     {
                     });
                 });
@@ -2129,8 +2129,8 @@ public class PlayGameController : MonoBehaviour {
     /// </summary>
     void OnEnable()
     {
-        TKPanRecognizer swipeRecognizer = new TKPanRecognizer();
-        swipeRecognizer.gestureRecognizedEvent += (r) => {
+        TKPanRecognizer panRecognizer = new TKPanRecognizer();
+        panRecognizer.gestureRecognizedEvent += (r) => {
 
             if (currentSelectObject == null && GamePublic.currentState == GamePublic.GameState.GameRunning)
             {
@@ -2391,7 +2391,7 @@ public class PlayGameController : MonoBehaviour {
 
             moveSelectObjectToTouch();
         };
-        swipeRecognizer.gestureCompleteEvent += (r) => {
+        panRecognizer.gestureCompleteEvent += (r) => {
             bool checkHaveFood = true;
             // While the tray holds a wrong dish, any dragged item other than the tray is discarded
             // on release.
@@ -2460,14 +2460,14 @@ public class PlayGameController : MonoBehaviour {
                                         GameObject Food = GameObject.Find("UI Root/Camera/Panel/Food/" + activeFoodName);
                                         if (Food)
                                         {
-                                            FoodItemManager a1 = Food.GetComponent<FoodItemManager>();
+                                            FoodItemManager foodManager = Food.GetComponent<FoodItemManager>();
                                             if (GamePublic.current_level == 3 && isHelp)
                                             {
-                                                a1.removeAllItem();
+                                                foodManager.removeAllItem();
                                             }
                                             else
                                             {
-                                                a1.activeAllItem();
+                                                foodManager.activeAllItem();
                                             }
                                             activeButtonRestock(false);
 
@@ -2653,8 +2653,8 @@ public class PlayGameController : MonoBehaviour {
                 }
                 else
                 {
-                    GameObject remove = GameObject.FindWithTag("RecycleBin");
-                    if (IsInRect(NGUIObjectToRect(remove), UICamera.lastEventPosition))
+                    GameObject recycleBin = GameObject.FindWithTag("RecycleBin");
+                    if (IsInRect(NGUIObjectToRect(recycleBin), UICamera.lastEventPosition))
                     {
                         NGUITools.PlaySound(soundManager.GetClip("trash"));
 
@@ -2790,7 +2790,7 @@ public class PlayGameController : MonoBehaviour {
 
             }
         };
-        TouchKit.addGestureRecognizer(swipeRecognizer);
+        TouchKit.addGestureRecognizer(panRecognizer);
     }
 
     private void moveSelectObjectToTouch()
@@ -3189,8 +3189,8 @@ public class PlayGameController : MonoBehaviour {
 
                     if (Food)
                     {
-                        FoodItemManager a1 = Food.GetComponent<FoodItemManager>();
-                        a1.activeAllItem();
+                        FoodItemManager foodManager = Food.GetComponent<FoodItemManager>();
+                        foodManager.activeAllItem();
                         activeButtonRestock(false);
 
                     }
@@ -3494,9 +3494,9 @@ public class PlayGameController : MonoBehaviour {
     {
         GamePause();
         GameObject unlockFood = Instantiate(unlockNewFoodPrefab, Vector3.one, Quaternion.identity) as GameObject;
-        GameObject paenl = GameObject.Find("Panel");
+        GameObject panel = GameObject.Find("Panel");
 
-        unlockFood.transform.parent = paenl.transform;
+        unlockFood.transform.parent = panel.transform;
         unlockFood.transform.localScale = Vector3.one;
         unlockFood.transform.localPosition = Vector3.zero;
 
@@ -3548,9 +3548,9 @@ public class PlayGameController : MonoBehaviour {
         }
 
         UIButton button = unlockFood.transform.FindChild("BtnGotIt").GetComponent<UIButton>();
-        EventDelegate aute = new EventDelegate(this, "restartGame");
-        aute.parameters[0].value = unlock_city;
-        EventDelegate.Add(button.onClick, aute);
+        EventDelegate gotItDelegate = new EventDelegate(this, "restartGame");
+        gotItDelegate.parameters[0].value = unlock_city;
+        EventDelegate.Add(button.onClick, gotItDelegate);
     }
 
     protected void loadUnlockNewCharacterPanel(int charNo)
@@ -3561,11 +3561,11 @@ public class PlayGameController : MonoBehaviour {
         // Awake).
         ES2.Save<int>(charNo, "gameplay_character_range");
         GameObject unlockNewCharPanel = Instantiate(unlockNewCharPrefab, Vector3.one, Quaternion.identity) as GameObject;
-        GameObject paenl = GameObject.Find("Panel");
+        GameObject panel = GameObject.Find("Panel");
         Texture textureCh = Resources.Load("character/character"+charNo+"/trangthai/joyful") as Texture;
         unlockNewCharPanel.transform.FindChild("ClientFace").GetComponent<UITexture>().mainTexture = textureCh;
         
-        unlockNewCharPanel.transform.parent = paenl.transform;
+        unlockNewCharPanel.transform.parent = panel.transform;
         unlockNewCharPanel.transform.localScale = Vector3.one;
         unlockNewCharPanel.transform.localPosition = Vector3.zero;
 
@@ -3576,14 +3576,14 @@ public class PlayGameController : MonoBehaviour {
             });
         });
         UIButton button = unlockNewCharPanel.transform.FindChild("BtnGotIt").GetComponent<UIButton>();
-        EventDelegate aute = new EventDelegate(this, "restartGame");
-        aute.parameters[0].value = charNo;
-        EventDelegate.Add(button.onClick, aute);
+        EventDelegate gotItDelegate = new EventDelegate(this, "restartGame");
+        gotItDelegate.parameters[0].value = charNo;
+        EventDelegate.Add(button.onClick, gotItDelegate);
 
-        UIButton button1 = unlockNewCharPanel.transform.FindChild("ok").GetComponent<UIButton>();
-        EventDelegate aute1 = new EventDelegate(this, "restartGame");
-        aute1.parameters[0].value = charNo;
-        EventDelegate.Add(button1.onClick, aute1);
+        UIButton okButton = unlockNewCharPanel.transform.FindChild("ok").GetComponent<UIButton>();
+        EventDelegate okDelegate = new EventDelegate(this, "restartGame");
+        okDelegate.parameters[0].value = charNo;
+        EventDelegate.Add(okButton.onClick, okDelegate);
     }
 
 	public void activeButtonRestock(bool isActive = true){
