@@ -155,7 +155,7 @@ public class PlayGameController : MonoBehaviour {
 
     public static bool isHelp = false;
 
-    private int charNoGobal = 0;
+    private int charNoGlobal = 0;
 
     private int indexCharDayFour = 0;
 
@@ -878,7 +878,7 @@ public class PlayGameController : MonoBehaviour {
         {
             timeLeft = 120f;
         }
-        charNoGobal = CharNo;
+        charNoGlobal = CharNo;
         // The clock stays stopped until delayShowPopup type 5 places the first customer 5 s after
         // the title animation.
         isReadyToCountTime = false;
@@ -1425,10 +1425,10 @@ public class PlayGameController : MonoBehaviour {
             btnRestock.GetComponent<UIButton>().enabled = false;
             btnFastMaker.GetComponent<UIButton>().enabled = false;
             btnFreeeze.GetComponent<UIButton>().enabled = false;
-            StartCoroutine(delaySomething(1,0));
-            StartCoroutine(delaySomething(2,0));
-            StartCoroutine(delaySomething(3,0));
-            StartCoroutine(delaySomething(4,0));
+            StartCoroutine(delayAddPersonRandom(1,0));
+            StartCoroutine(delayAddPersonRandom(2,0));
+            StartCoroutine(delayAddPersonRandom(3,0));
+            StartCoroutine(delayAddPersonRandom(4,0));
             helpb = 987;
             return;
             
@@ -2431,7 +2431,7 @@ public class PlayGameController : MonoBehaviour {
                     // A drop that breaks the building order, such as meat before a plate and bun,
                     // is still placed on the tray but marked with the error overlay.
                     // currentFoodFail then blocks serving it until it is binned.
-                    if (!checkContaintObjectAvaible(currentSelectObject))
+                    if (!checkContainObjectAvailable(currentSelectObject))
                     {
                         GameObject subObject = null;
 
@@ -2536,7 +2536,7 @@ public class PlayGameController : MonoBehaviour {
                             subObject.SetActive(true);
                             // Each ingredient is checked against the bakery recipes. A combination
                             // that fits no recipe is flagged at once.
-                            if (!checkBakeryFomula())
+                            if (!checkBakeryFormula())
                             {
                                 GameObject f = Instantiate(errorFood, Vector3.one, Quaternion.identity) as GameObject;
                                 f.transform.parent = subObject.transform;
@@ -2814,7 +2814,7 @@ public class PlayGameController : MonoBehaviour {
     /// large bowl, where repeats are allowed. A soup spoon needs a small bowl, and a sized spoon
     /// needs the plain spoon step.
     /// </summary>
-    private bool checkContaintObjectAvaible(GameObject gObject)
+    private bool checkContainObjectAvailable(GameObject gObject)
     {
         switch (gObject.tag)
         {
@@ -2885,12 +2885,12 @@ public class PlayGameController : MonoBehaviour {
         return false;
     }
 
-    private bool checkBakeryFomula()
+    private bool checkBakeryFormula()
     {
         List<List<string>> bakeryFomulaFood = GamePublic.bakeryFomula();
         foreach (List<string> item in bakeryFomulaFood)
         {
-            if (checkFomulaObject(item))
+            if (checkFormulaObject(item))
             {
                 return true;
             }
@@ -2903,12 +2903,12 @@ public class PlayGameController : MonoBehaviour {
     /// the same ingredient, or one not in the recipe, fails. Non-ingredients are ignored. The list
     /// passed in is changed.
     /// </summary>
-    private bool checkFomulaObject(List<string> fomula)
+    private bool checkFormulaObject(List<string> formula)
     {
         foreach (Transform food in objectContain.transform) {
             if (food.gameObject.tag == "Meat" || food.gameObject.tag == "Meat1" || food.gameObject.tag == "Tomato" || food.gameObject.tag == "Cucumber" || food.gameObject.tag == "Cheese" || food.gameObject.tag == "Lectuce") {
-                if (fomula.Contains(food.gameObject.tag)){
-                    fomula.Remove(food.gameObject.tag);
+                if (formula.Contains(food.gameObject.tag)){
+                    formula.Remove(food.gameObject.tag);
                 }
                 else {
 					return false;
@@ -3600,14 +3600,14 @@ public class PlayGameController : MonoBehaviour {
 
     public void addCoinsInGame(long coins)
     {
-        delay(coins);
+        creditCoins(coins);
     }
 
     /// <summary>
     /// This records the total coins plus the pickup under totalMoney, adds the pickup to today's
     /// goal bar, and clears the pending-pickup flag that holds back game over.
     /// </summary>
-    void delay(long coins)
+    void creditCoins(long coins)
     {
         long currentCoins = GamePublic.getCoins(); 
         ES2.Save<long>(currentCoins + coins, GamePublic.sceneObjectFile + "?tag=totalMoney" + GamePublic.selectProfile);
@@ -3660,7 +3660,7 @@ public class PlayGameController : MonoBehaviour {
                 break;
             case 5:
 
-                addPersonRandom(charNoGobal);
+                addPersonRandom(charNoGlobal);
                 isReadyToCountTime = true;
                 break;
             case 6:
@@ -3669,7 +3669,7 @@ public class PlayGameController : MonoBehaviour {
         }
     }
 
-    private IEnumerator delaySomething(long second,int type){
+    private IEnumerator delayAddPersonRandom(long second,int type){
         yield return new WaitForSeconds(second);
 
         addPersonRandom2();
