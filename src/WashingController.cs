@@ -224,15 +224,15 @@ public class WashingController : MonoBehaviour
         GamePublic.isShowPause = true;
         GamePublic.showDontMissOutPopUp();
 
-        GameObject title = (GameObject)Instantiate(pauseScreen, Vector3.zero, Quaternion.identity);
+        GameObject pauseMenu = (GameObject)Instantiate(pauseScreen, Vector3.zero, Quaternion.identity);
         GameObject Panel = GameObject.Find("UI Root/Camera/Panel");
 
-        title.transform.parent = Panel.transform;
+        pauseMenu.transform.parent = Panel.transform;
 
-        title.SetActive(true);
-        title.transform.localScale = new Vector3(1.1f, 1.1f, 1f);
-        title.transform.localPosition = Vector3.zero;
-        title.GetComponent<PauseMenuController>().washinController = this;
+        pauseMenu.SetActive(true);
+        pauseMenu.transform.localScale = new Vector3(1.1f, 1.1f, 1f);
+        pauseMenu.transform.localPosition = Vector3.zero;
+        pauseMenu.GetComponent<PauseMenuController>().washinController = this;
     }
 
     public void nextHelp()
@@ -283,8 +283,8 @@ public class WashingController : MonoBehaviour
         if (currentQuest < totalQuest)
         {
             GameObject gameOverGo = (GameObject)Instantiate(gameOverPanel, Vector3.one, Quaternion.identity);
-            GameObject gameOverpanel = GameObject.Find("Panel");
-            gameOverGo.transform.parent = gameOverpanel.transform;
+            GameObject panel = GameObject.Find("Panel");
+            gameOverGo.transform.parent = panel.transform;
             gameOverGo.transform.localScale = new Vector3(0.9f, 0.9f, 0.9f);
             gameOverGo.transform.localPosition = Vector3.one;
             gameOverGo.SetActive(true);
@@ -297,8 +297,8 @@ public class WashingController : MonoBehaviour
             GamePublic.money_earn_per_day = currentQuest * 10;
             GamePublic.money_tip_per_day = 0;
             GameObject gameOverGo = (GameObject)Instantiate(gameOverPrefab, Vector3.one, Quaternion.identity);
-            GameObject gameOverpanel = GameObject.Find("Panel");
-            gameOverGo.transform.parent = gameOverpanel.transform;
+            GameObject panel = GameObject.Find("Panel");
+            gameOverGo.transform.parent = panel.transform;
             gameOverGo.transform.localScale = new Vector3(0.85f, 0.85f, 0.7f);
             gameOverGo.transform.localPosition = Vector3.one;
             gameOverGo.SetActive(true);
@@ -306,30 +306,30 @@ public class WashingController : MonoBehaviour
             gController = gameOverGo.transform.GetComponent<GameOverController>();
             gController.moneyEarner.text = (currentQuest * 10) + string.Empty;
 
-			int tolaMoney = currentQuest * 10;
+			int totalMoney = currentQuest * 10;
 
             // Scores are stored per stage under a tag built from level + 10 * city; for example
             // city 2, level 3 gives the key bestProfit23.
             if (ES2.Exists(GamePublic.sceneObjectFile + "?tag=bestProfit" + (GamePublic.current_level + (10 * GamePublic.current_city))))
             {
                 int bestProfit = ES2.Load<int>(GamePublic.sceneObjectFile + "?tag=bestProfit" + (GamePublic.current_level + (10 * GamePublic.current_city)));
-                if (tolaMoney > bestProfit)
+                if (totalMoney > bestProfit)
                 {
-                    ES2.Save(tolaMoney, GamePublic.sceneObjectFile + "?tag=bestProfit" + (GamePublic.current_level + (10 * GamePublic.current_city)));
+                    ES2.Save(totalMoney, GamePublic.sceneObjectFile + "?tag=bestProfit" + (GamePublic.current_level + (10 * GamePublic.current_city)));
                 }
                 else
                 {
-                    // tolaMoney holds the best profit, which totalMoney below displays.
-                    tolaMoney = bestProfit;
+                    // totalMoney holds the best profit, which gController.totalMoney below displays.
+                    totalMoney = bestProfit;
                 }
             }
             else
             {
-                ES2.Save(tolaMoney, GamePublic.sceneObjectFile + "?tag=bestProfit" + (GamePublic.current_level + (10 * GamePublic.current_city)));
+                ES2.Save(totalMoney, GamePublic.sceneObjectFile + "?tag=bestProfit" + (GamePublic.current_level + (10 * GamePublic.current_city)));
             }
 
 
-            gController.totalMoney.text = tolaMoney + string.Empty;
+            gController.totalMoney.text = totalMoney + string.Empty;
             // A winner always gets at least one star, since reaching totalQuest already meets the
             // one-star threshold of its city.
             int totalStar = 1;
@@ -492,29 +492,29 @@ public class WashingController : MonoBehaviour
                 }
                 else if (IsInRect(NGUIObjectToRect(batdiaban), UICamera.lastEventPosition) && washObject == null)
                 {
-                    GameObject objecToAdd = null;
+                    GameObject objectToAdd = null;
                     // Range with int arguments excludes the upper bound, so rand is 1, 2 or 3 and
-                    // objecToAdd is never left null.
+                    // objectToAdd is never left null.
                     int rand = UnityEngine.Random.Range(1, 4);
                     switch (rand)
                     {
                         case 1:
-                            objecToAdd = dirtyPlate;
+                            objectToAdd = dirtyPlate;
                             break;
                         case 2:
-                            objecToAdd = dirtyBowl;
+                            objectToAdd = dirtyBowl;
                             break;
                         case 3:
-                            objecToAdd = dirtySmallBowl;
+                            objectToAdd = dirtySmallBowl;
                             break;
                     }
-                    currentSelectObject = (GameObject)Instantiate(objecToAdd, Vector3.one, Quaternion.identity);
+                    currentSelectObject = (GameObject)Instantiate(objectToAdd, Vector3.one, Quaternion.identity);
                     currentSelectObject.transform.parent = panelSelect.transform;
                     currentSelectObject.transform.localScale = new Vector3(1.2f, 1.2f, 1.2f);
                     currentSelectObject.SetActive(true);
                     // The clone keeps the prefab name because the sink and the clean-swap switch
                     // identify dish types by name.
-                    currentSelectObject.name = objecToAdd.name;
+                    currentSelectObject.name = objectToAdd.name;
                 }
                 else
                 {
