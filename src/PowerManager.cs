@@ -782,10 +782,10 @@ public class PowerManager: MonoBehaviour
         // follows.
         GamePublic.playButton (panelObjectParent, stagePanel);
 
-        LeanTween.scale (stagePanel, new Vector3 (0.95f, 0.95f, 1f), 0.3f).setEase (LeanTweenType.easeInBack).setOnComplete ((System.Action)(() => {
-            LeanTween.scale (stagePanel, new Vector3 (1f, 1f, 1f), 0.3f).setEase (LeanTweenType.easeOutBack).setOnComplete ((System.Action)(() => {
+        LeanTween.scale (stagePanel, new Vector3 (0.95f, 0.95f, 1f), 0.3f).setEase (LeanTweenType.easeInBack).setOnComplete (() => {
+            LeanTween.scale (stagePanel, new Vector3 (1f, 1f, 1f), 0.3f).setEase (LeanTweenType.easeOutBack).setOnComplete (() => {
                 
-            }));
-        }));
+            });
+        });
     }
 }
