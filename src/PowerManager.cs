@@ -120,11 +120,11 @@ public class PowerManager: MonoBehaviour
         switch (GamePublic.TAB_UPGRADE_ACTIVE) {
         case 1:
             showFoodTab();
-            uiBtnClick(1);
+            uiBtnClick(BTN_FOOD);
             break;
         case 2:
             showDrinkTab();
-            uiBtnClick(2);
+            uiBtnClick(BTN_DRINK);
             break;
         case 3:
             showMyRestTab();
@@ -226,7 +226,7 @@ public class PowerManager: MonoBehaviour
         initItems();
         switch (btn)
         {
-            case 1:
+            case BTN_FOOD:
                 btnFoodActive.SetActive(true);
                 btnFoodDisable.SetActive(false);
                 btnDrinkActive.SetActive(false);
@@ -234,7 +234,7 @@ public class PowerManager: MonoBehaviour
                 btnMyRestActive.SetActive(false);
                 btnMyRestDisable.SetActive(true);
                 break;
-            case 2:
+            case BTN_DRINK:
                 btnFoodActive.SetActive(false);
                 btnFoodDisable.SetActive(true);
                 btnDrinkActive.SetActive(true);
@@ -242,7 +242,7 @@ public class PowerManager: MonoBehaviour
                 btnMyRestActive.SetActive(false);
                 btnMyRestDisable.SetActive(true);
                 break;
-            case 3:
+            case BTN_MYREST:
                 // Entering the restaurant tab during the tutorial moves on to the third guide
                 // step.
                 if (!GamePublic.isSaveSomething (Constants.WATCH_FOODCOURT_TUTORIAL)) {
@@ -698,7 +698,7 @@ public class PowerManager: MonoBehaviour
         // The selection must be reset before uiBtnClick, which shows item 1 in the detail view.
         btnIngredientFood = 1;
         GamePublic.TAB_UPGRADE_ACTIVE = 1;
-        uiBtnClick(1);
+        uiBtnClick(BTN_FOOD);
         Debug.Log("FOODDDDDDDDDDDDDDD");
         foodTab.SetActive(true);
         drinkTab.SetActive(false);
@@ -710,7 +710,7 @@ public class PowerManager: MonoBehaviour
         GamePublic.soundClick();
         btnIngredientDrink = 1;
         GamePublic.TAB_UPGRADE_ACTIVE = 2;
-        uiBtnClick(2);
+        uiBtnClick(BTN_DRINK);
         Debug.Log("DRINKKKKKKKKKKKKKKKKKK");
         foodTab.SetActive(false);
         drinkTab.SetActive(true);
@@ -721,7 +721,7 @@ public class PowerManager: MonoBehaviour
     {
         GamePublic.soundClick();
         GamePublic.TAB_UPGRADE_ACTIVE = 3;
-        uiBtnClick(3);
+        uiBtnClick(BTN_MYREST);
         foodTab.SetActive(false);
         drinkTab.SetActive(false);
         myRestTab.SetActive(true);
