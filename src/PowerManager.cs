@@ -145,13 +145,13 @@ public class PowerManager: MonoBehaviour
     /// </summary>
     public void updateList() {
 		Debug.Log ("Call update list");
-		foreach (Transform transform in gridItem.transform) {
-			if (transform.gameObject.activeInHierarchy) {
-				Debug.Log(transform.gameObject.tag);
-				int upFood = GamePublic.getUpgradeFor (Constants.FOOD_INGREDIENT, transform.gameObject.tag);
+		foreach (Transform item in gridItem.transform) {
+			if (item.gameObject.activeInHierarchy) {
+				Debug.Log(item.gameObject.tag);
+				int upFood = GamePublic.getUpgradeFor (Constants.FOOD_INGREDIENT, item.gameObject.tag);
 				if (upFood > 0) {
-					Debug.Log (">>>" + transform.gameObject.tag + " " + upFood);
-					foreach (Transform t in transform.FindChild ("GameObject")) {
+					Debug.Log (">>>" + item.gameObject.tag + " " + upFood);
+					foreach (Transform t in item.FindChild ("GameObject")) {
 						// int.Parse throws if a pip child has a name that is not a number.
 						if (int.Parse (t.gameObject.name) <= upFood) {
 							t.GetComponent<upgradeManager>().setUpdate(true);
@@ -396,17 +396,15 @@ public class PowerManager: MonoBehaviour
             IconIngredient.GetComponent<UITexture>().mainTexture = Resources.Load(objectDrink[idButton-1].iconPath) as Texture;
             TextIngredient.text = objectDrink[idButton-1].nameIngredient;
         }
-		foreach (Transform transform in gridItem.transform) {
-				UIButton component = transform.GetComponent<UIButton>();
-				GameObject tweenTarget = component.tweenTarget;
-				UITexture component2 = tweenTarget.transform.GetComponent<UITexture>();
-			Debug.Log ("tt: " + transform.gameObject.tag);
+		foreach (Transform item in gridItem.transform) {
+				UITexture boxTexture = item.GetComponent<UIButton>().tweenTarget.transform.GetComponent<UITexture>();
+			Debug.Log ("tt: " + item.gameObject.tag);
 				// Children are matched by tag, so two items that share a tag would both be marked
 				// as selected.
-				if (transform.gameObject.tag == gridItem.transform.GetChild (idButton - 1).gameObject.tag) {
-						component2.mainTexture = (Resources.Load ("Bigupdate/box-off") as Texture);
+				if (item.gameObject.tag == gridItem.transform.GetChild (idButton - 1).gameObject.tag) {
+						boxTexture.mainTexture = (Resources.Load ("Bigupdate/box-off") as Texture);
 				} else {
-						component2.mainTexture = (Resources.Load ("Bigupdate/box-on") as Texture);
+						boxTexture.mainTexture = (Resources.Load ("Bigupdate/box-on") as Texture);
 				}
 		}
 		int updateNum = GamePublic.getUpgradeFor (Constants.FOOD_INGREDIENT, gridItem.transform.GetChild (idButton - 1).gameObject.tag);
@@ -426,16 +424,16 @@ public class PowerManager: MonoBehaviour
 			purchaseBtn.gameObject.SetActive (true);
 			string name = gridItem.transform.GetChild (idButton - 1).gameObject.tag;
 			Debug.Log("=====>>>>Tag:" + name);
-		GameDataEditor.GDEfoodData gDEfoodData;
+		GameDataEditor.GDEfoodData foodData;
 		// If the lookup fails, only an error is logged, and the next line still reads p2 from the
 		// unfilled data.
-		if (!GameDataEditor.GDEDataManager.DataDictionary.TryGetCustom(name, out gDEfoodData))
+		if (!GameDataEditor.GDEDataManager.DataDictionary.TryGetCustom(name, out foodData))
 		{
 			Debug.LogError(("Error reading tunic data!"));
 		}
 		// p2 is indexed by the current level. x is the coin cost and y is the gem cost of the next
 		// upgrade, so p2 needs at least four entries for levels 0 to 3.
-		Vector2 moneyObj = gDEfoodData.p2[GamePublic.getUpgradeFor(Constants.FOOD_INGREDIENT, gridItem.transform.GetChild(idButton - 1).gameObject.tag)];
+		Vector2 moneyObj = foodData.p2[GamePublic.getUpgradeFor(Constants.FOOD_INGREDIENT, gridItem.transform.GetChild(idButton - 1).gameObject.tag)];
 		coinLbl.text = (moneyObj.x).ToString();
 		iconCoin.SetActive (true);
 		coinLbl.gameObject.SetActive (true);
@@ -587,12 +585,12 @@ public class PowerManager: MonoBehaviour
 				}
 			string name = gridItem.transform.GetChild (btnIngredientFood - 1).gameObject.tag;
                 Debug.Log("DANG OOOOO:FOOD " + gridItem.transform.GetChild(btnIngredientFood - 1).gameObject.tag);
-			GameDataEditor.GDEfoodData gDEfoodData;
-			if (!GameDataEditor.GDEDataManager.DataDictionary.TryGetCustom(name, out gDEfoodData))
+			GameDataEditor.GDEfoodData foodData;
+			if (!GameDataEditor.GDEDataManager.DataDictionary.TryGetCustom(name, out foodData))
 			{
 				Debug.LogError(("Error reading tunic data!"));
 			}
-			Vector2 moneyObj = gDEfoodData.p2[GamePublic.getUpgradeFor(Constants.FOOD_INGREDIENT, gridItem.transform.GetChild(btnIngredientFood - 1).gameObject.tag)];
+			Vector2 moneyObj = foodData.p2[GamePublic.getUpgradeFor(Constants.FOOD_INGREDIENT, gridItem.transform.GetChild(btnIngredientFood - 1).gameObject.tag)];
 			Debug.Log ("cv: " + moneyObj.ToString ());
                 Debug.Log("Coins : " + GamePublic.getCoins() + "  Gems: " + GamePublic.getGems());
 			// Both currencies must be covered before either is deducted, so a failed check never
@@ -619,11 +617,11 @@ public class PowerManager: MonoBehaviour
 					return;
 				}
 			name = gridItem.transform.GetChild (btnIngredientDrink - 1).gameObject.tag;
-			if (!GameDataEditor.GDEDataManager.DataDictionary.TryGetCustom(name, out gDEfoodData))
+			if (!GameDataEditor.GDEDataManager.DataDictionary.TryGetCustom(name, out foodData))
 			{
 				Debug.LogError(("Error reading tunic data!"));
 			}
-			moneyObj = gDEfoodData.p2[GamePublic.getUpgradeFor(Constants.FOOD_INGREDIENT, gridItem.transform.GetChild(btnIngredientDrink - 1).gameObject.tag)];
+			moneyObj = foodData.p2[GamePublic.getUpgradeFor(Constants.FOOD_INGREDIENT, gridItem.transform.GetChild(btnIngredientDrink - 1).gameObject.tag)];
 			Debug.Log ("DANG OOOOO:DRINK " + gridItem.transform.GetChild (btnIngredientDrink - 1).gameObject.tag);
                 if (GamePublic.getCoins() >= moneyObj.x && GamePublic.getGems() >= moneyObj.y) {
 				GamePublic.addCoins(-moneyObj.x);
