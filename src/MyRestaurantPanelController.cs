@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using System.Collections.Generic;
 using System;
 
 /// <summary>
@@ -52,11 +51,11 @@ public class MyRestaurantPanelController : MonoBehaviour {
 		priceItem.SetActive(false);
 		// Opens on tables. This needs a button tagged CatoloryButton that is named exactly
 		// TableButton.
-		GameObject[] _listCatoloryButton = GameObject.FindGameObjectsWithTag("CatoloryButton");
-		foreach(GameObject _button in _listCatoloryButton) {
-			if(_button.name == "TableButton") {
-				_button.GetComponent<CatoloryButtonManager>().isSelectButton = true;
-				_button.GetComponent<CatoloryButtonManager>().checkState();
+		GameObject[] categoryButtons = GameObject.FindGameObjectsWithTag("CatoloryButton");
+		foreach(GameObject button in categoryButtons) {
+			if(button.name == "TableButton") {
+				button.GetComponent<CatoloryButtonManager>().isSelectButton = true;
+				button.GetComponent<CatoloryButtonManager>().checkState();
 				break;
 			}
 		}
@@ -230,9 +229,9 @@ public class MyRestaurantPanelController : MonoBehaviour {
 			item.transform.localScale = Vector3.one;
 			item.transform.localPosition = Vector3.zero;
 			item.SetActive(true);
-			UIButton buttontItem = item.GetComponent<UIButton>();
+			UIButton buttonItem = item.GetComponent<UIButton>();
 			// selectItem acts on whichever grid item has isSelected set.
-			EventDelegate.Add(buttontItem.onClick, selectItem);
+			EventDelegate.Add(buttonItem.onClick, selectItem);
 		}
 		// Destroy is deferred to the end of the frame. repositionNow asks for one more layout pass
 		// on the grid's next update, after the old children are gone.
@@ -375,8 +374,8 @@ public class MyRestaurantPanelController : MonoBehaviour {
 			item.transform.localScale = Vector3.one;
 			item.transform.localPosition = Vector3.zero;
 			item.SetActive(true);
-			UIButton buttontItem = item.GetComponent<UIButton>();
-			EventDelegate.Add(buttontItem.onClick, selectItem);
+			UIButton buttonItem = item.GetComponent<UIButton>();
+			EventDelegate.Add(buttonItem.onClick, selectItem);
 		}
 		gridItem.Reposition();
 		gridItem.repositionNow = true;
