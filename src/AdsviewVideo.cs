@@ -8,13 +8,13 @@ using UnityEngine.Advertisements;
 /// </summary>
 public class AdsviewVideo : MonoBehaviour {
 	public static bool isCoin;
-	private BackgroundMusicManager bgMuisic;
+	private BackgroundMusicManager bgMusic;
 	// Use this for initialization
 	void Start () {
 		GamePublic.clickNoViewVideo = false;
 		if (!GamePublic.PlaceWashing) {
 			// Looked up only outside washing. The Unity Ads branches pause this music.
-			bgMuisic = GameObject.FindGameObjectWithTag ("backgroundMusic").GetComponent<BackgroundMusicManager>();
+			bgMusic = GameObject.FindGameObjectWithTag ("backgroundMusic").GetComponent<BackgroundMusicManager>();
 		}
 		// A running game pauses while the popup is open, unless help is showing.
 		if (!PlayGameController.isHelp && GamePublic.currentState == GamePublic.GameState.GameRunning) {
@@ -49,8 +49,8 @@ public class AdsviewVideo : MonoBehaviour {
 	/// The AppLovin path has no result callback, so the reward prefab appears after a fixed delay
 	/// in seconds.
 	/// </summary>
-	IEnumerator delaySomething(long second, bool isCoin) {
-		yield return new WaitForSeconds(second);
+	IEnumerator showRewardAfter(long seconds, bool isCoin) {
+		yield return new WaitForSeconds(seconds);
 		if (isCoin) {
 			GamePublic.showYouEarnPrefab (true);
 		} else {
@@ -66,24 +66,24 @@ public class AdsviewVideo : MonoBehaviour {
 			// ready, nothing plays and the popup just closes.
 			if(AppLovin.IsIncentInterstitialReady()){
 				AppLovin.ShowRewardedInterstitial();
-				StartCoroutine (delaySomething(5, true));
+				StartCoroutine (showRewardAfter(5, true));
 			} else if (Advertisement.IsReady (GamePublic.unityAds_100Coins)) {
 				var options = new ShowOptions { resultCallback = HandleShowResult };
 				Advertisement.Show(GamePublic.unityAds_100Coins, options);
-				if (bgMuisic)
-					bgMuisic.audioSouce.Pause ();
+				if (bgMusic)
+					bgMusic.audioSouce.Pause ();
 				// Set so HandleShowResult grants the matching reward.
 				isCoin = true;
 			}
 		} else {
 			if(AppLovin.IsIncentInterstitialReady()){
 				AppLovin.ShowRewardedInterstitial();
-				StartCoroutine(delaySomething(5, false));
+				StartCoroutine(showRewardAfter(5, false));
 			} else if (Advertisement.IsReady (GamePublic.unityAds_1Gem)) {
 				var options = new ShowOptions { resultCallback = HandleShowResult };
 				Advertisement.Show(GamePublic.unityAds_1Gem, options);
-				if (bgMuisic)
-					bgMuisic.audioSouce.Pause ();
+				if (bgMusic)
+					bgMusic.audioSouce.Pause ();
 				isCoin = false;
 			}
 		}
@@ -100,8 +100,8 @@ public class AdsviewVideo : MonoBehaviour {
 	void HandleShowResult (ShowResult result)
 	{
 		// Whatever the result, the music the ad paused is restored.
-		if (bgMuisic)
-			bgMuisic.UpdateState ();
+		if (bgMusic)
+			bgMusic.UpdateState ();
 		switch (result) {
 		// Only a finished ad removes the "PopupOverCoin" popup and grants the reward. Skipped or
 		// failed ads only log.
