@@ -55,21 +55,21 @@ public class BackgroundMusicManager : MonoBehaviour {
 		// flipped and UpdateState reapplies it. Both paths save the flag so other scenes load the
 		// same setting.
 		Debug.Log("toggle music stage");
-		AudioSource ass = gameObject.GetComponent<AudioSource>();
+		AudioSource musicSource = gameObject.GetComponent<AudioSource>();
 
-		if(ass) {
-			Debug.Log ("valueeeee:"+ass);
+		if(musicSource) {
+			Debug.Log ("valueeeee:"+musicSource);
 			if(isEnableSound) {
 				musicButtonSprite.normalSprite = "btn-music-off";
 				SoundOff.SetActive(true);
 				SoundOn.SetActive(false);
-				ass.Pause();
+				musicSource.Pause();
 				AudioListener.volume = 0;
 			} else {
 				musicButtonSprite.normalSprite = "btn-music-on";
 				SoundOff.SetActive(false);
 				SoundOn.SetActive(true);
-				ass.Play();
+				musicSource.Play();
 				AudioListener.volume = 1;
 			}
 			isEnableSound = !isEnableSound;
@@ -77,11 +77,11 @@ public class BackgroundMusicManager : MonoBehaviour {
 		} else {
 			isEnableSound = !isEnableSound;
 			ES2.Save< bool >(isEnableSound, GamePublic.sceneObjectFile+"?tag=enableSound");	
-			GameObject a = GameObject.Find("BackgroundMusic");
-			if(!a) {
-				a = GameObject.Find("musicButton");
+			GameObject musicGameObject = GameObject.Find("BackgroundMusic");
+			if(!musicGameObject) {
+				musicGameObject = GameObject.Find("musicButton");
 			}
-			BackgroundMusicManager musicObject = a.GetComponent<BackgroundMusicManager>();
+			BackgroundMusicManager musicObject = musicGameObject.GetComponent<BackgroundMusicManager>();
 			UpdateState();	
 		}
 	}
