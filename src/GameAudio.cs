@@ -13,7 +13,7 @@ public class GameAudio : MonoBehaviour {
     bool muted = true;
 
     void OnClick() {
-        if (enabled && trigger == (Trigger)Trigger.OnClick) {
+        if (enabled && trigger == Trigger.OnClick) {
             if (muted == false) {
                 AudioListener.volume = 0f;
                 muted = true;
