@@ -11,7 +11,7 @@ public class RattingDownloadObject : MonoBehaviour {
 		GamePublic.addNumberCount(Constants.NUMBER_OPEN_GAME_MENU, 1);
 		// With no network the rating fetch is skipped and WorldScene opens straight away.
 		if(Application.internetReachability != NetworkReachability.NotReachable){
-			StartCoroutine (startRatting());
+			StartCoroutine (startRating());
 		}else {
 			SceneManager.LoadScene ("WorldScene");
 		}
@@ -36,7 +36,7 @@ public class RattingDownloadObject : MonoBehaviour {
 	
 	}
 
-	IEnumerator startRatting(){
+	IEnumerator startRating(){
 		WWW www = new WWW(GamePublic.urlratting);
 		yield return www;
 		// A failed request keeps the rating saved earlier, and startup goes on either way.
