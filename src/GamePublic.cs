@@ -1079,8 +1079,7 @@ public class GamePublic : MonoBehaviour{
 		if (cityID == "1") {
 			return true;
 		} else if (ES2.Exists (sceneObjectFile + "?tag=lastActiveCity-" + cityID +string.Empty + selectProfile)) {
-			bool test = ES2.Load<bool> (sceneObjectFile + "?tag=lastActiveCity-" + cityID + string.Empty + selectProfile);
-			return test;
+			return ES2.Load<bool> (sceneObjectFile + "?tag=lastActiveCity-" + cityID + string.Empty + selectProfile);
 		}
 
 		return false;
@@ -1347,9 +1346,8 @@ public class GamePublic : MonoBehaviour{
 		if (is100FreeCoin) {
 			GameObject popUpcoins = MonoBehaviour.Instantiate (Resources.Load ("Prefab/PopUp100Coins"), Vector3.one, Quaternion.identity) as GameObject;
 			GameObject testGV = GameObject.Find ("UI Root/Camera/Panel");
-			UIPanel test = popUpcoins.transform.GetComponent<UIPanel> ();
 			// A depth of 999 puts the popup above the other NGUI panels.
-			test.depth = 999;
+			popUpcoins.transform.GetComponent<UIPanel> ().depth = 999;
 			popUpcoins.transform.parent = testGV.transform;
 			popUpcoins.transform.localPosition = Vector3.zero;
 			popUpcoins.transform.localScale = new Vector3 (0.9f, 0.9f, 1.0f);
@@ -1366,8 +1364,7 @@ public class GamePublic : MonoBehaviour{
 		} else {
 			GameObject popUpgem = MonoBehaviour.Instantiate (Resources.Load ("Prefab/PopUp100Coins"), Vector3.one, Quaternion.identity) as GameObject;
 			GameObject testGV = GameObject.Find ("UI Root/Camera/Panel");
-			UIPanel test = popUpgem.transform.GetComponent<UIPanel> ();
-			test.depth = 999;
+			popUpgem.transform.GetComponent<UIPanel> ().depth = 999;
 			popUpgem.transform.parent = testGV.transform;
 			popUpgem.transform.localPosition = Vector3.zero;
 			popUpgem.transform.localScale = new Vector3 (0.9f, 0.9f, 1.0f);
@@ -1486,8 +1483,7 @@ public class GamePublic : MonoBehaviour{
 		panelLoadingScene.transform.parent = testGV.transform;
 		panelLoadingScene.transform.localScale = Vector3.one;
 		panelLoadingScene.transform.localPosition = Vector3.zero;
-		UIPanel test = panelLoadingScene.transform.GetComponent<UIPanel> ();
-		test.depth = 999;
+		panelLoadingScene.transform.GetComponent<UIPanel> ().depth = 999;
 	}
 	
 	/// <summary>
@@ -1499,8 +1495,7 @@ public class GamePublic : MonoBehaviour{
 		panelLoadingScene.transform.parent = testGV.transform;
 		panelLoadingScene.transform.localScale = localScale;
 		panelLoadingScene.transform.localPosition = position;
-		UIPanel test = panelLoadingScene.transform.GetComponent<UIPanel> ();
-		test.depth = dept;
+		panelLoadingScene.transform.GetComponent<UIPanel> ().depth = dept;
 	}
 
 	public static void playButton (GameObject panel, GameObject StagePanel) {
