@@ -252,32 +252,32 @@ public class GamePublic : MonoBehaviour{
 	public static void showRate (){
 		// Set before the prefab is built so other code can tell a rating prompt is up.
 		msSingleton.displayingRate = true;
-		GameObject gameOverPanel123 = Instantiate (Resources.Load ("Prefab/RatingMenuAD"), Vector3.one, Quaternion.identity)as GameObject;
+		GameObject ratingMenu = Instantiate (Resources.Load ("Prefab/RatingMenuAD"), Vector3.one, Quaternion.identity)as GameObject;
 
-		GameObject gameOverPanel = GameObject.Find ("Panel");
+		GameObject panel = GameObject.Find ("Panel");
 		// Assigning transform.parent keeps the world transform, so scale and position are set
 		// again afterwards, in the parent's local space.
-		gameOverPanel123.transform.parent = gameOverPanel.transform;
-		gameOverPanel123.transform.localScale = new Vector3 (0.9f, 0.9f, 0.9f);
-		gameOverPanel123.transform.localPosition = Vector3.one;
-		gameOverPanel123.SetActive (true);
+		ratingMenu.transform.parent = panel.transform;
+		ratingMenu.transform.localScale = new Vector3 (0.9f, 0.9f, 0.9f);
+		ratingMenu.transform.localPosition = Vector3.one;
+		ratingMenu.SetActive (true);
 		// A 0.3 s shrink followed by a 0.3 s return to the resting scale gives a 0.6 s bounce. The
 		// final size must match the scale set just above.
-		LeanTween.scale(gameOverPanel123,new Vector3(0.85f,0.85f,1.0f),0.3f).setEase(LeanTweenType.easeInBack).setOnComplete( () => {
-			LeanTween.scale(gameOverPanel123,new Vector3(0.9f,0.9f,1.0f),0.3f).setEase(LeanTweenType.easeOutBack).setOnComplete( () => {
+		LeanTween.scale(ratingMenu,new Vector3(0.85f,0.85f,1.0f),0.3f).setEase(LeanTweenType.easeInBack).setOnComplete( () => {
+			LeanTween.scale(ratingMenu,new Vector3(0.9f,0.9f,1.0f),0.3f).setEase(LeanTweenType.easeOutBack).setOnComplete( () => {
 			});
 		});
 	}
 
 	public static void showPopupRestore (){
-		UnityEngine.GameObject PopuoRestore = MonoBehaviour.Instantiate(Resources.Load("Prefab/RestorePopUp"), Vector3.one, Quaternion.identity) as GameObject;
-		UnityEngine.GameObject testGV = GameObject.Find("Panel");
-		PopuoRestore.transform.parent = testGV.transform;
-		PopuoRestore.transform.localScale = new Vector3 (0.9f, 0.9f, 0.9f);
-		PopuoRestore.transform.localPosition = new Vector3(0f, -45f, 0f);
-		PopuoRestore.SetActive(true);
-		LeanTween.scale (PopuoRestore, new Vector3 (0.85f, 0.85f, 1.0f), 0.3f).setEase (LeanTweenType.easeInBack).setOnComplete (() => {
-			LeanTween.scale (PopuoRestore, new Vector3 (0.9f, 0.9f, 1.0f), 0.3f).setEase (LeanTweenType.easeOutBack).setOnComplete (() => {
+		UnityEngine.GameObject restorePopup = MonoBehaviour.Instantiate(Resources.Load("Prefab/RestorePopUp"), Vector3.one, Quaternion.identity) as GameObject;
+		UnityEngine.GameObject panel = GameObject.Find("Panel");
+		restorePopup.transform.parent = panel.transform;
+		restorePopup.transform.localScale = new Vector3 (0.9f, 0.9f, 0.9f);
+		restorePopup.transform.localPosition = new Vector3(0f, -45f, 0f);
+		restorePopup.SetActive(true);
+		LeanTween.scale (restorePopup, new Vector3 (0.85f, 0.85f, 1.0f), 0.3f).setEase (LeanTweenType.easeInBack).setOnComplete (() => {
+			LeanTween.scale (restorePopup, new Vector3 (0.9f, 0.9f, 1.0f), 0.3f).setEase (LeanTweenType.easeOutBack).setOnComplete (() => {
 			});
 		});
 	}
@@ -297,8 +297,8 @@ public class GamePublic : MonoBehaviour{
 			confirmCotroler.iconCoin.SetActive(false);
 			confirmCotroler.iconGem.SetActive(true);
 		}
-		GameObject testGV = GameObject.Find("Panel");
-		confirmPopup.transform.parent = testGV.transform;
+		GameObject panel = GameObject.Find("Panel");
+		confirmPopup.transform.parent = panel.transform;
 		confirmPopup.transform.localScale = new Vector3 (1f, 1f, 1f);
 		confirmPopup.transform.localPosition = Vector3.one;
 		confirmPopup.SetActive(true);
@@ -311,19 +311,19 @@ public class GamePublic : MonoBehaviour{
 
 	public static void showDoneTrainingPopup(long coins,long gems){
 		Debug.Log ("Chay den day ko?????");
-		GameObject gameOverPanel123 = Instantiate (Resources.Load("Prefab/DoneTrainingPopup"), Vector3.one, Quaternion.identity) as GameObject;
+		GameObject doneTrainingPopup = Instantiate (Resources.Load("Prefab/DoneTrainingPopup"), Vector3.one, Quaternion.identity) as GameObject;
 		// Needs a child named exactly "LableCoins".
-		GameObject coinLable = gameOverPanel123.transform.FindChild ("LableCoins").gameObject;
+		GameObject coinLable = doneTrainingPopup.transform.FindChild ("LableCoins").gameObject;
 		UILabel label = coinLable.GetComponent<UILabel> ();
 		label.text = string.Format ("You have:{0} coins and {1} gems.", coins, gems);
 
-		GameObject gameOverPanel = GameObject.Find ("Panel");
-		gameOverPanel123.transform.parent = gameOverPanel.transform;
-		gameOverPanel123.transform.localScale = new Vector3 (0.9f, 0.9f, 0.9f);
-		gameOverPanel123.transform.localPosition = Vector3.one;
-		gameOverPanel123.SetActive (true);
-		LeanTween.scale(gameOverPanel123,new Vector3(0.85f,0.85f,1.0f),0.3f).setEase(LeanTweenType.easeInBack).setOnComplete( () => {
-			LeanTween.scale(gameOverPanel123,new Vector3(0.9f,0.9f,1.0f),0.3f).setEase(LeanTweenType.easeOutBack).setOnComplete( () => {
+		GameObject panel = GameObject.Find ("Panel");
+		doneTrainingPopup.transform.parent = panel.transform;
+		doneTrainingPopup.transform.localScale = new Vector3 (0.9f, 0.9f, 0.9f);
+		doneTrainingPopup.transform.localPosition = Vector3.one;
+		doneTrainingPopup.SetActive (true);
+		LeanTween.scale(doneTrainingPopup,new Vector3(0.85f,0.85f,1.0f),0.3f).setEase(LeanTweenType.easeInBack).setOnComplete( () => {
+			LeanTween.scale(doneTrainingPopup,new Vector3(0.9f,0.9f,1.0f),0.3f).setEase(LeanTweenType.easeOutBack).setOnComplete( () => {
 			});
 		});
 	}
@@ -1041,33 +1041,33 @@ public class GamePublic : MonoBehaviour{
 		return tip;
 	}
 	public static void openCoinPanel(){
-		GameObject titleMenu = MonoBehaviour.Instantiate(Resources.Load("Prefab/CoinPanel"), Vector3.zero, Quaternion.identity) as GameObject;
+		GameObject coinPanel = MonoBehaviour.Instantiate(Resources.Load("Prefab/CoinPanel"), Vector3.zero, Quaternion.identity) as GameObject;
 
-		GameObject gameOverPanel = GameObject.Find ("UI Root/Camera/Panel");
+		GameObject panel = GameObject.Find ("UI Root/Camera/Panel");
 		
-		titleMenu.transform.parent = gameOverPanel.transform;
-		titleMenu.SetActive (true);
-		titleMenu.transform.localScale = new Vector3 (0.9f, 0.9f, 1.0f);
-		titleMenu.transform.localPosition = Vector3.zero;
+		coinPanel.transform.parent = panel.transform;
+		coinPanel.SetActive (true);
+		coinPanel.transform.localScale = new Vector3 (0.9f, 0.9f, 1.0f);
+		coinPanel.transform.localPosition = Vector3.zero;
 		
-		LeanTween.scale(titleMenu,new Vector3(0.85f,0.85f,1.0f),0.3f).setEase(LeanTweenType.easeInBack).setOnComplete( () => {
-			LeanTween.scale(titleMenu,new Vector3(0.9f,0.9f,1.0f),0.3f).setEase(LeanTweenType.easeOutBack).setOnComplete( () => {
+		LeanTween.scale(coinPanel,new Vector3(0.85f,0.85f,1.0f),0.3f).setEase(LeanTweenType.easeInBack).setOnComplete( () => {
+			LeanTween.scale(coinPanel,new Vector3(0.9f,0.9f,1.0f),0.3f).setEase(LeanTweenType.easeOutBack).setOnComplete( () => {
 			});
 		});
 	}
 	
 	public static void openGemPanel(){
-		GameObject titleMenu = MonoBehaviour.Instantiate(Resources.Load("Prefab/GemPanel"), Vector3.zero, Quaternion.identity) as GameObject;
+		GameObject gemPanel = MonoBehaviour.Instantiate(Resources.Load("Prefab/GemPanel"), Vector3.zero, Quaternion.identity) as GameObject;
 		
-		GameObject gameOverPanel = GameObject.Find ("UI Root/Camera/Panel");
+		GameObject panel = GameObject.Find ("UI Root/Camera/Panel");
 		
-		titleMenu.transform.parent = gameOverPanel.transform;
-		titleMenu.SetActive (true);
-		titleMenu.transform.localScale = new Vector3 (0.9f, 0.9f, 1.0f);
-		titleMenu.transform.localPosition = Vector3.zero;
+		gemPanel.transform.parent = panel.transform;
+		gemPanel.SetActive (true);
+		gemPanel.transform.localScale = new Vector3 (0.9f, 0.9f, 1.0f);
+		gemPanel.transform.localPosition = Vector3.zero;
 		
-		LeanTween.scale(titleMenu,new Vector3(0.85f,0.85f,1.0f),0.3f).setEase(LeanTweenType.easeInBack).setOnComplete( () => {
-			LeanTween.scale(titleMenu,new Vector3(0.9f,0.9f,1.0f),0.3f).setEase(LeanTweenType.easeOutBack).setOnComplete( () => {
+		LeanTween.scale(gemPanel,new Vector3(0.85f,0.85f,1.0f),0.3f).setEase(LeanTweenType.easeInBack).setOnComplete( () => {
+			LeanTween.scale(gemPanel,new Vector3(0.9f,0.9f,1.0f),0.3f).setEase(LeanTweenType.easeOutBack).setOnComplete( () => {
 			});
 		});
 	}
@@ -1305,8 +1305,8 @@ public class GamePublic : MonoBehaviour{
 	public static void showStarterPack(){
 		Debug.Log ("show SPPPPPPPPPPPPPPPPPPPPPPPPPPPPPPPP");
 		GameObject startPack = MonoBehaviour.Instantiate(Resources.Load("Prefab/Startpacker"), Vector3.one, Quaternion.identity) as GameObject;
-		GameObject gameOverPanel = GameObject.Find("UI Root/Camera/Panel");
-		startPack.transform.parent = gameOverPanel.transform;
+		GameObject panel = GameObject.Find("UI Root/Camera/Panel");
+		startPack.transform.parent = panel.transform;
 		startPack.transform.localPosition = Vector3.zero;
 		startPack.transform.localScale = new Vector3 (0.9f,0.9f,1);
 		startPack.SetActive (true);
@@ -1345,10 +1345,10 @@ public class GamePublic : MonoBehaviour{
 	{
 		if (is100FreeCoin) {
 			GameObject popUpcoins = MonoBehaviour.Instantiate (Resources.Load ("Prefab/PopUp100Coins"), Vector3.one, Quaternion.identity) as GameObject;
-			GameObject testGV = GameObject.Find ("UI Root/Camera/Panel");
+			GameObject panel = GameObject.Find ("UI Root/Camera/Panel");
 			// A depth of 999 puts the popup above the other NGUI panels.
 			popUpcoins.transform.GetComponent<UIPanel> ().depth = 999;
-			popUpcoins.transform.parent = testGV.transform;
+			popUpcoins.transform.parent = panel.transform;
 			popUpcoins.transform.localPosition = Vector3.zero;
 			popUpcoins.transform.localScale = new Vector3 (0.9f, 0.9f, 1.0f);
 			popUpcoins.GetComponent<PopUpCoinGemFree> ().coins.SetActive (true);
@@ -1363,9 +1363,9 @@ public class GamePublic : MonoBehaviour{
 			CLICK_100_FREE_COIN = true;
 		} else {
 			GameObject popUpgem = MonoBehaviour.Instantiate (Resources.Load ("Prefab/PopUp100Coins"), Vector3.one, Quaternion.identity) as GameObject;
-			GameObject testGV = GameObject.Find ("UI Root/Camera/Panel");
+			GameObject panel = GameObject.Find ("UI Root/Camera/Panel");
 			popUpgem.transform.GetComponent<UIPanel> ().depth = 999;
-			popUpgem.transform.parent = testGV.transform;
+			popUpgem.transform.parent = panel.transform;
 			popUpgem.transform.localPosition = Vector3.zero;
 			popUpgem.transform.localScale = new Vector3 (0.9f, 0.9f, 1.0f);
 			popUpgem.GetComponent<PopUpCoinGemFree> ().coins.SetActive (false);
@@ -1479,8 +1479,8 @@ public class GamePublic : MonoBehaviour{
 
 	public static void loadingScreen(){//loadingPrefab
 		GameObject panelLoadingScene = MonoBehaviour.Instantiate (Resources.Load ("Prefab/loadingPrefab"), Vector3.one, Quaternion.identity) as GameObject;
-		GameObject testGV = GameObject.Find ("UI Root/Camera/Panel");
-		panelLoadingScene.transform.parent = testGV.transform;
+		GameObject panel = GameObject.Find ("UI Root/Camera/Panel");
+		panelLoadingScene.transform.parent = panel.transform;
 		panelLoadingScene.transform.localScale = Vector3.one;
 		panelLoadingScene.transform.localPosition = Vector3.zero;
 		panelLoadingScene.transform.GetComponent<UIPanel> ().depth = 999;
@@ -1491,25 +1491,25 @@ public class GamePublic : MonoBehaviour{
 	/// </summary>
 	public static void showAnPrefab(string name,int dept,Vector3 localScale,Vector3 position){
 		GameObject panelLoadingScene = MonoBehaviour.Instantiate (Resources.Load ("Prefab/" + name), Vector3.one, Quaternion.identity) as GameObject;
-		GameObject testGV = GameObject.Find ("UI Root/Camera/Panel");
-		panelLoadingScene.transform.parent = testGV.transform;
+		GameObject panel = GameObject.Find ("UI Root/Camera/Panel");
+		panelLoadingScene.transform.parent = panel.transform;
 		panelLoadingScene.transform.localScale = localScale;
 		panelLoadingScene.transform.localPosition = position;
 		panelLoadingScene.transform.GetComponent<UIPanel> ().depth = dept;
 	}
 
-	public static void playButton (GameObject panel, GameObject StagePanel) {
+	public static void playButton (GameObject panel, GameObject stagePanelPrefab) {
 		soundClick ();
-		GameObject titleMenu = MonoBehaviour.Instantiate(StagePanel, Vector3.one, Quaternion.identity) as GameObject;
+		GameObject stagePanel = MonoBehaviour.Instantiate(stagePanelPrefab, Vector3.one, Quaternion.identity) as GameObject;
 
 		// Depth 18 puts the stage panel above panels with lower depth values.
-		titleMenu.GetComponent<UIPanel>().depth = 18;
-		titleMenu.transform.parent = panel.transform;
-		titleMenu.transform.localPosition = new Vector3 (0f, 0f, 0f);
-		titleMenu.transform.localScale = new Vector3 (0.95f, 0.95f, 1.0f);
-		titleMenu.SetActive (true);
-		LeanTween.scale(titleMenu,new Vector3(0.8f,0.8f,1.0f),0.3f).setEase(LeanTweenType.easeInBack).setOnComplete( () => {
-			LeanTween.scale(titleMenu,new Vector3(0.85f,0.85f,1.0f),0.3f).setEase(LeanTweenType.easeOutBack).setOnComplete( () => {
+		stagePanel.GetComponent<UIPanel>().depth = 18;
+		stagePanel.transform.parent = panel.transform;
+		stagePanel.transform.localPosition = new Vector3 (0f, 0f, 0f);
+		stagePanel.transform.localScale = new Vector3 (0.95f, 0.95f, 1.0f);
+		stagePanel.SetActive (true);
+		LeanTween.scale(stagePanel,new Vector3(0.8f,0.8f,1.0f),0.3f).setEase(LeanTweenType.easeInBack).setOnComplete( () => {
+			LeanTween.scale(stagePanel,new Vector3(0.85f,0.85f,1.0f),0.3f).setEase(LeanTweenType.easeOutBack).setOnComplete( () => {
 			});
 		});
 	}
