@@ -398,11 +398,11 @@ public class GamePublic : MonoBehaviour{
 		}
 		// The range is twice the list length, so other levels serve a drink about half the time.
 		// Example: 3 drinks give rolls 0 to 5, and rolls 3 to 5 return null.
-		int randdd = UnityEngine.Random.Range(0,drink.Length*2);
-		if(randdd>drink.Length-1){
+		int roll = UnityEngine.Random.Range(0,drink.Length*2);
+		if(roll>drink.Length-1){
 			return null;
 		}
-		return Instantiate (Resources.Load ("Prefab/" + drink[randdd]), Vector3.zero, Quaternion.identity) as GameObject;
+		return Instantiate (Resources.Load ("Prefab/" + drink[roll]), Vector3.zero, Quaternion.identity) as GameObject;
 	}
 
 	/// <summary>
@@ -958,20 +958,20 @@ public class GamePublic : MonoBehaviour{
 			return false;
 	}
 
-	public static void addUpgradeFor(string type,string idInregient){
-		int intteAdd = 0;
-		if (ES2.Exists (sceneObjectFile + type + idInregient + selectProfile))
-			intteAdd = ES2.Load<int> (sceneObjectFile + type + idInregient + selectProfile);
+	public static void addUpgradeFor(string type,string idIngredient){
+		int level = 0;
+		if (ES2.Exists (sceneObjectFile + type + idIngredient + selectProfile))
+			level = ES2.Load<int> (sceneObjectFile + type + idIngredient + selectProfile);
 		// Upgrade level tops out at 4. Further calls leave it unchanged.
-		if(intteAdd < 4)
-		ES2.Save<int>(intteAdd+1,sceneObjectFile+type+idInregient+selectProfile);
+		if(level < 4)
+		ES2.Save<int>(level+1,sceneObjectFile+type+idIngredient+selectProfile);
 	}
 
-	public static int getUpgradeFor(string type,string idInregient){
-		int intteAdd = 0;
-		if (ES2.Exists (sceneObjectFile + type + idInregient + selectProfile))
-			intteAdd = ES2.Load<int> (sceneObjectFile + type + idInregient + selectProfile);
-		return intteAdd;
+	public static int getUpgradeFor(string type,string idIngredient){
+		int level = 0;
+		if (ES2.Exists (sceneObjectFile + type + idIngredient + selectProfile))
+			level = ES2.Load<int> (sceneObjectFile + type + idIngredient + selectProfile);
+		return level;
 	}
 
 	public static void addObjectMission(string type, int number){
@@ -1026,19 +1026,19 @@ public class GamePublic : MonoBehaviour{
 			tip = ES2.Load<long> (sceneObjectFile + Constants.TAG_NUMBER_TIP + selectProfile);
 		return tip;
 	}
-	public static void addTotalMoneyEarn(long numberTip)
+	public static void addTotalMoneyEarn(long moneyEarn)
 	{
-		long totalTip = 0 ;
+		long totalMoneyEarn = 0 ;
 		if (ES2.Exists (sceneObjectFile + Constants.TAG_NUMBER_MONEY_EARN + selectProfile))
-			totalTip = ES2.Load<long> (sceneObjectFile + Constants.TAG_NUMBER_MONEY_EARN + selectProfile);
-		totalTip = totalTip + numberTip;
-		ES2.Save<long> (totalTip, sceneObjectFile + Constants.TAG_NUMBER_MONEY_EARN + selectProfile);
+			totalMoneyEarn = ES2.Load<long> (sceneObjectFile + Constants.TAG_NUMBER_MONEY_EARN + selectProfile);
+		totalMoneyEarn = totalMoneyEarn + moneyEarn;
+		ES2.Save<long> (totalMoneyEarn, sceneObjectFile + Constants.TAG_NUMBER_MONEY_EARN + selectProfile);
 	}
 	public static long getTotalMoneyEarn(){
-		long tip = 0;
+		long moneyEarn = 0;
 		if (ES2.Exists (sceneObjectFile + Constants.TAG_NUMBER_MONEY_EARN + selectProfile))
-			tip = ES2.Load<long> (sceneObjectFile + Constants.TAG_NUMBER_MONEY_EARN + selectProfile);
-		return tip;
+			moneyEarn = ES2.Load<long> (sceneObjectFile + Constants.TAG_NUMBER_MONEY_EARN + selectProfile);
+		return moneyEarn;
 	}
 	public static void openCoinPanel(){
 		GameObject coinPanel = MonoBehaviour.Instantiate(Resources.Load("Prefab/CoinPanel"), Vector3.zero, Quaternion.identity) as GameObject;
@@ -1214,8 +1214,8 @@ public class GamePublic : MonoBehaviour{
 		{	
 			msSingleton.FBLogin ();
 		} else {
-			foreach (string test in AccessToken.CurrentAccessToken.Permissions) {
-				MonoBehaviour.print (test);
+			foreach (string permission in AccessToken.CurrentAccessToken.Permissions) {
+				MonoBehaviour.print (permission);
 			}
 
 			// Checks for the substring "publish" in the comma-joined permission list. Without it,
