@@ -52,20 +52,20 @@ public class CoinPanelManager : MonoBehaviour {
 
 	public void showMission(){
 		if(SceneManager.GetActiveScene ().name.Equals("GamePlay")){
-			playgameController = (PlayGameController)GameObject.Find("PlayGameController").gameObject.GetComponent<PlayGameController> ();	
+			playgameController = GameObject.Find("PlayGameController").gameObject.GetComponent<PlayGameController> ();	
 		}
 		
 		if(playgameController != null){
 			playgameController.GamePause();
 		}
-		GameObject titleMenu = (GameObject)Instantiate (mission5, Vector3.zero, Quaternion.identity);
+		GameObject missionPanel = (GameObject)Instantiate (mission5, Vector3.zero, Quaternion.identity);
 		GameObject panel = GameObject.Find ("UI Root/Camera/Panel");
-		titleMenu.transform.parent = panel.transform;
-		titleMenu.SetActive (true);
-		titleMenu.transform.localScale = new Vector3 (0.9f, 0.9f, 1f);
-		titleMenu.transform.localPosition = new Vector2(-5f,-35f);
-		LeanTween.scale (titleMenu, new Vector3 (0.85f, 0.85f, 1f), 0.4f).setEase (LeanTweenType.easeInBack).setOnComplete (() => {
-			LeanTween.scale (titleMenu, new Vector3 (0.9f, 0.9f, 1f), 0.3f).setEase (LeanTweenType.easeOutBack).setOnComplete (() => {
+		missionPanel.transform.parent = panel.transform;
+		missionPanel.SetActive (true);
+		missionPanel.transform.localScale = new Vector3 (0.9f, 0.9f, 1f);
+		missionPanel.transform.localPosition = new Vector2(-5f,-35f);
+		LeanTween.scale (missionPanel, new Vector3 (0.85f, 0.85f, 1f), 0.4f).setEase (LeanTweenType.easeInBack).setOnComplete (() => {
+			LeanTween.scale (missionPanel, new Vector3 (0.9f, 0.9f, 1f), 0.3f).setEase (LeanTweenType.easeOutBack).setOnComplete (() => {
 			
 			});
 		});
@@ -82,8 +82,8 @@ public class CoinPanelManager : MonoBehaviour {
 		
 		if (GamePublic.isShopHelp){
 			
-			WorldSceneController tmp = (WorldSceneController)GameObject.Find("WorldSceneController").gameObject.GetComponent<WorldSceneController>();
-			tmp.shopTutorial1.SetActive(false);
+			WorldSceneController worldScript = GameObject.Find("WorldSceneController").gameObject.GetComponent<WorldSceneController>();
+			worldScript.shopTutorial1.SetActive(false);
 			GamePublic.saveSomething("done_show_shop1_help");
 		}
 		
@@ -92,16 +92,16 @@ public class CoinPanelManager : MonoBehaviour {
 		parameters["coins"] = GamePublic.getCoins();
 		FB.LogAppEvent (
 			"ShopScreen",
-			(float?)(float)PlayerPrefs.GetInt("OpenShop"),
+			PlayerPrefs.GetInt("OpenShop"),
 			parameters
 			);
 
-		GameObject titleMenu = (GameObject)Instantiate (coinPanel, Vector3.zero, Quaternion.identity);
+		GameObject coinShop = (GameObject)Instantiate (coinPanel, Vector3.zero, Quaternion.identity);
 		GameObject panel = GameObject.Find ("UI Root/Camera/Panel");
-		titleMenu.transform.parent = panel.transform;
-		titleMenu.SetActive (true);
-		titleMenu.transform.localScale = new Vector3 (0.9f, 0.9f, 1f);
-		titleMenu.transform.localPosition = new Vector2(-5f,-35f);
+		coinShop.transform.parent = panel.transform;
+		coinShop.SetActive (true);
+		coinShop.transform.localScale = new Vector3 (0.9f, 0.9f, 1f);
+		coinShop.transform.localPosition = new Vector2(-5f,-35f);
 
 		#if UNITY_ANDROID || UNITY_IOS
 		
@@ -114,8 +114,8 @@ public class CoinPanelManager : MonoBehaviour {
 		Analytics.CustomEvent(eventName, eventParameters);
 
 		#endif
-		LeanTween.scale (titleMenu, new Vector3 (0.85f, 0.85f, 1f), 0.3f).setEase (LeanTweenType.easeInBack).setOnComplete (() => {
-			LeanTween.scale (titleMenu, new Vector3 (0.9f, 0.9f, 1f), 0.3f).setEase (LeanTweenType.easeOutBack).setOnComplete (() => {
+		LeanTween.scale (coinShop, new Vector3 (0.85f, 0.85f, 1f), 0.3f).setEase (LeanTweenType.easeInBack).setOnComplete (() => {
+			LeanTween.scale (coinShop, new Vector3 (0.9f, 0.9f, 1f), 0.3f).setEase (LeanTweenType.easeOutBack).setOnComplete (() => {
 
 			});
 		});
