@@ -44,21 +44,21 @@ public class GemsPanelManager : MonoBehaviour
 
         FB.LogAppEvent("ShopScreen", PlayerPrefs.GetInt("OpenShop"), parameters);
 
-        GameObject titleMenu = Instantiate(gemPanel, Vector3.zero, Quaternion.identity) as GameObject; 
+        GameObject gemShop = Instantiate(gemPanel, Vector3.zero, Quaternion.identity) as GameObject; 
         GameObject root = GameObject.Find("UI Root/Camera/Panel");
-        titleMenu.transform.parent = root.transform;
-        titleMenu.SetActive(true);  
-        titleMenu.transform.localScale =new Vector3(0.9f, 0.9f, 1.0f);
-        titleMenu.transform.localPosition =new Vector2(-5,-35);
+        gemShop.transform.parent = root.transform;
+        gemShop.SetActive(true);  
+        gemShop.transform.localScale =new Vector3(0.9f, 0.9f, 1.0f);
+        gemShop.transform.localPosition =new Vector2(-5,-35);
 
         Analytics.CustomEvent("Add gems", new Dictionary<string, object>
         {
             { "potions", 1},
         });
 
-        LeanTween.scale(titleMenu, new Vector3 (0.85f, 0.85f, 1.0f), 0.3f)
+        LeanTween.scale(gemShop, new Vector3 (0.85f, 0.85f, 1.0f), 0.3f)
         .setEase(LeanTweenType.easeInBack).setOnComplete(()=> {
-        LeanTween.scale(titleMenu, new Vector3 (0.9f, 0.9f, 1.0f), 0.3f).setEase(LeanTweenType.easeOutBack).setOnComplete( ()=>{
+        LeanTween.scale(gemShop, new Vector3 (0.9f, 0.9f, 1.0f), 0.3f).setEase(LeanTweenType.easeOutBack).setOnComplete( ()=>{
         });
         });    
        
