@@ -109,8 +109,8 @@ public class ClockStartPacker : MonoBehaviour {
 	public void startPacker1(){
 		
 		if(!GamePublic.isSaveSomething(Constants.WATCH_SHOP_TUTORIAL)){
-			WorldSceneController tmp = (WorldSceneController)GameObject.Find("WorldSceneController").gameObject.GetComponent<WorldSceneController>();
-			tmp.worldTutorial5.SetActive(false);
+			WorldSceneController worldScript = GameObject.Find("WorldSceneController").gameObject.GetComponent<WorldSceneController>();
+			worldScript.worldTutorial5.SetActive(false);
 			GamePublic.saveSomething(Constants.WATCH_SHOP_TUTORIAL);
 		}
 		GamePublic.showStarterPack();
