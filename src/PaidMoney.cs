@@ -9,30 +9,30 @@ public class PaidMoney : MonoBehaviour {
 	//flg ra khoi ban;
 	public int characterPos;
 	GameObject playGame;
-	PlayGameController playControler;
+	PlayGameController playController;
 	Animator anim;
 
 	bool hasPicked = false;
 
 	//Them dieu kien pick tien mot lan
-	bool isPickeUp = false;
+	bool isPickedUp = false;
 	// Use this for initialization
 	void Start () {
 		anim = gameObject.transform.GetChild(0).GetComponent<Animator>();
 		playGame = GameObject.Find ("PlayGameController");
 		if (playGame) {
-			playControler = playGame.GetComponent<PlayGameController> ();
+			playController = playGame.GetComponent<PlayGameController> ();
 		}
 	}
 	
 	// Update is called once per frame
 	void Update () {
 		// hasPicked ensures the automatic pickup runs once, even though the flag stays set on
-		// later frames; isPickeUp, shared with the tap, stops either pickup taking a coin the other took.
-		if (GamePublic.PICK_UP_MONEY_AFTER_2_SECOND && !hasPicked && !isPickeUp) {
+		// later frames; isPickedUp, shared with the tap, stops either pickup taking a coin the other took.
+		if (GamePublic.PICK_UP_MONEY_AFTER_2_SECOND && !hasPicked && !isPickedUp) {
 			hasPicked = true;
-			isPickeUp = true;
-			// The controller is looked up again here rather than using playControler from Start.
+			isPickedUp = true;
+			// The controller is looked up again here rather than using playController from Start.
 			PlayGameController controller = GameObject.Find ("PlayGameController").gameObject.GetComponent<PlayGameController> ();
 			controller.RemovePaidMoney (characterPos, true);
 			anim.SetTrigger("toaSang");
@@ -92,12 +92,12 @@ public class PaidMoney : MonoBehaviour {
 	void On_SimpleTap( Gesture gesture )
 	{
 		
-		// isPickeUp stops a second tap from crediting the same coin twice while it is still
+		// isPickedUp stops a second tap from crediting the same coin twice while it is still
 		// flying.
-		if (gesture.IsInRect (NGUIObjectToRect (this.gameObject), false) && !isPickeUp) {
-			isPickeUp = true;
-			NGUITools.PlaySound(playControler.picUpCoin);
-			playControler.RemovePaidMoney (characterPos, true);
+		if (gesture.IsInRect (NGUIObjectToRect (this.gameObject), false) && !isPickedUp) {
+			isPickedUp = true;
+			NGUITools.PlaySound(playController.picUpCoin);
+			playController.RemovePaidMoney (characterPos, true);
 			anim.SetTrigger("toaSang");
 			gameObject.transform.DOLocalMove(new Vector2(-220, 344),0.5f,false).OnPlay(coinsBayLen).OnComplete(this.destroyMoney);//destroy after 0.5s
 		}
@@ -110,7 +110,7 @@ public class PaidMoney : MonoBehaviour {
 	/// Destroy waits 0.1 s, so the object lasts one short moment after the credit.
 	/// </summary>
 	public void destroyMoney(){
-		playControler.addCoinsInGame (tagMoney);
+		playController.addCoinsInGame (tagMoney);
 		Destroy (this.gameObject,0.1f);
 	}
 	public void startGameAfterHelpDayOne(){
@@ -119,10 +119,10 @@ public class PaidMoney : MonoBehaviour {
 		destroyMoney ();
 		if (PlayGameController.isHelp) {
 			PlayGameController.isHelp = false;
-			NGUITools.PlaySound(playControler.picUpCoin);
-			playControler.RemovePaidMoney (characterPos, true);
-			Destroy(playControler.helpObject);
-			playControler.startGame ();
+			NGUITools.PlaySound(playController.picUpCoin);
+			playController.RemovePaidMoney (characterPos, true);
+			Destroy(playController.helpObject);
+			playController.startGame ();
 			// The flag is saved before the event is sent; the value is the constant itself, not a
 			// result.
 			GamePublic.saveSomething(Constants.IS_COMPLETE_TUTORIAL_DAY_1);
