@@ -51,43 +51,40 @@ public class ConfirmPopupControler : MonoBehaviour {
 	{
 		// The game is paused before the popup appears; closePopup resumes it.
 		GamePublic.currentState = GamePublic.GameState.GamePause;
-		GameObject prefab = Instantiate (Resources.Load ("Prefab/ConfirmPopupGameplay"), Vector3.one, Quaternion.identity) as GameObject;
-		GameObject LabelName = prefab.transform.FindChild ("LabelName").gameObject;
+		GameObject popup = Instantiate (Resources.Load ("Prefab/ConfirmPopupGameplay"), Vector3.one, Quaternion.identity) as GameObject;
 		// These locals fill the new popup's labels, not this instance's title and price fields.
-		UILabel title = LabelName.GetComponent<UILabel> ();
-		GameObject LabelPrice = prefab.transform.FindChild ("LabelPrice").gameObject;
-		UILabel price = LabelPrice.GetComponent<UILabel> ();
-		GameObject title_Texture = prefab.transform.FindChild ("TitleTexture").gameObject;
-		UITexture title_TextureTexture = title_Texture.GetComponent<UITexture> ();
+		UILabel title = popup.transform.FindChild ("LabelName").gameObject.GetComponent<UILabel> ();
+		UILabel price = popup.transform.FindChild ("LabelPrice").gameObject.GetComponent<UILabel> ();
+		UITexture titleTexture = popup.transform.FindChild ("TitleTexture").gameObject.GetComponent<UITexture> ();
 		// The button name picks the text, image and price shown. Any other name leaves the
 		// prefab's own text.
 		switch (btnClicked.transform.name) {
 		case "BtnFreeeze":
 			title.text = "Freeze clients patience for 5 secs.";
-			title_TextureTexture.mainTexture = Resources.Load<Texture> ("Bigupdate/Lable_1");
+			titleTexture.mainTexture = Resources.Load<Texture> ("Bigupdate/Lable_1");
 			price.text = "1";
 			break;
 		case "BtnRestock":
 			title.text = "Restock all your food ingredients.";
-			title_TextureTexture.mainTexture = Resources.Load<Texture> ("Bigupdate/Lable_2");
+			titleTexture.mainTexture = Resources.Load<Texture> ("Bigupdate/Lable_2");
 			price.text = "2";
 			break;
 		case "FastMaker":
 			title.text = "Sever all of client instantly.";
-			title_TextureTexture.mainTexture = Resources.Load<Texture> ("Bigupdate/Lable_3");
+			titleTexture.mainTexture = Resources.Load<Texture> ("Bigupdate/Lable_3");
 			price.text = "3";
 			break;
 		}
 			
 
 		GameObject panel = GameObject.Find ("Panel");
-		prefab.transform.parent = panel.transform;
+		popup.transform.parent = panel.transform;
 
-		prefab.transform.localScale = new Vector3 (1, 1, 1);
-		prefab.transform.localPosition = (Vector3.one);
+		popup.transform.localScale = new Vector3 (1, 1, 1);
+		popup.transform.localPosition = (Vector3.one);
 
 
-		prefab.SetActive (true);
+		popup.SetActive (true);
 
 
 	}
