@@ -27,32 +27,32 @@ public class CatoloryButtonManager : MonoBehaviour {
 	}
 	
 	public void onSelect () {
-		UIButton a = UIButton.current;
-		CatoloryButtonManager x;
+		UIButton button = UIButton.current;
+		CatoloryButtonManager tab;
 		// The check reads the clicked button's object, but the flag is set on this component, so
 		// this handler is expected to sit on that button.
-		if (!a.gameObject.GetComponent<CatoloryButtonManager>().isSelectButton) {
+		if (!button.gameObject.GetComponent<CatoloryButtonManager>().isSelectButton) {
 			// Clears every tab, this one included, before marking this one, so only one stays
 			// selected.
 			GameObject[] arrOff = GameObject.FindGameObjectsWithTag("CatoloryButton");
 			foreach (GameObject itemx in arrOff) {
-				x = itemx.GetComponent<CatoloryButtonManager>();
-				if (x) {
-					x.disableSelect();
+				tab = itemx.GetComponent<CatoloryButtonManager>();
+				if (tab) {
+					tab.disableSelect();
 				}
 			}
 			
 			isSelectButton = true;
-			if (a.name == "TableButton") {
+			if (button.name == "TableButton") {
 				Analytics.CustomEvent(" Table MyRestaurant", new Dictionary<string, object> {{"potions", 1}});
 				mrpc.catolory = "TABLE";
-			} else if (a.name == "SmallTableButton") {
+			} else if (button.name == "SmallTableButton") {
 				Analytics.CustomEvent(" SmallTable MyRestaurant", new Dictionary<string, object> {{"potions", 1}});
 				mrpc.catolory = "SMALLTABLE";
-			} else if (a.name == "PlateButton") {
+			} else if (button.name == "PlateButton") {
 				Analytics.CustomEvent(" Plate MyRestaurant", new Dictionary<string, object> {{"potions", 1}});
 				mrpc.catolory = "PLATE";
-			} else if (a.name == "LargerBowlButton") {
+			} else if (button.name == "LargerBowlButton") {
 				Analytics.CustomEvent(" LargerBowl MyRestaurant", new Dictionary<string, object> {{"potions", 1}});
 				mrpc.catolory = "LARGERBOWL";
 			}
@@ -63,13 +63,13 @@ public class CatoloryButtonManager : MonoBehaviour {
 	}
 	public void checkState () {
 		GameObject[] arrOff = GameObject.FindGameObjectsWithTag("CatoloryButton");
-		string cn;
+		string category;
 		foreach (GameObject itemx in arrOff) {	
 			// Tab names must end in "Button": "PlateButton" gives "Plate". A name shorter than 6
 			// characters makes Substring throw.
-			cn = itemx.name.Substring(0, itemx.name.Length - ("Button").Length);
+			category = itemx.name.Substring(0, itemx.name.Length - ("Button").Length);
 			if (itemx.GetComponent<CatoloryButtonManager>().isSelectButton) {
-				mrpc.showGridItems(cn);
+				mrpc.showGridItems(category);
 				itemx.GetComponent<CatoloryButtonManager>().nomal.transform.gameObject.SetActive(false);
 				itemx.GetComponent<CatoloryButtonManager>().select.transform.gameObject.SetActive(true);
 			}
@@ -81,11 +81,11 @@ public class CatoloryButtonManager : MonoBehaviour {
 	/// </summary>
 	public void checkState1() {
 		GameObject[] arrOff = GameObject.FindGameObjectsWithTag("CatoloryButton");
-		string cn;
+		string category;
 		foreach (GameObject itemx in arrOff) {	
-			cn = itemx.name.Substring(0, itemx.name.Length - ("Button").Length);
+			category = itemx.name.Substring(0, itemx.name.Length - ("Button").Length);
 			if (itemx.GetComponent<CatoloryButtonManager>().isSelectButton) {
-				mrpc.showUpGridItems(cn);
+				mrpc.showUpGridItems(category);
 				itemx.GetComponent<CatoloryButtonManager>().nomal.transform.gameObject.SetActive(false);
 				itemx.GetComponent<CatoloryButtonManager>().select.transform.gameObject.SetActive(true);
 			}
