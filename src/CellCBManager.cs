@@ -14,8 +14,8 @@ public class CellCBManager : MonoBehaviour {
 	/// Active cells show a tick. Locked cells show the day's gem icon, and isTomorrow adds the
 	/// tomorrow marker.
 	/// </summary>
-	public void setActiveWithDay(bool isActivePP, int day, bool isTomorrow) {
-		UITexture color = gameObject.GetComponent<UITexture>();
+	public void setActiveWithDay(bool isActive, int day, bool isTomorrow) {
+		UITexture background = gameObject.GetComponent<UITexture>();
 		daylabel.text = "DAY "+day;
 		
 		// The reward equals the day number. Only day 1 takes the singular, so day 3 reads "3
@@ -25,22 +25,22 @@ public class CellCBManager : MonoBehaviour {
 		else
 			daygems.text = day+" GEMS";
 
-		if (isActivePP) {
-			color.mainTexture = Resources.Load("ComeBack/Background_on") as Texture;
+		if (isActive) {
+			background.mainTexture = Resources.Load("ComeBack/Background_on") as Texture;
             typeTexture.mainTexture = Resources.Load("ComeBack/icon-tick", typeof(Texture)) as Texture;
 
 			lockTexture.SetActive(false);
 			tomorrowTexture.SetActive(false);
 		} else {
 			if (isTomorrow) {
-				color.mainTexture = Resources.Load("ComeBack/Background_off") as Texture;
+				background.mainTexture = Resources.Load("ComeBack/Background_off") as Texture;
 				// Icons are indexed from day - 1: day 1 loads "ComeBack/gem0", and other locked
 				// cells load names like "ComeBack/gems2-off".
 				typeTexture.mainTexture = Resources.Load("ComeBack/gem"+(day-1), typeof(Texture)) as Texture;
 				lockTexture.SetActive(true);
 				tomorrowTexture.SetActive(true);
 			} else {
-				color.mainTexture = Resources.Load("ComeBack/Background_off") as Texture;
+				background.mainTexture = Resources.Load("ComeBack/Background_off") as Texture;
 				typeTexture.mainTexture = Resources.Load("ComeBack/gems"+(day-1)+"-off", typeof(Texture)) as Texture;
 				lockTexture.SetActive(true);
 				tomorrowTexture.SetActive(false);	
