@@ -15,11 +15,11 @@ public class ProfileController : MonoBehaviour {
 					profileSuffix = i + string.Empty;
 				}
 
-				GameObject firstProfile = profiles [i];
-				UILabel goldLabel = firstProfile.transform.FindChild ("GoldLabel").GetComponent<UILabel> ();
-				UILabel gemLabel = firstProfile.transform.FindChild ("GemsLabel").GetComponent<UILabel> ();
-				UILabel starLabel = firstProfile.transform.FindChild ("StarLabel").GetComponent<UILabel> ();
-				UILabel chapterLabel = firstProfile.transform.FindChild ("ChapterLabel").GetComponent<UILabel> ();
+				GameObject profile = profiles [i];
+				UILabel goldLabel = profile.transform.FindChild ("GoldLabel").GetComponent<UILabel> ();
+				UILabel gemLabel = profile.transform.FindChild ("GemsLabel").GetComponent<UILabel> ();
+				UILabel starLabel = profile.transform.FindChild ("StarLabel").GetComponent<UILabel> ();
+				UILabel chapterLabel = profile.transform.FindChild ("ChapterLabel").GetComponent<UILabel> ();
 
 				// A slot counts as existing only when its "Profile" key is in the save file.
 				// Otherwise every label shows a dash.
@@ -60,10 +60,10 @@ public class ProfileController : MonoBehaviour {
 	}
 
 	public void selectProfile(){
-		string strupcoming = UIButton.current.name;
+		string buttonName = UIButton.current.name;
 		// The button name must end in one digit from 1 to 9. "Profile2" saves slot 1, because the
 		// stored value is zero-based.
-		int value = int.Parse (strupcoming.Substring (strupcoming.Length - 1));
+		int value = int.Parse (buttonName.Substring (buttonName.Length - 1));
 		ES2.Save<int>(value - 1, GamePublic.sceneObjectFile + "?tag=lastSelectProfile");
 		GamePublic.selectProfile = value == 1 ? string.Empty : (value - 1) + string.Empty;
 		ES2.Save<bool>(true, GamePublic.sceneObjectFile + "?tag=Profile" + GamePublic.selectProfile);
