@@ -20,10 +20,10 @@
 		public int id;
 		public float max;
 	
-		public MissionObject(float max, int id, String nameMisstion, String desMission, String path, String numberCoinReward,
+		public MissionObject(float max, int id, String nameMission, String desMission, String path, String numberCoinReward,
 		                     bool isCoin, bool isCollect, bool isComplete) {
 			this.id = id;
-			this.nameMisstion = nameMisstion;
+			this.nameMisstion = nameMission;
 			this.desMission = desMission;
 			this.numberCoinReward = numberCoinReward;
 			this.isCoin = isCoin;
