@@ -59,11 +59,11 @@ public class GameOverController : MonoBehaviour {
     /// </summary>
     void Start()
     {
-        var v = GameObject.Find("win");
+        var winObject = GameObject.Find("win");
 
-        if(v) {
+        if(winObject) {
 	        GamePublic.addNumberCount(Constants.NUMBER_GAME_WIN, 1);
-    	    v.GetComponent<Animator>().SetTrigger("wining");
+    	    winObject.GetComponent<Animator>().SetTrigger("wining");
         }
 		
 		// Set the game state on every start, whether or not the "win" object exists.
@@ -260,13 +260,13 @@ public class GameOverController : MonoBehaviour {
     }
     
 	/// <summary>
-	/// The popup appears only when totalStart exactly equals a threshold. Any value in between
+	/// The popup appears only when totalXp exactly equals a threshold. Any value in between
 	/// hides the panel. This method does not record the level as opened.
 	/// </summary>
-	public void openLevelUp(long totalStart)
+	public void openLevelUp(long totalXp)
     {
         // popup level up
-        if (totalStart == 6 || totalStart == 15 || totalStart == 27 || totalStart == 42 || totalStart == 60 || totalStart == 81 || totalStart == 105 || totalStart == 132 || totalStart == 162 || totalStart == 195)
+        if (totalXp == 6 || totalXp == 15 || totalXp == 27 || totalXp == 42 || totalXp == 60 || totalXp == 81 || totalXp == 105 || totalXp == 132 || totalXp == 162 || totalXp == 195)
         {
             winLevelUp = gameObjLevelUp.transform.GetChild(1).gameObject;
             gameObjLevelUp.SetActive(true);
@@ -274,7 +274,7 @@ public class GameOverController : MonoBehaviour {
             
             // Rewards here are level-based and larger than in openLevelUpNew. For example, 27
             // gives level 4 with 1500 coins and 15 gems.
-            switch (totalStart)
+            switch (totalXp)
             {
                 case 6:
                     {
