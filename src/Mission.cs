@@ -32,8 +32,7 @@ public class Mission : MonoBehaviour {
 
 	void Start () {
 		Debug.Log ("COLECT++++++++++++++++++++++++++++++");
-		// This cast throws if getListMission returns anything other than a List<MissionObject>.
-		listMissionObject = (List<MissionObject>)Constants.getListMission();
+		listMissionObject = Constants.getListMission();
 		// Reset before the loop recounts it, so reopening this screen does not double-count.
 		GamePublic.numberMissionDone = 0;
 		foreach(MissionObject mission in listMissionObject){
@@ -205,8 +204,8 @@ public class Mission : MonoBehaviour {
 		GamePublic.command_update_mission = false;
 		GameObject DoneMission = (GameObject) Instantiate(missionComplete, Vector3.one, Quaternion.identity);
 		// Finds the first active object named "Panel"; if none exists, the next line throws.
-		GameObject uiRoot = GameObject.Find("Panel");
-		DoneMission.transform.parent = uiRoot.transform;
+		GameObject panel = GameObject.Find("Panel");
+		DoneMission.transform.parent = panel.transform;
 		DoneMission.transform.localScale = new Vector3(0.9f,0.9f,0.9f);
 		DoneMission.transform.localPosition = Vector3.one;
 
@@ -302,12 +301,12 @@ public class Mission : MonoBehaviour {
 
 		}else{
 			Debug.Log("ADD GEMS-----------------------------");
-			long totalMoney = GamePublic.getGems();
+			long totalGems = GamePublic.getGems();
 		
-			ES2.Save<long>(totalMoney+coinsGem, GamePublic.sceneObjectFile+"?tag=totalGem"+GamePublic.selectProfile);
+			ES2.Save<long>(totalGems+coinsGem, GamePublic.sceneObjectFile+"?tag=totalGem"+GamePublic.selectProfile);
 			for(long i =1; i<=coinsGem;i++){
-				totalMoney++;
-				buyContainer.updateGem1(totalMoney);
+				totalGems++;
+				buyContainer.updateGem1(totalGems);
 				// Every gem step waits 0.01 s, so 50 gems take at least half a second.
 				yield return new WaitForSeconds (0.01f);
 			}
