@@ -26,7 +26,7 @@ public class MyCharacterController : MonoBehaviour {
 	public GameObject foodRequest;
 	public GameObject drinkRequest;
 
-	PlayGameController playControler;
+	PlayGameController playController;
 	int charNo;
 	float stateTime;
 	// The patience stage and its time left when the food came, resumed after eating while a drink
@@ -42,7 +42,7 @@ public class MyCharacterController : MonoBehaviour {
 	bool isRemoved = false;
 
 	void Awake () {
-		playControler = GameObject.Find ("PlayGameController").GetComponent<PlayGameController> ();
+		playController = GameObject.Find ("PlayGameController").GetComponent<PlayGameController> ();
 	}
 
 	/// <summary>
@@ -52,14 +52,14 @@ public class MyCharacterController : MonoBehaviour {
 	void Start () {
 		if (loadCharNo > 0) {
 			charNo = loadCharNo;
-			playControler.randomCharNumber.Remove (charNo);
+			playController.randomCharNumber.Remove (charNo);
 		} else {
-			playControler.fillCharNumberIfEmpty ();
-			int index = Random.Range (0, playControler.randomCharNumber.Count);
-			charNo = playControler.randomCharNumber [index];
-			playControler.randomCharNumber.RemoveAt (index);
+			playController.fillCharNumberIfEmpty ();
+			int index = Random.Range (0, playController.randomCharNumber.Count);
+			charNo = playController.randomCharNumber [index];
+			playController.randomCharNumber.RemoveAt (index);
 		}
-		playControler.charInScene.Add (charNo);
+		playController.charInScene.Add (charNo);
 		UITexture face = GetComponent<UITexture> ();
 		if (face) {
 			face.mainTexture = Resources.Load ("character/character" + charNo + "/trangthai/joyful") as Texture;
@@ -67,7 +67,7 @@ public class MyCharacterController : MonoBehaviour {
 		setState (CharacterState.CharacterReadMenu, GamePublic.character_readmenu_time);
 		// The day-two tutorial's customer has come in (step 6); its order shows the serving hint (step 7).
 		if (isFirst && PlayGameController.isHelp && GamePublic.current_level == 1) {
-			playControler.nextHelpDayTwo ();
+			playController.nextHelpDayTwo ();
 		}
 	}
 
@@ -138,13 +138,13 @@ public class MyCharacterController : MonoBehaviour {
 			string foodItem = GamePublic.getBunsInLevel (GamePublic.current_level) [0];
 			foodRequest = Instantiate (Resources.Load ("Prefab/" + foodItem), Vector3.zero, Quaternion.identity) as GameObject;
 			foodRequest.name = foodItem;
-			playControler.nextHelpDayOne ();
+			playController.nextHelpDayOne ();
 		} else {
 			foodRequest = GamePublic.getFood ();
 			// No drink is ordered on a day whose drink button is hidden.
-			drinkRequest = playControler.drinkButton.activeSelf ? GamePublic.getDrink () : null;
+			drinkRequest = playController.drinkButton.activeSelf ? GamePublic.getDrink () : null;
 			if (isFirst && PlayGameController.isHelp && GamePublic.current_level == 1) {
-				playControler.nextHelpDayTwo ();
+				playController.nextHelpDayTwo ();
 			}
 		}
 		showOrder (foodRequest, new Vector3 (-50, 160, 0));
@@ -181,7 +181,7 @@ public class MyCharacterController : MonoBehaviour {
 		}
 		bill += GamePublic.getFoodDrinkPrice (Constants.FOOD_INGREDIENT + foodRequest.tag, dishPrice (foodRequest.tag));
 		PlayGameController.totalStar += rating;
-		playControler.addService (waitTime);
+		playController.addService (waitTime);
 		GamePublic.numberCustomerGetServed++;
 		GamePublic.addObjectMission (Constants.TAG_NUMBER_CUSTOMER_GET_SERVED, 1);
 		if (foodRequest.tag == "Buns") {
@@ -195,7 +195,7 @@ public class MyCharacterController : MonoBehaviour {
 		setState (CharacterState.CharacterEating, GamePublic.character_eating_time);
 		// The day-two tutorial moves from serving the dish to the drinks (step 8).
 		if (isFirst && PlayGameController.isHelp && GamePublic.current_level == 1) {
-			playControler.nextHelpDayTwo ();
+			playController.nextHelpDayTwo ();
 		}
 	}
 
@@ -230,7 +230,7 @@ public class MyCharacterController : MonoBehaviour {
 		drinkRequest = null;
 		// The day-two tutorial's drink is served: its last step starts the real day (step 10).
 		if (isFirst && PlayGameController.isHelp && GamePublic.current_level == 1) {
-			playControler.nextHelpDayTwo ();
+			playController.nextHelpDayTwo ();
 		}
 		if (hasEaten && currentState != CharacterState.CharacterEating) {
 			payAndLeave ();
@@ -259,14 +259,14 @@ public class MyCharacterController : MonoBehaviour {
 		paid.characterPos = characterPos;
 		paidMoney.SetActive (true);
 		GamePublic.PICK_UP_MONEY = true;
-		playControler.TipsCount (tip);
+		playController.TipsCount (tip);
 		GamePublic.addTip (tip);
 		GamePublic.addTotalMoneyEarn (money);
 		hasPaid = true;
 		removeCharacter ();
 		// The day-one tutorial's customer has paid: the next step plants the wrong dish to bin.
 		if (isFirst && PlayGameController.isHelp && GamePublic.current_level == 0) {
-			playControler.nextHelp ();
+			playController.nextHelp ();
 		}
 	}
 
@@ -293,11 +293,11 @@ public class MyCharacterController : MonoBehaviour {
 		}
 		isRemoved = true;
 		currentState = CharacterState.CharacterLeave;
-		playControler.charInScene.Remove (charNo);
+		playController.charInScene.Remove (charNo);
 		if (!hasPaid) {
-			playControler.RemovePaidMoney (characterPos, true);
+			playController.RemovePaidMoney (characterPos, true);
 		}
-		playControler.removePerson (gameObject);
+		playController.removePerson (gameObject);
 		Destroy (gameObject);
 	}
 }
