@@ -141,11 +141,11 @@ public class AddPersonController : MonoBehaviour {
 		} else if (GamePublic.current_level == 9) {
 			n = 13.0f;
 		}	
-		float s = 0f;
+		float intervalCut = 0f;
 		// Only the key's existence is checked, not its stored value. When present, every interval
 		// is cut by 10%, so 11 s becomes 9.9 s.
 		if (ES2.Exists(GamePublic.sceneObjectFile + "?tag=unlockPower" + GamePublic.current_city + "type" + 4)) {
-			s = 0.1f;
+			intervalCut = 0.1f;
 		}
 		if (GamePublic.current_city == 1) {
 			timeLeft = 20.0f - n;
@@ -171,7 +171,7 @@ public class AddPersonController : MonoBehaviour {
 			timeLeft = GamePublic.time_add_newPerson;
 		}
 		// Applied after the branches so the 10% cut scales whichever interval was chosen.
-		timeLeft = timeLeft - (timeLeft * s);
+		timeLeft = timeLeft - (timeLeft * intervalCut);
 	}
 	
 	void addPerson () {
@@ -196,9 +196,9 @@ public class AddPersonController : MonoBehaviour {
 		} else if (GamePublic.current_level == 9) {
 			n = 13;
 		}
-		float s = 0f;
+		float intervalCut = 0f;
 		if (ES2.Exists(GamePublic.sceneObjectFile + "?tag=unlockPower" + GamePublic.current_city + "type" + 4)) {
-			s = 0.1f;
+			intervalCut = 0.1f;
 		}
 		if (GamePublic.current_city == 1) {
 			detailTimeToAddPerson();
@@ -225,9 +225,8 @@ public class AddPersonController : MonoBehaviour {
 		}
 		
 		// The timer is reset before the spawn, so Update triggers at most one spawn per countdown.
-		timeLeft = timeLeft - (timeLeft*s);
-		PlayGameController p = gameObject.GetComponent<PlayGameController>();
-		p.addPersonRandom(0);
+		timeLeft = timeLeft - (timeLeft*intervalCut);
+		gameObject.GetComponent<PlayGameController>().addPersonRandom(0);
 		// At level 0 in city 1, the component removes itself at 4 customers, so this timer spawns
 		// no more.
 		if (PlayGameController.totalPerson == 4 && GamePublic.current_level == 0 && GamePublic.current_city == 1) {
