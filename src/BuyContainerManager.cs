@@ -34,25 +34,25 @@ public class BuyContainerManager : MonoBehaviour {
 
 	public void clickTick () {
 		GamePublic.soundClick();
-		GameObject fext = (GameObject)Instantiate(mission,Vector3.zero,Quaternion.identity);
-		GameObject a = GameObject.Find("UI Root/Camera/Panel");
-		fext.GetComponent<UIPanel>().depth = 18;
-		fext.transform.parent = a.transform;
-		fext.SetActive(true);
-		fext.transform.localScale = new Vector3(0.9f, 0.9f,1f);
-		fext.transform.localPosition = new Vector3(0f,0f);
+		GameObject missionPanel = (GameObject)Instantiate(mission,Vector3.zero,Quaternion.identity);
+		GameObject panel = GameObject.Find("UI Root/Camera/Panel");
+		missionPanel.GetComponent<UIPanel>().depth = 18;
+		missionPanel.transform.parent = panel.transform;
+		missionPanel.SetActive(true);
+		missionPanel.transform.localScale = new Vector3(0.9f, 0.9f,1f);
+		missionPanel.transform.localPosition = new Vector3(0f,0f);
 	}
 	
 	public void updateXP() {
         // XP is the upgrade points plus the stars from profile 0.
         totalStarAllLevel = GamePublic.getNumberCount(Constants.NUMBER_POINT_XP_UPGRADE) + GamePublic.getStarsByProfile(0);
-		long a = GamePublic.getGems();
-        long b = GamePublic.getNumberCount("total_level");
-        Debug.Log("level in game " + b);
+		long gems = GamePublic.getGems();
+        long level = GamePublic.getNumberCount("total_level");
+        Debug.Log("level in game " + level);
         // total_level is rewritten only later in updateContent, so the score submitted is the
         // level saved on the previous update.
-        SA_Singleton<UM_GameServiceManager>.Instance.SubmitScore("XpPoints", b);
-        SA_Singleton<UM_GameServiceManager>.Instance.SubmitScore("TotalGems", a);
+        SA_Singleton<UM_GameServiceManager>.Instance.SubmitScore("XpPoints", level);
+        SA_Singleton<UM_GameServiceManager>.Instance.SubmitScore("TotalGems", gems);
         levelUpXP();
 	    updateContent();
 	    // Clearing the flag stops Update from rerunning this every frame.
@@ -141,24 +141,24 @@ public class BuyContainerManager : MonoBehaviour {
 	}
 
 	public void updateContent() {
-		long a = GamePublic.getCoins();
-		long b = GamePublic.getGems();
+		long coins = GamePublic.getCoins();
+		long gems = GamePublic.getGems();
 		long c = GamePublic.getObjectMission(Constants.TAG_NUMBER_TOTAL_MISSION_COLLECT);
-		int s = 0;
+		int missionsToCollect = 0;
 		foreach(MissionObject item in Constants.getListMission()) {
 			// The badge counts missions that can be collected but are not yet complete.
 			if (!item.isComplete && item.isCollect) {
-				s++;
+				missionsToCollect++;
 			}
 		}
-		coinsLabel.text = a+string.Empty;
-		gemsLabel.text = b+string.Empty;
+		coinsLabel.text = coins+string.Empty;
+		gemsLabel.text = gems+string.Empty;
 		if (missionDone) {
-			missionDone.text = s+string.Empty;
-			if (s > 0 && bgMission != null) {
+			missionDone.text = missionsToCollect+string.Empty;
+			if (missionsToCollect > 0 && bgMission != null) {
 				bgMission.StartAnimation();	
 			}
-			else if (s == 0 && bgMission != null) {
+			else if (missionsToCollect == 0 && bgMission != null) {
 				bgMission.StopAnimation();	
 			}
 		}
@@ -182,24 +182,24 @@ public class BuyContainerManager : MonoBehaviour {
 	}
 
 	public void updateGems() {	
-		long a = GamePublic.getGems();
+		long gems = GamePublic.getGems();
 		// Starts the animation from the shown count. Unparsable text keeps the previous Gems
 		// value.
 		if(int.TryParse(gemsLabel.text, out result)) {
 			Gems = int.Parse(gemsLabel.text);
 		}
-		StartCoroutine(AnimateFinalGems(a,0.4f));
+		StartCoroutine(AnimateFinalGems(gems,0.4f));
 		
 	}
 
 	public void updateCoins() {
-		long a = GamePublic.getCoins();
+		long coins = GamePublic.getCoins();
        
 		if((PlayGameController.instance != null)) {
 			// Coins follows the level's coins here, while the label shows the saved total.
 			Coins = PlayGameController.instance.currentLevelCoins;
 		}	
-		coinsLabel.text = a.ToString();
+		coinsLabel.text = coins.ToString();
 	}
 
 	public void updateCoins1(long coins) {
