@@ -10,10 +10,10 @@ public class ItemManager : MonoBehaviour {
 
 	public bool isDisableItem;
 
-	private GameObject coffeDrop, cocaDrop;
+	private GameObject coffeeDrop, cocaDrop;
 
-	private string texture1 ="coffe" , texture2= "coffefull";
-	private string textureCoca1 ="coca" , textureCoca2= "coca-full";
+	private string coffeeSprite ="coffe" , coffeeFullSprite= "coffefull";
+	private string cocaSprite ="coca" , cocaFullSprite= "coca-full";
 
 	void Start () {
 		numItem = 0;
@@ -25,8 +25,8 @@ public class ItemManager : MonoBehaviour {
 		switch(this.gameObject.name)
 		{
 			case "DockItem1":
-				 coffeDrop = this.gameObject.transform.GetChild(0).GetChild(0).gameObject;
-				 coffeDrop.SetActive(false);
+				 coffeeDrop = this.gameObject.transform.GetChild(0).GetChild(0).gameObject;
+				 coffeeDrop.SetActive(false);
 				break;
 			case "DockItem3":
 				 cocaDrop = this.gameObject.transform.GetChild(0).GetChild(0).gameObject;
@@ -112,8 +112,8 @@ public class ItemManager : MonoBehaviour {
                 switch (this.gameObject.name)
                 {
                     case "DockItem1":
-					if(coffeDrop)
-						coffeDrop.SetActive(true);
+					if(coffeeDrop)
+						coffeeDrop.SetActive(true);
                             break;
                     case "DockItem3":
 					if(cocaDrop)
@@ -131,21 +131,21 @@ public class ItemManager : MonoBehaviour {
 				case "DockItem1":
 					if (GamePublic.current_level != 0)
 					{
-						GameObject textLabel = this.gameObject.transform.GetChild(2).gameObject;
+						GameObject cupSprite = this.gameObject.transform.GetChild(2).gameObject;
 						if(numItem > 0)
 						{
-							coffeDrop.SetActive(false);
-							textLabel.GetComponent<UISprite>().spriteName = texture2;
-							textLabel.transform.GetChild(0).gameObject.SetActive(false);
-							textLabel.transform.GetChild(1).gameObject.SetActive(true);
+							coffeeDrop.SetActive(false);
+							cupSprite.GetComponent<UISprite>().spriteName = coffeeFullSprite;
+							cupSprite.transform.GetChild(0).gameObject.SetActive(false);
+							cupSprite.transform.GetChild(1).gameObject.SetActive(true);
 							
 							progressBar.value = 1;
 						}
 						else
 						{
-							textLabel.GetComponent<UISprite>().spriteName = texture1;
-							textLabel.transform.GetChild(1).gameObject.SetActive(false);
-							textLabel.transform.GetChild(0).gameObject.SetActive(true);
+							cupSprite.GetComponent<UISprite>().spriteName = coffeeSprite;
+							cupSprite.transform.GetChild(1).gameObject.SetActive(false);
+							cupSprite.transform.GetChild(0).gameObject.SetActive(true);
 							GamePublic.remove_drink_process_bar = false;
 							progressBar.value = 0;
 						}
@@ -154,21 +154,21 @@ public class ItemManager : MonoBehaviour {
 				case "DockItem3":
 					if (GamePublic.current_level != 0)
 					{
-						GameObject textLabel = this.gameObject.transform.GetChild(2).gameObject;
+						GameObject cupSprite = this.gameObject.transform.GetChild(2).gameObject;
 						if(numItem > 0)
 						{
 							cocaDrop.SetActive(false);
-							textLabel.GetComponent<UISprite>().spriteName = textureCoca2;
-							textLabel.transform.GetChild(0).gameObject.SetActive(false);
-							textLabel.transform.GetChild(1).gameObject.SetActive(true);
+							cupSprite.GetComponent<UISprite>().spriteName = cocaFullSprite;
+							cupSprite.transform.GetChild(0).gameObject.SetActive(false);
+							cupSprite.transform.GetChild(1).gameObject.SetActive(true);
 							
 							 progressBar.value = 1;
 						}
 						else
 						{
-							textLabel.GetComponent<UISprite>().spriteName = textureCoca1;
-							textLabel.transform.GetChild(1).gameObject.SetActive(false);
-							textLabel.transform.GetChild(0).gameObject.SetActive(true);
+							cupSprite.GetComponent<UISprite>().spriteName = cocaSprite;
+							cupSprite.transform.GetChild(1).gameObject.SetActive(false);
+							cupSprite.transform.GetChild(0).gameObject.SetActive(true);
 							GamePublic.remove_drink_process_bar = false;
 							progressBar.value = 0;
 						}
