@@ -72,9 +72,8 @@ public class FoodCourtController : MonoBehaviour {
         int maxUpgrade = 0;
         int currentUpgrade = 0;
         List<string> foodsKind = GamePublic.bakeryFomula2();
-        foreach (string fod in foodsKind) {
-            int curr = GamePublic.getUpgradeFor(Constants.FOOD_INGREDIENT, fod);
-            currentUpgrade += curr;
+        foreach (string food in foodsKind) {
+            currentUpgrade += GamePublic.getUpgradeFor(Constants.FOOD_INGREDIENT, food);
 
             maxUpgrade += 4;
         }
@@ -82,9 +81,8 @@ public class FoodCourtController : MonoBehaviour {
         int maxDrinkUpgrade = 0;
         int currentDrinkUpgrade = 0;
         List<string> drinkKind = GamePublic.getDrinkAll();
-        foreach (string dr in drinkKind) {
-            int curr = GamePublic.getUpgradeFor(Constants.FOOD_INGREDIENT, dr);
-            currentDrinkUpgrade += curr;
+        foreach (string drink in drinkKind) {
+            currentDrinkUpgrade += GamePublic.getUpgradeFor(Constants.FOOD_INGREDIENT, drink);
 
             maxDrinkUpgrade += 4;
         }
