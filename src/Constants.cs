@@ -10,8 +10,8 @@ public class Constants {
 	// Save keys (bool)
 	public static readonly string LEVEL_x_OPEN = "?tag=levelUpOpen";
 	public static readonly string REMOVE_ADS = "?tag=removeAds";
-	public static readonly string TAG_MISSON_COMPLETE = "?tag=missionComplete";
-	public static readonly string TAG_MISSON_COLLECT = "?tag=missionCollect";
+	public static readonly string TAG_MISSION_COMPLETE = "?tag=missionComplete";
+	public static readonly string TAG_MISSION_COLLECT = "?tag=missionCollect";
 	public static readonly string IS_COMPLETE_TUTORIAL_4_FIRST_DAY = "?tag=isCompleteTutorial4FirstDay";
 	public static readonly string IS_COMPLETE_TUTORIAL_DAY_1 = "?tag=isCompleteTutorialDay1_";
 	public static readonly string IS_COMPLETE_TUTORIAL_DAY_5 = "?tag=isCompleteTutorialDay5_";
@@ -29,7 +29,7 @@ public class Constants {
 	// Save keys (long)
 	public static readonly string TAG_NUMBER_TIP = "?tag=numberTip";
 	public static readonly string TAG_NUMBER_MONEY_EARN = "?tag=numberMoneyEarn";
-	public static readonly string TAG_TOTAL_STARTS = "?tag=totalStarsAllLevels";
+	public static readonly string TAG_TOTAL_STARS = "?tag=totalStarsAllLevels";
 	public static readonly string NUMBER_GAME_OVERTIME = "?tag=numberGameOverTime";
 	public static readonly string NUMBER_GAME_WIN = "?tag=numberGameWin";
 	public static readonly string NUMBER_OPEN_GAME_INIT = "?tag=numberOpenGameInit";
@@ -38,7 +38,7 @@ public class Constants {
 	public static readonly string NUMBER_KITCHEN_UPGRADE = "?tag=numberKitchenUpgrade";
 	public static readonly string TAG_NUMBER_CUSTOMER_GET_SERVED = "?tag=numberCustomerServed";
 	public static readonly string TAG_NUMBER_DRINK_GET_SALED = "?tag=numberDrinkSold";
-	public static readonly string TAG_NUMBER_SANDWHICH_GET_SALED = "?tag=numberSandwichSold";
+	public static readonly string TAG_NUMBER_SANDWICH_SOLD = "?tag=numberSandwichSold";
 	public static readonly string TAG_NUMBER_CHARACTER_LOSE = "?tag=numberCharacterLost";
 	public static readonly string TAG_NUMBER_DAY_3_STARS_LEVEL1 = "?tag=numberDay3Stars";
 	public static readonly string TAG_NUMBER_PLATE_GET_THROW = "?tag=numberPlateThrown";
@@ -49,63 +49,63 @@ public class Constants {
 	public static readonly string FOOD_ORI_INGREDIENT_PRICE = "x";
 
 	// Mission ids: a mission's id is its position in getListMission() + 1.
-	public const int TAG_MISSON_1 = 1;
-	public const int TAG_MISSON_2 = 2;
-	public const int TAG_MISSON_3 = 3;
-	public const int TAG_MISSON_4 = 4;
-	public const int TAG_MISSON_5 = 5;
-	public const int TAG_MISSON_6 = 6;
-	public const int TAG_MISSON_7 = 7;
-	public const int TAG_MISSON_8 = 8;
-	public const int TAG_MISSON_9 = 9;
-	public const int TAG_MISSON_10 = 10;
-	public const int TAG_MISSON_11 = 11;
-	public const int TAG_MISSON_12 = 12;
-	public const int TAG_MISSON_13 = 13;
-	public const int TAG_MISSON_14 = 14;
-	public const int TAG_MISSON_15 = 15;
-	public const int TAG_MISSON_16 = 16;
-	public const int TAG_MISSON_17 = 17;
-	public const int TAG_MISSON_18 = 18;
-	public const int TAG_MISSON_19 = 19;
+	public const int TAG_MISSION_1 = 1;
+	public const int TAG_MISSION_2 = 2;
+	public const int TAG_MISSION_3 = 3;
+	public const int TAG_MISSION_4 = 4;
+	public const int TAG_MISSION_5 = 5;
+	public const int TAG_MISSION_6 = 6;
+	public const int TAG_MISSION_7 = 7;
+	public const int TAG_MISSION_8 = 8;
+	public const int TAG_MISSION_9 = 9;
+	public const int TAG_MISSION_10 = 10;
+	public const int TAG_MISSION_11 = 11;
+	public const int TAG_MISSION_12 = 12;
+	public const int TAG_MISSION_13 = 13;
+	public const int TAG_MISSION_14 = 14;
+	public const int TAG_MISSION_15 = 15;
+	public const int TAG_MISSION_16 = 16;
+	public const int TAG_MISSION_17 = 17;
+	public const int TAG_MISSION_18 = 18;
+	public const int TAG_MISSION_19 = 19;
 
 	/// <summary>
 	/// The counter Mission.cs shows for a mission id; ids without one give 0.
 	/// </summary>
 	public static long getMissionProgress(int id) {
-		if (id == TAG_MISSON_1 || id == TAG_MISSON_2 || id == TAG_MISSON_3 || id == TAG_MISSON_4) {
+		if (id == TAG_MISSION_1 || id == TAG_MISSION_2 || id == TAG_MISSION_3 || id == TAG_MISSION_4) {
 			return GamePublic.getObjectMission(TAG_NUMBER_CUSTOMER_GET_SERVED);
-		} else if (id == TAG_MISSON_5 || id == TAG_MISSON_6) {
+		} else if (id == TAG_MISSION_5 || id == TAG_MISSION_6) {
 			return GamePublic.getObjectMission(TAG_NUMBER_DRINK_GET_SALED);
-		} else if (id == TAG_MISSON_7 || id == TAG_MISSON_8 || id == TAG_MISSON_9) {
-			return GamePublic.getObjectMission(TAG_NUMBER_SANDWHICH_GET_SALED);
-		} else if (id == TAG_MISSON_10) {
+		} else if (id == TAG_MISSION_7 || id == TAG_MISSION_8 || id == TAG_MISSION_9) {
+			return GamePublic.getObjectMission(TAG_NUMBER_SANDWICH_SOLD);
+		} else if (id == TAG_MISSION_10) {
 			return GamePublic.getTotalMoneyEarn();
-		} else if (id == TAG_MISSON_11) {
+		} else if (id == TAG_MISSION_11) {
 			return GamePublic.getTotalTip();
-		} else if (id == TAG_MISSON_12) {
+		} else if (id == TAG_MISSION_12) {
 			return GamePublic.getObjectMission(TAG_NUMBER_DAY_3_STARS_LEVEL1);
-		} else if (id == TAG_MISSON_13) {
+		} else if (id == TAG_MISSION_13) {
 			for (int city = 2; city <= 7; city++) {
 				if (GamePublic.isActiveCity(city + "")) return 1;
 			}
-		} else if (id == TAG_MISSON_14) {
+		} else if (id == TAG_MISSION_14) {
 			return GamePublic.getObjectMission(TAG_NUMBER_CHARACTER_LOSE);
-		} else if (id == TAG_MISSON_15) {
+		} else if (id == TAG_MISSION_15) {
 			return GamePublic.getObjectMission(NUMBER_KITCHEN_UPGRADE);
-		} else if (id == TAG_MISSON_16) {
+		} else if (id == TAG_MISSION_16) {
 			foreach (string food in GamePublic.foodItem()) {
 				if (GamePublic.getUpgradeFor(FOOD_INGREDIENT, food) > 0) return 1;
 			}
-		} else if (id == TAG_MISSON_17) {
+		} else if (id == TAG_MISSION_17) {
 			for (int city = 1; city <= 7; city++) {
 				for (int type = 1; type <= 4; type++) {
 					if (ES2.Exists(GamePublic.sceneObjectFile + "?tag=unlockPower" + city + "type" + type)) return 1;
 				}
 			}
-		} else if (id == TAG_MISSON_18) {
+		} else if (id == TAG_MISSION_18) {
 			return GamePublic.isSaveRemoveAds() ? 1 : 0;
-		} else if (id == TAG_MISSON_19) {
+		} else if (id == TAG_MISSION_19) {
 			return GamePublic.getObjectMission(TAG_NUMBER_PLATE_GET_THROW);
 		}
 		return 0;

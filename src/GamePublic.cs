@@ -897,8 +897,8 @@ public class GamePublic : MonoBehaviour{
 
 	public static long getTotalStarInAllLevel(){
 		long star = 0;
-		if (ES2.Exists (sceneObjectFile + Constants.TAG_TOTAL_STARTS + selectProfile))
-			star = ES2.Load<long> (sceneObjectFile + Constants.TAG_TOTAL_STARTS + selectProfile);
+		if (ES2.Exists (sceneObjectFile + Constants.TAG_TOTAL_STARS + selectProfile))
+			star = ES2.Load<long> (sceneObjectFile + Constants.TAG_TOTAL_STARS + selectProfile);
 		return star;
 	}
 
@@ -907,10 +907,10 @@ public class GamePublic : MonoBehaviour{
 	/// </summary>
 	public static void addStartForAllLevel(int stars){
 		long star = 0;
-		if (ES2.Exists (sceneObjectFile + Constants.TAG_TOTAL_STARTS + selectProfile))
-			star = ES2.Load<long> (sceneObjectFile + Constants.TAG_TOTAL_STARTS + selectProfile);
+		if (ES2.Exists (sceneObjectFile + Constants.TAG_TOTAL_STARS + selectProfile))
+			star = ES2.Load<long> (sceneObjectFile + Constants.TAG_TOTAL_STARS + selectProfile);
 		star += stars;
-		ES2.Save<long>(star,sceneObjectFile+Constants.TAG_TOTAL_STARTS+selectProfile);
+		ES2.Save<long>(star,sceneObjectFile+Constants.TAG_TOTAL_STARS+selectProfile);
 	}
 	//post price
 	public static void saveFoodDrinkPrice(string foodDrinkKey,int price){
@@ -933,27 +933,27 @@ public class GamePublic : MonoBehaviour{
 	public static void missionGetComplete(int index,bool complete){
 		// The achievement is unlocked on every call, even when complete is false.
 		GameAchievements.instance.UnlockAchievements(index);
-		ES2.Save<bool>(complete,sceneObjectFile+Constants.TAG_MISSON_COMPLETE+index+selectProfile);
+		ES2.Save<bool>(complete,sceneObjectFile+Constants.TAG_MISSION_COMPLETE+index+selectProfile);
 		Debug.Log ("Luu mission:::::::::::::" + index + ":value" + complete);
 	}
 
 	public static bool isMissionIndexCompleted(int index){
-		if (ES2.Exists (sceneObjectFile + Constants.TAG_MISSON_COMPLETE + index+selectProfile)){
+		if (ES2.Exists (sceneObjectFile + Constants.TAG_MISSION_COMPLETE + index+selectProfile)){
 			// Runs whenever the key exists, whatever value is saved under it.
 			GameAchievements.instance.UnlockAchievements(index);
-			return ES2.Load<bool> (sceneObjectFile + Constants.TAG_MISSON_COMPLETE + index+selectProfile);
+			return ES2.Load<bool> (sceneObjectFile + Constants.TAG_MISSION_COMPLETE + index+selectProfile);
 		}else{
 			return false;
 		}
 	}
 
 	public static void missionGetCollect(int index,bool collect){
-		ES2.Save<bool>(collect,sceneObjectFile+Constants.TAG_MISSON_COLLECT+index+selectProfile);
+		ES2.Save<bool>(collect,sceneObjectFile+Constants.TAG_MISSION_COLLECT+index+selectProfile);
 	}
 
 	public static bool isMissionIndexCollected(int index){
-		if (ES2.Exists (sceneObjectFile + Constants.TAG_MISSON_COLLECT + index+selectProfile))
-			return ES2.Load<bool> (sceneObjectFile + Constants.TAG_MISSON_COLLECT + index+selectProfile);
+		if (ES2.Exists (sceneObjectFile + Constants.TAG_MISSION_COLLECT + index+selectProfile))
+			return ES2.Load<bool> (sceneObjectFile + Constants.TAG_MISSION_COLLECT + index+selectProfile);
 		else
 			return false;
 	}

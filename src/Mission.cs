@@ -63,28 +63,28 @@ public class Mission : MonoBehaviour {
 
 			UILabel rationLabel = rationLabelObject.GetComponent<UILabel>();
 
-			if(mission.id == Constants.TAG_MISSON_1 || mission.id == Constants.TAG_MISSON_2 || mission.id == Constants.TAG_MISSON_3 || mission.id == Constants.TAG_MISSON_4){
+			if(mission.id == Constants.TAG_MISSION_1 || mission.id == Constants.TAG_MISSION_2 || mission.id == Constants.TAG_MISSION_3 || mission.id == Constants.TAG_MISSION_4){
 				valueOfProcessBar = GamePublic.getObjectMission(Constants.TAG_NUMBER_CUSTOMER_GET_SERVED);
 				
-			}else if(mission.id == Constants.TAG_MISSON_5 || mission.id == Constants.TAG_MISSON_6){
+			}else if(mission.id == Constants.TAG_MISSION_5 || mission.id == Constants.TAG_MISSION_6){
 				valueOfProcessBar = GamePublic.getObjectMission(Constants.TAG_NUMBER_DRINK_GET_SALED);
 								
-			}else if(mission.id == Constants.TAG_MISSON_7 || mission.id == Constants.TAG_MISSON_8 || mission.id == Constants.TAG_MISSON_9){
-				valueOfProcessBar = GamePublic.getObjectMission(Constants.TAG_NUMBER_SANDWHICH_GET_SALED);
+			}else if(mission.id == Constants.TAG_MISSION_7 || mission.id == Constants.TAG_MISSION_8 || mission.id == Constants.TAG_MISSION_9){
+				valueOfProcessBar = GamePublic.getObjectMission(Constants.TAG_NUMBER_SANDWICH_SOLD);
 				
-			}else if(mission.id == Constants.TAG_MISSON_10){
+			}else if(mission.id == Constants.TAG_MISSION_10){
 				valueOfProcessBar = GamePublic.getTotalMoneyEarn();
 				
-			}else if(mission.id == Constants.TAG_MISSON_11){
+			}else if(mission.id == Constants.TAG_MISSION_11){
 				valueOfProcessBar = GamePublic.getTotalTip();
 				
-			}else if(mission.id == Constants.TAG_MISSON_14){
+			}else if(mission.id == Constants.TAG_MISSION_14){
 				valueOfProcessBar = GamePublic.getObjectMission(Constants.TAG_NUMBER_CHARACTER_LOSE);
 				
-			}else if(mission.id == Constants.TAG_MISSON_19){
+			}else if(mission.id == Constants.TAG_MISSION_19){
 				valueOfProcessBar = GamePublic.getObjectMission(Constants.TAG_NUMBER_PLATE_GET_THROW);
 				
-			}else if(mission.id == Constants.TAG_MISSON_12){
+			}else if(mission.id == Constants.TAG_MISSION_12){
 				valueOfProcessBar = GamePublic.getObjectMission(Constants.TAG_NUMBER_DAY_3_STARS_LEVEL1);
 				
 			}else{

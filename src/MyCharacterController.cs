@@ -185,7 +185,7 @@ public class MyCharacterController : MonoBehaviour {
 		GamePublic.numberCustomerGetServed++;
 		GamePublic.addObjectMission (Constants.TAG_NUMBER_CUSTOMER_GET_SERVED, 1);
 		if (foodRequest.tag == "Buns") {
-			GamePublic.addObjectMission (Constants.TAG_NUMBER_SANDWHICH_GET_SALED, 1);
+			GamePublic.addObjectMission (Constants.TAG_NUMBER_SANDWICH_SOLD, 1);
 		}
 		Destroy (foodRequest);
 		foodRequest = null;

@@ -1913,7 +1913,7 @@ public class PlayGameController : MonoBehaviour {
                 GamePublic.showDoneTrainingPopup(GamePublic.getCoins(), GamePublic.getGems());
                 ES2.Save<bool>(true, GamePublic.sceneObjectFile + "?tag=isRatingDoneTraining");
 
-                GamePublic.missionGetCollect(Constants.TAG_MISSON_12, true);
+                GamePublic.missionGetCollect(Constants.TAG_MISSION_12, true);
             }
             else
             {

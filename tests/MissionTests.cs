@@ -58,7 +58,7 @@ public class MissionTests : HostTest
 		Click(Panel + "MissionComplete(Clone)/Collect");
 		Wait(3);
 		Assert.Equal(170, LoadLong("?tag=totalMoney"));
-		Assert.True(ES2.Load<bool>(Key(Constants.TAG_MISSON_COMPLETE + 1)));
+		Assert.True(ES2.Load<bool>(Key(Constants.TAG_MISSION_COMPLETE + 1)));
 		Assert.False(Shown(Panel + "MissionComplete(Clone)"));
 		Assert.True(Shown(Cells + "1/completeIcon"));
 		Assert.False(Shown(Cells + "1/CollectBtn"));
@@ -115,7 +115,7 @@ public class MissionTests : HostTest
 	{
 		SaveLong(Constants.TAG_NUMBER_MONEY_EARN, 5000);
 		SaveLong(Constants.TAG_NUMBER_TIP, 40);
-		SaveLong(Constants.TAG_NUMBER_SANDWHICH_GET_SALED, 12);
+		SaveLong(Constants.TAG_NUMBER_SANDWICH_SOLD, 12);
 		SaveLong(Constants.TAG_NUMBER_PLATE_GET_THROW, 3);
 		// missions 13, 15-18: a city opened, a decor item bought, an ingredient upgraded, a perk, the starter pack
 		foreach (string done in new[] { "?tag=lastActiveCity-2", Constants.REMOVE_ADS })
