@@ -165,7 +165,7 @@ public class Constants {
 	}
 
 	/// <summary>
-	/// Food upgrades in the order of the upgrade grid (GamePublic.bakeryFomula2).
+	/// Food upgrades in the order of the upgrade grid (GamePublic.bakeryFormula2).
 	/// </summary>
 	public static List<ObjectFood> getListObjectFood() {
 		List<ObjectFood> list = new List<ObjectFood>();

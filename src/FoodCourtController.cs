@@ -71,7 +71,7 @@ public class FoodCourtController : MonoBehaviour {
     void updateProgress() {
         int maxUpgrade = 0;
         int currentUpgrade = 0;
-        List<string> foodsKind = GamePublic.bakeryFomula2();
+        List<string> foodsKind = GamePublic.bakeryFormula2();
         foreach (string food in foodsKind) {
             currentUpgrade += GamePublic.getUpgradeFor(Constants.FOOD_INGREDIENT, food);
 

@@ -50,24 +50,24 @@ public class GamePublic : MonoBehaviour{
 	public static int upgradeItem = 0;
 	public static int stageLevel = 0;
 	public static float delayTime = 60f;
-	public static int addtion_time = 3;// add more time wait
+	public static int addition_time = 3;// add more time wait
 	public static int character_waits_for_rewarding = 0;
 	public static int more_addtion_time_for_three_first_day = 3;// add more time wait
 	/// <summary>
-	/// Static fields are set in the order they are declared, so these sums read addtion_time as 3
-	/// (13, 10, 12 and 17 seconds). Changing addtion_time later does not update them.
+	/// Static fields are set in the order they are declared, so these sums read addition_time as 3
+	/// (13, 10, 12 and 17 seconds). Changing addition_time later does not update them.
 	/// </summary>
-	public static int character_waiting_time = 10 + addtion_time;
-	public static int character_waiting_timeFood = 7 + addtion_time;
-	public static int character_angry1_time = 9 +addtion_time;
-	public static int character_angry2_time = 14 + addtion_time;
+	public static int character_waiting_time = 10 + addition_time;
+	public static int character_waiting_timeFood = 7 + addition_time;
+	public static int character_angry1_time = 9 +addition_time;
+	public static int character_angry2_time = 14 + addition_time;
 	public static int character_readmenu_time = 2;
 	/// <summary>
 	/// Fixed at 4 when the class loads, because character_waits_for_rewarding is still 0 at that
 	/// point.
 	/// </summary>
 	public static int character_eating_time = 4 + character_waits_for_rewarding;
-	public static int character_happyly_time = 3;
+	public static int character_happy_time = 3;
 	public static int current_level = 0;
 
 	public static int current_city = 1;
@@ -99,7 +99,7 @@ public class GamePublic : MonoBehaviour{
 	public static string iosAppToken = "YOUR_IOS_APP_TOKEN";
 	public static string iosAppSecret = "YOUR_IOS_APP_SECRET";
 
-	public static string urlratting = "https://files.example/rating.plist";
+	public static string urlRating = "https://files.example/rating.plist";
 	public static string urlFBShare = "https://files.example/share.png";
 
 
@@ -121,7 +121,7 @@ public class GamePublic : MonoBehaviour{
 	public static bool removeDrink = false;
 	public static bool showFoodcourtPanel = false;
 	public static bool Call_Ads = false;
-	public static bool showTitlePanle = false;
+	public static bool showTitlePanel = false;
 	public static bool clickNoViewVideo = false;
 	//in app purchase
 	public static string unityAds_1Gem = "1Gem";
@@ -348,7 +348,7 @@ public class GamePublic : MonoBehaviour{
 			"Fruit"
 		}; 
 	}
-	public static List<string> bakeryFomula2(){
+	public static List<string> bakeryFormula2(){
 		return new List<string>(){
 			"Meat" ,
 			"Lectuce" ,
@@ -359,7 +359,7 @@ public class GamePublic : MonoBehaviour{
 			"Buns"	,
 		}; 
 	}
-	public static List<List<string>> bakeryFomula(){
+	public static List<List<string>> bakeryFormula(){
 		List<List<string>> fomulas = new List<List<string>> ();
 
 
@@ -440,14 +440,14 @@ public class GamePublic : MonoBehaviour{
 		return reDept;
 	}
 
-	public static int getGoalInlevel(){
+	public static int getGoalInLevel(){
 		if (current_level == 0)
 			return 20;
 		// Example: level 3 needs 60 + 20 * 3 = 120. Level 0 is a flat 20.
 		return (60)+((20)*current_level);
 	}
 
-	public static int getGoalInlevel(int Level, int day)
+	public static int getGoalInLevel(int Level, int day)
 	{
 		// Level 1 day 1 is 15 and every other listed pair is 10. A level outside 1 to 7 or a day
 		// outside 0 to 9 returns 0.
@@ -905,7 +905,7 @@ public class GamePublic : MonoBehaviour{
 	/// <summary>
 	/// Unlike coins and gems, this total is not clamped.
 	/// </summary>
-	public static void addStartForAllLevel(int stars){
+	public static void addStarsForAllLevel(int stars){
 		long star = 0;
 		if (ES2.Exists (sceneObjectFile + Constants.TAG_TOTAL_STARS + selectProfile))
 			star = ES2.Load<long> (sceneObjectFile + Constants.TAG_TOTAL_STARS + selectProfile);
@@ -1459,7 +1459,7 @@ public class GamePublic : MonoBehaviour{
 	}
 
 	//Calculator star collect in day
-	public static int caculatorStarInDay(int coins,int oneStar,int twoStar,int threeStar){
+	public static int calculateStarInDay(int coins,int oneStar,int twoStar,int threeStar){
 		// Expects oneStar <= twoStar <= threeStar. Example: thresholds 100/200/300 and 250 coins
 		// give 2 stars, and 99 coins give 0.
 		long numberOfCoin = coins;

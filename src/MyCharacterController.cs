@@ -101,7 +101,7 @@ public class MyCharacterController : MonoBehaviour {
 		switch (currentState) {
 		case CharacterState.CharacterReadMenu:
 			orderMenu ();
-			setState (CharacterState.CharacterHappy, GamePublic.character_happyly_time);
+			setState (CharacterState.CharacterHappy, GamePublic.character_happy_time);
 			break;
 		case CharacterState.CharacterHappy:
 			// Restaurant perk 2 adds 2 s to the customers' patience.

@@ -340,7 +340,7 @@ public class PlayGameController : MonoBehaviour {
                 else
                 {
                     GamePublic.currentState = GamePublic.GameState.GameRunning;
-                    if (!GamePublic.showTitlePanle)
+                    if (!GamePublic.showTitlePanel)
                     {
                         showTitleAnimation();
                         Debug.Log("show title 2222222222");
@@ -866,7 +866,7 @@ public class PlayGameController : MonoBehaviour {
     /// </summary>
     public void restartGame(int CharNo = 0)
     {
-        GamePublic.showTitlePanle = false;
+        GamePublic.showTitlePanel = false;
         GamePublic.removeDrink = false;
         GamePublic.nextHelpDay2 = true;
         //time thoi gian
@@ -890,7 +890,7 @@ public class PlayGameController : MonoBehaviour {
         expenses = 0;
         totalStar = 0;
         totalPerson = 0;
-        goalLabel.text = "Goal: "+GamePublic.getGoalInlevel()+"";
+        goalLabel.text = "Goal: "+GamePublic.getGoalInLevel()+"";
        
 
         if (isHelp)
@@ -915,7 +915,7 @@ public class PlayGameController : MonoBehaviour {
             btnBuyGems.GetComponent<UIButton>().enabled = true;
 
             topBarPreventClick.SetActive(false);
-            if (!GamePublic.showTitlePanle)
+            if (!GamePublic.showTitlePanel)
             {
                 showTitleAnimation();
                 Debug.Log("show title 11111111111");
@@ -1044,7 +1044,7 @@ public class PlayGameController : MonoBehaviour {
         titleMenu.transform.localScale = Vector3.one;
         titleMenu.transform.localPosition = new Vector3(0,-540,0);
 
-        GamePublic.showTitlePanle = true;
+        GamePublic.showTitlePanel = true;
     }
 
     /// <summary>
@@ -1938,7 +1938,7 @@ public class PlayGameController : MonoBehaviour {
         totalMoneyGlobal = totalMoneyGlobal + moneyEarner + expenses;
         ES2.Save<long>(totalMoneyGlobal, GamePublic.sceneObjectFile + "?tag=totalMoney" + GamePublic.selectProfile);
         // With no customers at all, the failure branch is skipped, and the day is scored only by
-        // coins through caculatorStarInDay below.
+        // coins through calculateStarInDay below.
         if (totalPerson > 0)
         {
             NGUITools.PlaySound(soundManager.GetClip("buzzer"));
@@ -2061,7 +2061,7 @@ public class PlayGameController : MonoBehaviour {
         }
 		
 		// The coin goals decide the stars. The customer-rating result above is overwritten.
-		num_star = GamePublic.caculatorStarInDay(currentLevelCoins,oneStar,twoStar,threeStar);
+		num_star = GamePublic.calculateStarInDay(currentLevelCoins,oneStar,twoStar,threeStar);
         // The best star count is kept per profile under day + 10 * city. For example, city 2 day 3
         // uses "totalStar23" followed by the profile id. A lower result never replaces a higher
         // one.
@@ -2887,8 +2887,8 @@ public class PlayGameController : MonoBehaviour {
 
     private bool checkBakeryFormula()
     {
-        List<List<string>> bakeryFomulaFood = GamePublic.bakeryFomula();
-        foreach (List<string> item in bakeryFomulaFood)
+        List<List<string>> bakeryFormulaFood = GamePublic.bakeryFormula();
+        foreach (List<string> item in bakeryFormulaFood)
         {
             if (checkFormulaObject(item))
             {

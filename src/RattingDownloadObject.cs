@@ -37,7 +37,7 @@ public class RattingDownloadObject : MonoBehaviour {
 	}
 
 	IEnumerator startRating(){
-		WWW www = new WWW(GamePublic.urlratting);
+		WWW www = new WWW(GamePublic.urlRating);
 		yield return www;
 		// A failed request keeps the rating saved earlier, and startup goes on either way.
 		if(string.IsNullOrEmpty(www.error)){

@@ -10,7 +10,7 @@ static class GamePlayPrefabs
 	public static readonly string[] Drinks = { "Coffe", "Bottle", "Cocacola", "Milk", "Fruit" };
 
 	// Sandwich orders (GamePublic.getBunsInLevel): the ingredients between the two bun halves, one of each at
-	// most (bakeryFomula), from the foods open in the cities that serve them (activeFoodInlevel).
+	// most (bakeryFormula), from the foods open in the cities that serve them (activeFoodInlevel).
 	static readonly Dictionary<string, string[]> Sandwiches = new Dictionary<string, string[]>
 	{
 		{ "Bakery1", new[] { "Meat", "Cheese", "Lectuce" } },

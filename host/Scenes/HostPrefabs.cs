@@ -423,7 +423,7 @@ static class HostPrefabs
 		PowerManager pm = Root<PowerManager>("PowerPanel", p, true);
 		Transform t = pm.transform;
 		pm.namePowerUp = "RESTAURANT UPGRADE";
-		pm.foodTab = UpgradeTab("tabFood", t, pm, GamePublic.bakeryFomula2().ToArray());
+		pm.foodTab = UpgradeTab("tabFood", t, pm, GamePublic.bakeryFormula2().ToArray());
 		pm.drinkTab = UpgradeTab("tabDrink", t, pm, GamePublic.getDrinkAll().ToArray());
 		pm.drinkTab.SetActive(false);
 		pm.gridItem = pm.foodTab.transform.Find("RightBackground/Scroll View/Grid").GetComponent<UIGrid>();
