@@ -287,15 +287,15 @@ public class GamePublic : MonoBehaviour{
 		GameObject confirmPopup = MonoBehaviour.Instantiate(Resources.Load("Prefab/ConfirmPopup"), Vector3.one, Quaternion.identity) as GameObject;
 		// The prefab must carry ConfirmPopupControler. The popup is returned so the caller can
 		// wire up its buttons.
-		ConfirmPopupControler confirmCotroler = confirmPopup.GetComponent<ConfirmPopupControler>();   
-		confirmCotroler.title.text = namePowerup;
-		confirmCotroler.price.text = price;
+		ConfirmPopupControler confirmController = confirmPopup.GetComponent<ConfirmPopupControler>();   
+		confirmController.title.text = namePowerup;
+		confirmController.price.text = price;
 		if(isCoin){
-			confirmCotroler.iconCoin.SetActive(true);
-			confirmCotroler.iconGem.SetActive(false);
+			confirmController.iconCoin.SetActive(true);
+			confirmController.iconGem.SetActive(false);
 		}else{
-			confirmCotroler.iconCoin.SetActive(false);
-			confirmCotroler.iconGem.SetActive(true);
+			confirmController.iconCoin.SetActive(false);
+			confirmController.iconGem.SetActive(true);
 		}
 		GameObject panel = GameObject.Find("Panel");
 		confirmPopup.transform.parent = panel.transform;
