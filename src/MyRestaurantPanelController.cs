@@ -74,9 +74,9 @@ public class MyRestaurantPanelController : MonoBehaviour {
 		GamePublic.soundClick();
 		GameObject[] myRestaurantItems = GameObject.FindGameObjectsWithTag("RestaurantItem");
 		foreach(GameObject item in myRestaurantItems) {
-			MyRestaurantItems _mrpc = item.GetComponent<MyRestaurantItems>();
-			if(_mrpc.imageName == restaurantItem.mainTexture.name) {
-				_mrpc.Select();
+			MyRestaurantItems myRestaurantItem = item.GetComponent<MyRestaurantItems>();
+			if(myRestaurantItem.imageName == restaurantItem.mainTexture.name) {
+				myRestaurantItem.Select();
 				break;
 			}
 		}
@@ -98,25 +98,25 @@ public class MyRestaurantPanelController : MonoBehaviour {
 			for(int i = 1;i <= 10;i++) {
 				GameObject itemPrefab = Instantiate(restaurantItemPowerPrefab, Vector3.one, Quaternion.identity) as GameObject;
 				listItem.Add(itemPrefab);
-				MyRestaurantItems _mrpc = itemPrefab.GetComponent<MyRestaurantItems>();
-				_mrpc.mrpc = this;
+				MyRestaurantItems myRestaurantItem = itemPrefab.GetComponent<MyRestaurantItems>();
+				myRestaurantItem.mrpc = this;
 				int city = GamePublic.current_city;
 				city = 1;
 				switch(itemName) {
 				case "Table":
 					// Table tags are per city. With city 1 and i = 3 the tag is
 					// "lvl1_imageTable3".
-					_mrpc.imageName = ES2.Load<string>(GamePublic.sceneObjectFile + "?tag=lvl" + city + "_imageTable" + i);
+					myRestaurantItem.imageName = ES2.Load<string>(GamePublic.sceneObjectFile + "?tag=lvl" + city + "_imageTable" + i);
 					// Table prices match with Contains, because table names carry a city prefix
 					// such as "lvl1_tb2". The other categories compare whole names.
-					if(_mrpc.imageName.Contains("tb2") || _mrpc.imageName.Contains("tb8")) {
-						_mrpc.price = 200;
+					if(myRestaurantItem.imageName.Contains("tb2") || myRestaurantItem.imageName.Contains("tb8")) {
+						myRestaurantItem.price = 200;
 					}
-					else if(_mrpc.imageName.Contains("tb6") || _mrpc.imageName.Contains("tb9")) {
-						_mrpc.price = 300;
+					else if(myRestaurantItem.imageName.Contains("tb6") || myRestaurantItem.imageName.Contains("tb9")) {
+						myRestaurantItem.price = 300;
 					}
 					else {
-						_mrpc.price = 100;
+						myRestaurantItem.price = 100;
 					}
 					Debug.Log(GamePublic.sceneObjectFile + "?tag=newest" + itemName + "_lvl" + city);
 					// The "newest" tag holds the last item kept with the play button. When it is
@@ -129,20 +129,20 @@ public class MyRestaurantPanelController : MonoBehaviour {
 						restaurantItem.mainTexture = Resources.Load(resourceFolderName + "/lvl" + city + "_tb1") as Texture;
 					}
 					// The item whose image matches the preview starts selected.
-					if(_mrpc.imageName == restaurantItem.mainTexture.name) {
-						_mrpc.Select();
+					if(myRestaurantItem.imageName == restaurantItem.mainTexture.name) {
+						myRestaurantItem.Select();
 					}
 					break;
 				case "SmallTable":
-					_mrpc.imageName = ES2.Load<string>(GamePublic.sceneObjectFile + "?tag=imageSmallTable" + i);
-					if(_mrpc.imageName == "st3" || _mrpc.imageName == "st5" || _mrpc.imageName == "st7") {
-						_mrpc.price = 200;
+					myRestaurantItem.imageName = ES2.Load<string>(GamePublic.sceneObjectFile + "?tag=imageSmallTable" + i);
+					if(myRestaurantItem.imageName == "st3" || myRestaurantItem.imageName == "st5" || myRestaurantItem.imageName == "st7") {
+						myRestaurantItem.price = 200;
 					}
-					else if(_mrpc.imageName == "st6" || _mrpc.imageName == "st9"){
-						_mrpc.price = 300;
+					else if(myRestaurantItem.imageName == "st6" || myRestaurantItem.imageName == "st9"){
+						myRestaurantItem.price = 300;
 					}
 					else {
-						_mrpc.price = 100;
+						myRestaurantItem.price = 100;
 					}
 					if(ES2.Exists(GamePublic.sceneObjectFile + "?tag=newest" + itemName)) {
 						restaurantItem.mainTexture = Resources.Load(resourceFolderName + "/" + ES2.Load<string>(GamePublic.sceneObjectFile + "?tag=newest" + itemName)) as Texture;
@@ -150,17 +150,17 @@ public class MyRestaurantPanelController : MonoBehaviour {
 					else {
 						restaurantItem.mainTexture = Resources.Load(resourceFolderName + "/st1") as Texture;
 					}
-					if(_mrpc.imageName == restaurantItem.mainTexture.name) {
-						_mrpc.Select();
+					if(myRestaurantItem.imageName == restaurantItem.mainTexture.name) {
+						myRestaurantItem.Select();
 					}
 					break;
 				case "Plate":
-					_mrpc.imageName = ES2.Load<string>(GamePublic.sceneObjectFile + "?tag=imagePlate" + i);
-					if(_mrpc.imageName == "p2" || _mrpc.imageName == "p6" || _mrpc.imageName == "p7" || _mrpc.imageName == "p9") {
-						_mrpc.price = 200;
+					myRestaurantItem.imageName = ES2.Load<string>(GamePublic.sceneObjectFile + "?tag=imagePlate" + i);
+					if(myRestaurantItem.imageName == "p2" || myRestaurantItem.imageName == "p6" || myRestaurantItem.imageName == "p7" || myRestaurantItem.imageName == "p9") {
+						myRestaurantItem.price = 200;
 					}
 					else {
-						_mrpc.price = 100;
+						myRestaurantItem.price = 100;
 					}
 					if(ES2.Exists(GamePublic.sceneObjectFile + "?tag=newest" + itemName)) {
 						restaurantItem.mainTexture = Resources.Load(resourceFolderName + "/" + ES2.Load<string>(GamePublic.sceneObjectFile + "?tag=newest" + itemName)) as Texture;
@@ -168,20 +168,20 @@ public class MyRestaurantPanelController : MonoBehaviour {
 					else {
 						restaurantItem.mainTexture = Resources.Load(resourceFolderName + "/p1") as Texture;
 					}
-					if(_mrpc.imageName == restaurantItem.mainTexture.name) {
-						_mrpc.Select();
+					if(myRestaurantItem.imageName == restaurantItem.mainTexture.name) {
+						myRestaurantItem.Select();
 					}
 					break;
 				case "SmallBowl":
-					_mrpc.imageName = ES2.Load<string>(GamePublic.sceneObjectFile + "?tag=imageSmallBowl" + i);
-					if(_mrpc.imageName == "sb3" || _mrpc.imageName == "sb4" || _mrpc.imageName == "sb9") {
-						_mrpc.price = 200;
+					myRestaurantItem.imageName = ES2.Load<string>(GamePublic.sceneObjectFile + "?tag=imageSmallBowl" + i);
+					if(myRestaurantItem.imageName == "sb3" || myRestaurantItem.imageName == "sb4" || myRestaurantItem.imageName == "sb9") {
+						myRestaurantItem.price = 200;
 					}
-					else if(_mrpc.imageName == "sb10"){
-						_mrpc.price = 300;
+					else if(myRestaurantItem.imageName == "sb10"){
+						myRestaurantItem.price = 300;
 					}
 					else {
-						_mrpc.price = 100;
+						myRestaurantItem.price = 100;
 					}
 					if(ES2.Exists(GamePublic.sceneObjectFile + "?tag=newest" + itemName)) {
 						restaurantItem.mainTexture = Resources.Load(resourceFolderName + "/" + ES2.Load<string>(GamePublic.sceneObjectFile + "?tag=newest" + itemName)) as Texture;
@@ -189,20 +189,20 @@ public class MyRestaurantPanelController : MonoBehaviour {
 					else {
 						restaurantItem.mainTexture = Resources.Load(resourceFolderName + "/sb1") as Texture;
 					}
-					if(_mrpc.imageName == restaurantItem.mainTexture.name) {
-						_mrpc.Select();
+					if(myRestaurantItem.imageName == restaurantItem.mainTexture.name) {
+						myRestaurantItem.Select();
 					}
 					break;
 				case "LargerBowl":
-					_mrpc.imageName = ES2.Load<string>(GamePublic.sceneObjectFile + "?tag=imageLargerBowl" + i);
-					if(_mrpc.imageName == "lb3" || _mrpc.imageName == "lb9" || _mrpc.imageName == "lb10") {
-						_mrpc.price = 200;
+					myRestaurantItem.imageName = ES2.Load<string>(GamePublic.sceneObjectFile + "?tag=imageLargerBowl" + i);
+					if(myRestaurantItem.imageName == "lb3" || myRestaurantItem.imageName == "lb9" || myRestaurantItem.imageName == "lb10") {
+						myRestaurantItem.price = 200;
 					}
-					else if(_mrpc.imageName == "lb5"){
-						_mrpc.price = 300;
+					else if(myRestaurantItem.imageName == "lb5"){
+						myRestaurantItem.price = 300;
 					}
 					else {
-						_mrpc.price = 100;
+						myRestaurantItem.price = 100;
 					}
 					if(ES2.Exists(GamePublic.sceneObjectFile + "?tag=newest" + itemName)) {
 						restaurantItem.mainTexture = Resources.Load(resourceFolderName + "/" + ES2.Load<string>(GamePublic.sceneObjectFile + "?tag=newest" + itemName)) as Texture;
@@ -210,14 +210,14 @@ public class MyRestaurantPanelController : MonoBehaviour {
 					else {
 						restaurantItem.mainTexture = Resources.Load(resourceFolderName + "/lb1") as Texture;
 					}
-					if(_mrpc.imageName == restaurantItem.mainTexture.name) {
-						_mrpc.Select();
+					if(myRestaurantItem.imageName == restaurantItem.mainTexture.name) {
+						myRestaurantItem.Select();
 					}
 					break;
 				}
 				// ---
-				itemPrefab.transform.Find("Item").GetComponent<UITexture>().mainTexture = Resources.Load(resourceFolderName + "/" + _mrpc.imageName) as Texture;
-				itemPrefab.transform.Find("Price").FindChild("Label").GetComponent<UILabel>().text = _mrpc.price.ToString();
+				itemPrefab.transform.Find("Item").GetComponent<UITexture>().mainTexture = Resources.Load(resourceFolderName + "/" + myRestaurantItem.imageName) as Texture;
+				itemPrefab.transform.Find("Price").FindChild("Label").GetComponent<UILabel>().text = myRestaurantItem.price.ToString();
 			}
 		}
 		labelItem.text = itemName.ToUpper();
@@ -254,19 +254,19 @@ public class MyRestaurantPanelController : MonoBehaviour {
 			for(int i = 1;i <= 10;i++) {
 				GameObject itemPrefab = Instantiate(restaurantItemMyRestPrefab, Vector3.one, Quaternion.identity) as GameObject;
 				listItem.Add(itemPrefab);
-				MyRestaurantItems _mrpc = itemPrefab.GetComponent<MyRestaurantItems>();
-				_mrpc.mrpc = this;
+				MyRestaurantItems myRestaurantItem = itemPrefab.GetComponent<MyRestaurantItems>();
+				myRestaurantItem.mrpc = this;
 				switch(itemName) {
 				case "Table":
-					_mrpc.imageName = ES2.Load<string>(GamePublic.sceneObjectFile + "?tag=lvl" + city + "_imageTable" + i);
-					if(_mrpc.imageName.Contains("tb2") || _mrpc.imageName.Contains("tb8")) {
-						_mrpc.price = 200;
+					myRestaurantItem.imageName = ES2.Load<string>(GamePublic.sceneObjectFile + "?tag=lvl" + city + "_imageTable" + i);
+					if(myRestaurantItem.imageName.Contains("tb2") || myRestaurantItem.imageName.Contains("tb8")) {
+						myRestaurantItem.price = 200;
 					}
-					else if(_mrpc.imageName.Contains("tb6") || _mrpc.imageName.Contains("tb9")) {
-						_mrpc.price = 300;
+					else if(myRestaurantItem.imageName.Contains("tb6") || myRestaurantItem.imageName.Contains("tb9")) {
+						myRestaurantItem.price = 300;
 					}
 					else {
-						_mrpc.price = 100;
+						myRestaurantItem.price = 100;
 					}
 					Debug.Log(GamePublic.sceneObjectFile + "?tag=newest" + itemName + "_lvl" + city);
 					if(ES2.Exists(GamePublic.sceneObjectFile + "?tag=newest" + itemName + "_lvl" + city)) {
@@ -276,20 +276,20 @@ public class MyRestaurantPanelController : MonoBehaviour {
 					else {
 						restaurantItem.mainTexture = Resources.Load(resourceFolderName + "/lvl" + city + "_tb1") as Texture;
 					}
-					if(_mrpc.imageName == restaurantItem.mainTexture.name) {
-						_mrpc.Select();
+					if(myRestaurantItem.imageName == restaurantItem.mainTexture.name) {
+						myRestaurantItem.Select();
 					}
 					break;
 				case "SmallTable":
-					_mrpc.imageName = ES2.Load<string>(GamePublic.sceneObjectFile + "?tag=imageSmallTable" + i);
-					if(_mrpc.imageName == "st3" || _mrpc.imageName == "st5" || _mrpc.imageName == "st7") {
-						_mrpc.price = 200;
+					myRestaurantItem.imageName = ES2.Load<string>(GamePublic.sceneObjectFile + "?tag=imageSmallTable" + i);
+					if(myRestaurantItem.imageName == "st3" || myRestaurantItem.imageName == "st5" || myRestaurantItem.imageName == "st7") {
+						myRestaurantItem.price = 200;
 					}
-					else if(_mrpc.imageName == "st6" || _mrpc.imageName == "st9"){
-						_mrpc.price = 300;
+					else if(myRestaurantItem.imageName == "st6" || myRestaurantItem.imageName == "st9"){
+						myRestaurantItem.price = 300;
 					}
 					else {
-						_mrpc.price = 100;
+						myRestaurantItem.price = 100;
 					}
 					if(ES2.Exists(GamePublic.sceneObjectFile + "?tag=newest" + itemName)) {
 						restaurantItem.mainTexture = Resources.Load(resourceFolderName + "/" + ES2.Load<string>(GamePublic.sceneObjectFile + "?tag=newest" + itemName)) as Texture;
@@ -297,17 +297,17 @@ public class MyRestaurantPanelController : MonoBehaviour {
 					else {
 						restaurantItem.mainTexture = Resources.Load(resourceFolderName + "/st1") as Texture;
 					}
-					if(_mrpc.imageName == restaurantItem.mainTexture.name) {
-						_mrpc.Select();
+					if(myRestaurantItem.imageName == restaurantItem.mainTexture.name) {
+						myRestaurantItem.Select();
 					}
 					break;
 				case "Plate":
-					_mrpc.imageName = ES2.Load<string>(GamePublic.sceneObjectFile + "?tag=imagePlate" + i);
-					if(_mrpc.imageName == "p2" || _mrpc.imageName == "p6" || _mrpc.imageName == "p7" || _mrpc.imageName == "p9") {
-						_mrpc.price = 200;
+					myRestaurantItem.imageName = ES2.Load<string>(GamePublic.sceneObjectFile + "?tag=imagePlate" + i);
+					if(myRestaurantItem.imageName == "p2" || myRestaurantItem.imageName == "p6" || myRestaurantItem.imageName == "p7" || myRestaurantItem.imageName == "p9") {
+						myRestaurantItem.price = 200;
 					}
 					else {
-						_mrpc.price = 100;
+						myRestaurantItem.price = 100;
 					}
 					if(ES2.Exists(GamePublic.sceneObjectFile + "?tag=newest" + itemName)) {
 						restaurantItem.mainTexture = Resources.Load(resourceFolderName + "/" + ES2.Load<string>(GamePublic.sceneObjectFile + "?tag=newest" + itemName)) as Texture;
@@ -315,20 +315,20 @@ public class MyRestaurantPanelController : MonoBehaviour {
 					else {
 						restaurantItem.mainTexture = Resources.Load(resourceFolderName + "/p1") as Texture;
 					}
-					if(_mrpc.imageName == restaurantItem.mainTexture.name) {
-						_mrpc.Select();
+					if(myRestaurantItem.imageName == restaurantItem.mainTexture.name) {
+						myRestaurantItem.Select();
 					}
 					break;
 				case "SmallBowl":
-					_mrpc.imageName = ES2.Load<string>(GamePublic.sceneObjectFile + "?tag=imageSmallBowl" + i);
-					if(_mrpc.imageName == "sb3" || _mrpc.imageName == "sb4" || _mrpc.imageName == "sb9") {
-						_mrpc.price = 200;
+					myRestaurantItem.imageName = ES2.Load<string>(GamePublic.sceneObjectFile + "?tag=imageSmallBowl" + i);
+					if(myRestaurantItem.imageName == "sb3" || myRestaurantItem.imageName == "sb4" || myRestaurantItem.imageName == "sb9") {
+						myRestaurantItem.price = 200;
 					}
-					else if(_mrpc.imageName == "sb10"){
-						_mrpc.price = 300;
+					else if(myRestaurantItem.imageName == "sb10"){
+						myRestaurantItem.price = 300;
 					}
 					else {
-						_mrpc.price = 100;
+						myRestaurantItem.price = 100;
 					}
 					if(ES2.Exists(GamePublic.sceneObjectFile + "?tag=newest" + itemName)) {
 						restaurantItem.mainTexture = Resources.Load(resourceFolderName + "/" + ES2.Load<string>(GamePublic.sceneObjectFile + "?tag=newest" + itemName)) as Texture;
@@ -336,20 +336,20 @@ public class MyRestaurantPanelController : MonoBehaviour {
 					else {
 						restaurantItem.mainTexture = Resources.Load(resourceFolderName + "/sb1") as Texture;
 					}
-					if(_mrpc.imageName == restaurantItem.mainTexture.name) {
-						_mrpc.Select();
+					if(myRestaurantItem.imageName == restaurantItem.mainTexture.name) {
+						myRestaurantItem.Select();
 					}
 					break;
 				case "LargerBowl":
-					_mrpc.imageName = ES2.Load<string>(GamePublic.sceneObjectFile + "?tag=imageLargerBowl" + i);
-					if(_mrpc.imageName == "lb3" || _mrpc.imageName == "lb9" || _mrpc.imageName == "lb10") {
-						_mrpc.price = 200;
+					myRestaurantItem.imageName = ES2.Load<string>(GamePublic.sceneObjectFile + "?tag=imageLargerBowl" + i);
+					if(myRestaurantItem.imageName == "lb3" || myRestaurantItem.imageName == "lb9" || myRestaurantItem.imageName == "lb10") {
+						myRestaurantItem.price = 200;
 					}
-					else if(_mrpc.imageName == "lb5"){
-						_mrpc.price = 300;
+					else if(myRestaurantItem.imageName == "lb5"){
+						myRestaurantItem.price = 300;
 					}
 					else {
-						_mrpc.price = 100;
+						myRestaurantItem.price = 100;
 					}
 					if(ES2.Exists(GamePublic.sceneObjectFile + "?tag=newest" + itemName)) {
 						restaurantItem.mainTexture = Resources.Load(resourceFolderName + "/" + ES2.Load<string>(GamePublic.sceneObjectFile + "?tag=newest" + itemName)) as Texture;
@@ -357,14 +357,14 @@ public class MyRestaurantPanelController : MonoBehaviour {
 					else {
 						restaurantItem.mainTexture = Resources.Load(resourceFolderName + "/lb1") as Texture;
 					}
-					if(_mrpc.imageName == restaurantItem.mainTexture.name) {
-						_mrpc.Select();
+					if(myRestaurantItem.imageName == restaurantItem.mainTexture.name) {
+						myRestaurantItem.Select();
 					}
 					break;
 				}
 				// ---
-				itemPrefab.transform.Find("Item").GetComponent<UITexture>().mainTexture = Resources.Load(resourceFolderName + "/" + _mrpc.imageName) as Texture;
-				itemPrefab.transform.Find("Price").FindChild("Label").GetComponent<UILabel>().text = _mrpc.price.ToString();
+				itemPrefab.transform.Find("Item").GetComponent<UITexture>().mainTexture = Resources.Load(resourceFolderName + "/" + myRestaurantItem.imageName) as Texture;
+				itemPrefab.transform.Find("Price").FindChild("Label").GetComponent<UILabel>().text = myRestaurantItem.price.ToString();
 			}
 		}
 		labelItem.text = itemName.ToUpper();
@@ -388,11 +388,11 @@ public class MyRestaurantPanelController : MonoBehaviour {
 		GamePublic.soundClick();
 		GameObject[] myRestaurantItems = GameObject.FindGameObjectsWithTag("RestaurantItem");
 		foreach(GameObject item in myRestaurantItems) {
-			MyRestaurantItems _mrpc = item.GetComponent<MyRestaurantItems>();
-			if(_mrpc.isSelected) {
-				priceItem.transform.FindChild("Label").GetComponent<UILabel>().text = _mrpc.price + "";
-				restaurantItem.mainTexture = Resources.Load(resourceFolderName + "/" + _mrpc.imageName) as Texture;
-				if(_mrpc.isBought) {
+			MyRestaurantItems myRestaurantItem = item.GetComponent<MyRestaurantItems>();
+			if(myRestaurantItem.isSelected) {
+				priceItem.transform.FindChild("Label").GetComponent<UILabel>().text = myRestaurantItem.price + "";
+				restaurantItem.mainTexture = Resources.Load(resourceFolderName + "/" + myRestaurantItem.imageName) as Texture;
+				if(myRestaurantItem.isBought) {
 					purchaseButton.SetActive(false);
 					priceItem.SetActive(false);
 				}
@@ -409,9 +409,9 @@ public class MyRestaurantPanelController : MonoBehaviour {
 		int price = 0;
 		GameObject[] myRestaurantItems = GameObject.FindGameObjectsWithTag("RestaurantItem");
 		foreach(GameObject item in myRestaurantItems) {
-			MyRestaurantItems _mrpc = item.GetComponent<MyRestaurantItems>();
-			if(_mrpc.isSelected) {
-				price = _mrpc.price;
+			MyRestaurantItems myRestaurantItem = item.GetComponent<MyRestaurantItems>();
+			if(myRestaurantItem.isSelected) {
+				price = myRestaurantItem.price;
 				break;
 			}
 		}
@@ -455,20 +455,20 @@ public class MyRestaurantPanelController : MonoBehaviour {
 		GamePublic.command_update_xp = false;
 		GameObject[] myRestaurantItems = GameObject.FindGameObjectsWithTag("RestaurantItem");
 		foreach(GameObject item in myRestaurantItems) {
-			MyRestaurantItems _mrpc = item.GetComponent<MyRestaurantItems>();
+			MyRestaurantItems myRestaurantItem = item.GetComponent<MyRestaurantItems>();
 			// The Unity object check skips tagged objects that have no MyRestaurantItems.
-			if(_mrpc && _mrpc.imageName == restaurantItem.mainTexture.name) {
-				GameObject itemPrice = _mrpc.transform.Find("Price").gameObject;
+			if(myRestaurantItem && myRestaurantItem.imageName == restaurantItem.mainTexture.name) {
+				GameObject itemPrice = myRestaurantItem.transform.Find("Price").gameObject;
 				// A visible Price child marks an item not yet bought, so bought items are never
 				// charged again.
 				if(itemPrice.activeSelf) {
-					int price = _mrpc.price;
+					int price = myRestaurantItem.price;
 					// Coins are checked before any deduction. The price is then subtracted by
 					// adding its negative.
 					if(GamePublic.getCoins() >= price) {
 						NGUITools.PlaySound(coinPurchaseUpgrade);
 						GamePublic.addCoins(-price);
-						_mrpc.buyItem();
+						myRestaurantItem.buyItem();
 						purchaseButton.SetActive(false);
 						priceItem.SetActive(false);
 						// update mission
@@ -507,18 +507,18 @@ public class MyRestaurantPanelController : MonoBehaviour {
 		if(GamePublic.currentState == GamePublic.GameState.GameShow || GamePublic.currentState == GamePublic.GameState.GamePause) {
 			GameObject[] myRestaurantItems = GameObject.FindGameObjectsWithTag("RestaurantItem");
 			foreach(GameObject item in myRestaurantItems) {
-				MyRestaurantItems _mrpc = item.GetComponent<MyRestaurantItems>();
-				if(_mrpc && _mrpc.isSelected && _mrpc.isBought) {
-					_mrpc.saveNewestItem();
+				MyRestaurantItems myRestaurantItem = item.GetComponent<MyRestaurantItems>();
+				if(myRestaurantItem && myRestaurantItem.isSelected && myRestaurantItem.isBought) {
+					myRestaurantItem.saveNewestItem();
 				}
 			}
 		}
 		else {
 			GameObject[] myRestaurantItems = GameObject.FindGameObjectsWithTag("RestaurantItem");
 			foreach(GameObject item in myRestaurantItems) {
-				MyRestaurantItems _mrpc = item.GetComponent<MyRestaurantItems>();
-				if(_mrpc && _mrpc.isSelected && _mrpc.isBought) {
-					_mrpc.saveNewestItem();
+				MyRestaurantItems myRestaurantItem = item.GetComponent<MyRestaurantItems>();
+				if(myRestaurantItem && myRestaurantItem.isSelected && myRestaurantItem.isBought) {
+					myRestaurantItem.saveNewestItem();
 				}
 			}
 		}
